@@ -1,0 +1,107 @@
+namespace RevitModel
+{
+    partial class Hi_UcMatchWall
+    {
+        /// <summary> 
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 组件设计器生成的代码
+
+        /// <summary> 
+        /// 设计器支持所需的方法 - 不要修改
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.chk_GeoDir = new System.Windows.Forms.CheckBox();
+            this.chk_Thick = new System.Windows.Forms.CheckBox();
+            this.chk_HiddfB = new System.Windows.Forms.CheckBox();
+            this.chk_HiddfT = new System.Windows.Forms.CheckBox();
+            this.SuspendLayout();
+            // 
+            // chk_GeoDir
+            // 
+            this.chk_GeoDir.AutoSize = true;
+            this.chk_GeoDir.Checked = true;
+            this.chk_GeoDir.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.chk_GeoDir.Location = new System.Drawing.Point(26, 19);
+            this.chk_GeoDir.Name = "chk_GeoDir";
+            this.chk_GeoDir.Size = new System.Drawing.Size(72, 16);
+            this.chk_GeoDir.TabIndex = 0;
+            this.chk_GeoDir.Text = "几何定位";
+            this.chk_GeoDir.UseVisualStyleBackColor = true;
+            // 
+            // chk_Thick
+            // 
+            this.chk_Thick.AutoSize = true;
+            this.chk_Thick.Checked = true;
+            this.chk_Thick.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.chk_Thick.Location = new System.Drawing.Point(26, 50);
+            this.chk_Thick.Name = "chk_Thick";
+            this.chk_Thick.Size = new System.Drawing.Size(84, 16);
+            this.chk_Thick.TabIndex = 1;
+            this.chk_Thick.Text = "结构层厚度";
+            this.chk_Thick.UseVisualStyleBackColor = true;
+            // 
+            // chk_HiddfB
+            // 
+            this.chk_HiddfB.AutoSize = true;
+            this.chk_HiddfB.Checked = true;
+            this.chk_HiddfB.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.chk_HiddfB.Location = new System.Drawing.Point(26, 82);
+            this.chk_HiddfB.Name = "chk_HiddfB";
+            this.chk_HiddfB.Size = new System.Drawing.Size(72, 16);
+            this.chk_HiddfB.TabIndex = 2;
+            this.chk_HiddfB.Text = "底部偏移";
+            this.chk_HiddfB.UseVisualStyleBackColor = true;
+            // 
+            // chk_HiddfT
+            // 
+            this.chk_HiddfT.AutoSize = true;
+            this.chk_HiddfT.Checked = true;
+            this.chk_HiddfT.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.chk_HiddfT.Location = new System.Drawing.Point(26, 115);
+            this.chk_HiddfT.Name = "chk_HiddfT";
+            this.chk_HiddfT.Size = new System.Drawing.Size(72, 16);
+            this.chk_HiddfT.TabIndex = 3;
+            this.chk_HiddfT.Text = "顶部偏移";
+            this.chk_HiddfT.UseVisualStyleBackColor = true;
+            // 
+            // Hi_UcMatchWall
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.chk_HiddfT);
+            this.Controls.Add(this.chk_HiddfB);
+            this.Controls.Add(this.chk_Thick);
+            this.Controls.Add(this.chk_GeoDir);
+            this.Name = "Hi_UcMatchWall";
+            this.Size = new System.Drawing.Size(184, 268);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.CheckBox chk_GeoDir;
+        private System.Windows.Forms.CheckBox chk_Thick;
+        private System.Windows.Forms.CheckBox chk_HiddfB;
+        private System.Windows.Forms.CheckBox chk_HiddfT;
+    }
+}
