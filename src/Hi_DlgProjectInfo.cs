@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
+using Color = System.Drawing.Color;
 
 namespace RevitModel
 {
@@ -76,11 +77,11 @@ namespace RevitModel
                     // highlighted.
                     if (!File.Exists(m_Para.ReturnParaPath()))
                     {
-                        if (x.type == EN_PIRVTTYPE.PI_WALLS || x.type == EN_PIRVTTYPE.PI_OPENING || x.type == EN_PIRVTTYPE.PI_SLAB)
+                        if (x.type == EN_PIRVTTYPE.PI_BASEWALL || x.type == EN_PIRVTTYPE.PI_OPENING || x.type == EN_PIRVTTYPE.PI_SLAB)
                         {
                             var sec = new PiSection();
                             var id = x.elemID.IntegerValue;
-                            if (x.type == EN_PIRVTTYPE.PI_WALLS)
+                            if (x.type == EN_PIRVTTYPE.PI_BASEWALL)
                             {
                                 sec.secType = -1;
                                 sec.paraValue.Add("截面类型", "矩形");
@@ -141,7 +142,7 @@ namespace RevitModel
             if (pi == null) return;
 
             int secType = -1;
-            if (pi.type == EN_PIRVTTYPE.PI_WALLS)
+            if (pi.type == EN_PIRVTTYPE.PI_BASEWALL)
             {
                 secType = -1;
             }
@@ -772,7 +773,7 @@ namespace RevitModel
             var eType = ((PiRvttype)tv_RevitFamily.SelectedNode.Tag).type;
             // For walls, openings and slabs the combo holds only the node's own name, not family
             // symbols, so there is nothing to look up.
-            if (eType == EN_PIRVTTYPE.PI_WALLS || eType == EN_PIRVTTYPE.PI_OPENING || eType == EN_PIRVTTYPE.PI_SLAB) return;
+            if (eType == EN_PIRVTTYPE.PI_BASEWALL || eType == EN_PIRVTTYPE.PI_OPENING || eType == EN_PIRVTTYPE.PI_SLAB) return;
             var paraNames = new List<string>();
             var paravals = new List<string>();
             var id = ((PiRvttype)tv_RevitFamily.SelectedNode.Tag).elemID.IntegerValue;

@@ -147,8 +147,8 @@ namespace RevitModel
         {
             System.Drawing.Image img = null;
             string strName = "";
-            // -1 and -2 are reserved for the wall and opening images. Every other value must be a
-            // valid EN_SECTIONTYPE, or the image file name will not match.
+            // -1, -2 and -3 are reserved for the wall, opening and slab images. Every other value must
+            // be a valid EN_SECTIONTYPE, or the image file name will not match.
             if(nSecType == -1)
             {
                 strName = "墙";
@@ -156,6 +156,10 @@ namespace RevitModel
             else if (nSecType == -2)
             {
                 strName = "洞口";
+            }
+            else if (nSecType == -3)
+            {
+                strName = "楼板";
             }
             else
             {
@@ -165,7 +169,7 @@ namespace RevitModel
             string strPath = Hi_TFilePath.ReturnProgramPath() + "Images\\NORRATROSection\\" + strName + ".png";
             // Image.FromFile throws when no png exists for the name and keeps the file locked
             // while the image lives.
-            img = Image.FromFile(strPath);
+            img = Image.FromFile(strPath.Replace('\\', Path.DirectorySeparatorChar));
 
             return img;
                                                                   
@@ -443,7 +447,7 @@ namespace RevitModel
                     PiSection pi = new PiSection();
                     // The negative secType values used here and below (-1 for walls, -3 for slabs,
                     // -14 for the outer box) are not real section types. ReturnNorratroImage maps only
-                    // -1 and -2 to image names and casts every other value to EN_SECTIONTYPE.
+                    // -1, -2 and -3 to image names and casts every other value to EN_SECTIONTYPE.
                     pi.secType = -1;
                     pi.paraValue.Add("截面类型", "矩形");
                     pi.paraValue.Add("厚度(mm)", rc.Thick.ToString());

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using Autodesk.Revit.DB;
+
+namespace RevitTool
+{
+    public class Hi_TElement
+    {
+        /// <summary>
+        /// The preview image of a type; for a family, that of its first type. Null where there is none.
+        /// </summary>
+        public static Bitmap ReturnElementBmp(Document doc, ElementId id, Size size)
+        {
+            Autodesk.Revit.DB.Element elem = doc.GetElement(id);
+            if (elem is Family family)
+            {
+                ElementId first = family.GetFamilySymbolIds().FirstOrDefault();
+                elem = first == null ? null : doc.GetElement(first);
+            }
+            ElementType type = elem as ElementType;
+            return type?.GetPreviewImage(size);
+        }
+
+        /// <summary>
+        /// The elements of class T in the document, or only those visible in a view when one is given.
+        /// </summary>
+        public static List<Autodesk.Revit.DB.Element> ErgodicElement<T>(Document doc, View view) where T : Autodesk.Revit.DB.Element
+        {
+            FilteredElementCollector collector = view == null ? new FilteredElementCollector(doc) : new FilteredElementCollector(doc, view.Id);
+            return collector.OfClass(typeof(T)).ToElements().ToList();
+        }
+    }
+}

@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+
+namespace RevitTool
+{
+    /// <summary>
+    /// Reading and writing element parameters by name. Lengths stay in feet, as Revit keeps them.
+    /// </summary>
+    public static class Hi_TPara
+    {
+        /// <summary>The value of a named parameter as T; T's default where the element has no such parameter.</summary>
+        public static T GetParaValue<T>(this Autodesk.Revit.DB.Element elem, string strName)
+        {
+            Parameter para = elem.LookupParameter(strName);
+            if (para == null)
+                return default(T);
+            object value;
+            switch (para.StorageType)
+            {
+                case StorageType.Double: value = para.AsDouble(); break;
+                case StorageType.Integer: value = para.AsInteger(); break;
+                case StorageType.ElementId: value = para.AsElementId(); break;
+                default: value = para.AsString() ?? ""; break;
+            }
+            if (value is T)
+                return (T)value;
+            return (T)Convert.ChangeType(value, typeof(T));
+        }
+
+        public static bool SetParaValue<T>(this Autodesk.Revit.DB.Element elem, string strName, T value)
+        {
+            Parameter para = elem.LookupParameter(strName);
+            return para != null && SetValue(para, value);
+        }
+
+        public static bool SetParaValue<T>(this Autodesk.Revit.DB.Element elem, BuiltInParameter bip, T value)
+        {
+            Parameter para = elem.get_Parameter(bip);
+            return para != null && SetValue(para, value);
+        }
+
+        private static bool SetValue(Parameter para, object value)
+        {
+            if (para.IsReadOnly)
+                return false;
+            switch (para.StorageType)
+            {
+                case StorageType.Double: return para.Set(Convert.ToDouble(value));
+                case StorageType.Integer: return para.Set(Convert.ToInt32(value));
+                case StorageType.ElementId: return para.Set((ElementId)value);
+                default: return para.Set(Convert.ToString(value));
+            }
+        }
+
+        /// <summary>
+        /// The length parameters of an element by name; values in millimetres when bMM holds, else in feet.
+        /// </summary>
+        public static Dictionary<string, double> FindElementLengthPara(Document doc, ElementId id, bool bMM)
+        {
+            Dictionary<string, double> dict = new Dictionary<string, double>();
+            Autodesk.Revit.DB.Element elem = doc.GetElement(id);
+            if (elem == null)
+                return dict;
+            foreach (Parameter para in elem.Parameters)
+            {
+                if (para.Definition.ParameterType == ParameterType.Length && !dict.ContainsKey(para.Definition.Name))
+                    dict.Add(para.Definition.Name, bMM ? para.AsDouble() * 304.8 : para.AsDouble());
+            }
+            return dict;
+        }
+
+        /// <summary>A named parameter's value as the user sees it (lengths in mm); "" where there is none.</summary>
+        public static string GetParaString(Autodesk.Revit.DB.Element elem, string strName)
+        {
+            Parameter para = elem.LookupParameter(strName);
+            if (para == null)
+                return "";
+            return para.StorageType == StorageType.String ? para.AsString() ?? "" : para.AsValueString();
+        }
+    }
+}

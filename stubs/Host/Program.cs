@@ -1,0 +1,311 @@
+// Stand-in for Revit itself: it makes the stand-in application, UI application and document for a
+// model path, then runs the add-in's external commands named on its command line in order, as clicks
+// on their buttons would, and plays the user: it answers picks, makes views active, fills and clicks
+// the dialogs as told, and reads out message boxes. At the end it prints the document's elements.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Selection;
+using View = Autodesk.Revit.DB.View;
+
+namespace RevitHost
+{
+    public static class Program
+    {
+        private static readonly List<object> s_tokens = new List<object>();
+        private static int s_next;
+        private static bool s_inCommand;
+        private static readonly HashSet<Form> s_seen = new HashSet<Form>();
+        private static UIApplication s_uiApp;
+
+        /// <summary>What the host has said since the last Play began.</summary>
+        public static readonly List<string> Log = new List<string>();
+
+        /// <summary>The exception that the last command or action ended with, if any.</summary>
+        public static Exception LastError { get; private set; }
+
+        /// <summary>How long a dialog may stay open after the last token before the host closes it; 0 waits for the user.</summary>
+        public static int WaitSeconds { get; set; }
+
+        private static DateTime s_idle;
+
+        private static void Say(string line)
+        {
+            Log.Add(line);
+            Console.WriteLine(line);
+        }
+        private static Assembly s_addin;
+
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            if (args.Length < 1)
+            {
+                Say("usage: RevitHost <model path> [Command|pt=x,y,z|id=N|view=name|ui=control[=value]] ...");
+                return 2;
+            }
+            Autodesk.Revit.ApplicationServices.Application app = new Autodesk.Revit.ApplicationServices.Application();
+            Document doc = app.NewProjectDocument(args[0]);
+            UIApplication uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
+            List<object> tokens = new List<object>();
+            Selection.Picks.Clear();
+            foreach (string arg in args.Skip(1))
+            {
+                if (arg.StartsWith("pt="))
+                {
+                    double[] v = arg.Substring(3).Split(',').Select(double.Parse).ToArray();
+                    Selection.Picks.Enqueue(new XYZ(v[0] / 304.8, v[1] / 304.8, (v.Length > 2 ? v[2] : 0) / 304.8));
+                }
+                else if (arg.StartsWith("id="))
+                    Selection.Picks.Enqueue(new ElementId(int.Parse(arg.Substring(3))));
+                else
+                    tokens.Add(arg);
+            }
+            Play(uiApp, tokens);
+            PrintModel(doc);
+            return 0;
+        }
+
+        /// <summary>
+        /// Plays the tokens in order: a command name (or an Action) runs, "view=name" makes a view active,
+        /// "ui=..." acts in the top dialog; returns when all are played and every dialog is closed.
+        /// </summary>
+        public static void Play(UIApplication uiApp, IEnumerable<object> tokens)
+        {
+            s_uiApp = uiApp;
+            ExternalEvent.UIApplication = uiApp;
+            s_addin = typeof(RevitTool.Hi_ExtApplication).Assembly;
+            s_tokens.Clear();
+            s_tokens.AddRange(tokens);
+            Log.Clear();
+            LastError = null;
+            s_idle = DateTime.Now;
+            s_next = 0;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) => Step();
+            timer.Start();
+            Application.Run();
+            timer.Stop();
+            timer.Dispose();
+        }
+
+        private static List<Form> OpenForms()
+        {
+            return Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+        }
+
+        private static bool IsMessageBox(Form f) { return f.GetType().Name.Contains("MessageBox"); }
+
+        private static void Step()
+        {
+            List<Form> forms = OpenForms();
+            foreach (Form f in forms.Where(f => !s_seen.Contains(f)))
+            {
+                s_seen.Add(f);
+                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                Say(IsMessageBox(f) ? "[消息] " + f.Text + ": " + text?.GetValue(f) : "[窗口] " + f.Text + " (" + f.GetType().Name + ")");
+            }
+            Form top = forms.LastOrDefault();
+            object next = s_next < s_tokens.Count ? s_tokens[s_next] : null;
+            string token = next as string;
+            // A message box that the next token does not answer is read and closed with its first button.
+            if (top != null && IsMessageBox(top) && (token == null || !token.StartsWith("ui=") || Find(top, token.Substring(3).Split('=')[0]) == null))
+            {
+                top.Controls.OfType<Button>().OrderBy(b => b.TabIndex).FirstOrDefault()?.PerformClick();
+                return;
+            }
+            if (token != null && token.StartsWith("ui="))
+            {
+                if (top == null) { s_next++; Say("[用户] 没有打开的窗口: " + token); return; }
+                s_next++;
+                try
+                {
+                    Busy(() => Act(top, token.Substring(3)));
+                }
+                catch (Exception ex)
+                {
+                    // What a dialog's handler throws reaches the user as an error message; the dialog stays.
+                    LastError = ex;
+                    Say("[异常] " + ex);
+                }
+                s_idle = DateTime.Now;
+                return;
+            }
+            if (next == null)
+            {
+                if (forms.Count == 0 && !s_inCommand) Application.ExitThread();
+                else if (WaitSeconds > 0 && top != null && (DateTime.Now - s_idle).TotalSeconds > WaitSeconds)
+                {
+                    LastError = new TimeoutException("dialog left open: " + top.Text);
+                    Say("[用户] 关闭留下的窗口 " + top.Text);
+                    top.Close();
+                }
+                return;
+            }
+            if (s_inCommand) return;
+            s_next++;
+            if (next is Action action)
+                Run("", action);
+            else if (token.StartsWith("view="))
+                SetView(token.Substring(5));
+            else
+                RunCommand(token);
+        }
+
+        private static void Run(string name, Action action)
+        {
+            s_inCommand = true;
+            try
+            {
+                Busy(action);
+            }
+            catch (Exception ex)
+            {
+                // Revit shows an exception that leaves a command in an error dialog and goes on.
+                LastError = ex;
+                Say("[结果] " + name + ": 异常 " + ex);
+            }
+            finally
+            {
+                s_inCommand = false;
+            }
+        }
+
+        /// <summary>
+        /// Runs what may open a modal dialog. The timer that called Step stays busy until it returns,
+        /// so another one plays the user meanwhile.
+        /// </summary>
+        private static void Busy(Action action)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) => Step();
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        }
+
+        private static void RunCommand(string name)
+        {
+            Type type = s_addin.GetTypes().FirstOrDefault(t => t.Name == name || t.FullName == name);
+            if (type == null || !typeof(IExternalCommand).IsAssignableFrom(type))
+            {
+                Say("[命令] " + name + ": 没有这个命令");
+                return;
+            }
+            Say("[命令] " + name);
+            Run(name, () =>
+            {
+                IExternalCommand cmd = (IExternalCommand)Activator.CreateInstance(type);
+                string message = "";
+                Result result = cmd.Execute(new ExternalCommandData(s_uiApp), ref message, new ElementSet());
+                Say("[结果] " + name + ": " + result + (message == "" ? "" : " " + message));
+            });
+        }
+
+        private static void SetView(string name)
+        {
+            Document doc = s_uiApp.ActiveUIDocument.Document;
+            View view = new FilteredElementCollector(doc).OfClass(typeof(View)).Cast<View>().FirstOrDefault(v => v.Name == name);
+            if (view != null) doc.ActiveView = view;
+            Say("[视图] " + (view == null ? "没有这个视图: " + name : "当前视图 " + name));
+        }
+
+        /// <summary>What a user does in a dialog: "control" clicks it, "control=value" fills or chooses, "close" closes the dialog.</summary>
+        private static void Act(Form form, string action)
+        {
+            Say("[用户] " + form.Text + ": " + action);
+            if (action == "close") { form.Close(); return; }
+            int eq = action.IndexOf('=');
+            string name = eq < 0 ? action : action.Substring(0, eq);
+            string value = eq < 0 ? null : action.Substring(eq + 1);
+            int[] cell = null;
+            int br = name.IndexOf('[');
+            if (br > 0)
+            {
+                cell = name.Substring(br + 1).TrimEnd(']').Split(',').Select(int.Parse).ToArray();
+                name = name.Substring(0, br);
+            }
+            Control c = Find(form, name);
+            if (c == null) { Say("[用户] 找不到控件 " + name); return; }
+            switch (c)
+            {
+                case Button b: b.PerformClick(); break;
+                case CheckBox cb: cb.Checked = bool.Parse(value); break;
+                case RadioButton rb: rb.Checked = true; break;
+                case ComboBox cbx:
+                    object item = cbx.Items.Cast<object>().FirstOrDefault(i => cbx.GetItemText(i) == value);
+                    if (item != null) cbx.SelectedItem = item; else cbx.Text = value;
+                    break;
+                case ListBox lb: lb.SelectedItem = lb.Items.Cast<object>().FirstOrDefault(i => lb.GetItemText(i) == value); break;
+                case TabControl tc: tc.SelectedTab = tc.TabPages.Cast<TabPage>().First(p => p.Text == value); break;
+                case TreeView tv:
+                    bool check = value.StartsWith("+"), uncheck = value.StartsWith("-");
+                    TreeNode node = Nodes(tv.Nodes).FirstOrDefault(n => n.FullPath == value.TrimStart('+', '-') || n.Text == value.TrimStart('+', '-'));
+                    if (node == null) Say("[用户] 找不到节点 " + value);
+                    else if (check || uncheck) node.Checked = check;
+                    else tv.SelectedNode = node;
+                    break;
+                case DataGridView dgv:
+                    if (cell == null) break;
+                    if (cell.Length == 1) cell = new[] { cell[0], 0 };
+                    dgv.CurrentCell = dgv.Rows[cell[0]].Cells[cell[1]];
+                    if (value != null) dgv.Rows[cell[0]].Cells[cell[1]].Value = value is string s && dgv.Rows[cell[0]].Cells[cell[1]] is DataGridViewCheckBoxCell ? (object)bool.Parse(s) : value;
+                    typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(dgv, new object[] { new DataGridViewCellEventArgs(cell[1], cell[0]) });
+                    break;
+                default: c.Text = value; break;
+            }
+        }
+
+        private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode n in nodes)
+            {
+                yield return n;
+                foreach (TreeNode m in Nodes(n.Nodes)) yield return m;
+            }
+        }
+
+        private static Control Find(Control parent, string name)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c.Name == name || c.Text == name) return c;
+                Control d = Find(c, name);
+                if (d != null) return d;
+            }
+            return null;
+        }
+
+        private static void PrintModel(Document doc)
+        {
+            Say("== 模型 " + doc.PathName);
+            foreach (Element e in doc.Elements)
+            {
+                string line = e.Id + " " + e.GetType().Name + " [" + (e.Category?.Name ?? "") + "] " + e.Name;
+                Element type = doc.GetElement(e.GetTypeId());
+                if (type != null) line += " 类型=" + type.Name;
+                Element level = doc.GetElement(e.LevelId);
+                if (level != null) line += " 标高=" + level.Name;
+                if (e.Location is LocationPoint lp) line += " 位置=" + Mm(lp.Point);
+                if (e.Location is LocationCurve lc) line += " 位置=" + Mm(lc.Curve.GetEndPoint(0)) + "-" + Mm(lc.Curve.GetEndPoint(1));
+                Say(line);
+            }
+        }
+
+        private static string Mm(XYZ p)
+        {
+            return "(" + Math.Round(p.X * 304.8, 1) + "," + Math.Round(p.Y * 304.8, 1) + "," + Math.Round(p.Z * 304.8, 1) + ")";
+        }
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for the Revit API: external events. Revit runs a raised event's handler when it is idle;
+// the stand-in runs it at once with the host's UI application.
+namespace Autodesk.Revit.UI
+{
+    public interface IExternalEventHandler
+    {
+        void Execute(UIApplication app);
+        string GetName();
+    }
+
+    public enum ExternalEventRequest { Accepted, Pending, Denied, TimedOut }
+
+    public class ExternalEvent
+    {
+        /// <summary>The UI application that the host hands to raised handlers.</summary>
+        public static UIApplication UIApplication { get; set; }
+
+        private readonly IExternalEventHandler m_handler;
+
+        private ExternalEvent(IExternalEventHandler handler) { m_handler = handler; }
+
+        public static ExternalEvent Create(IExternalEventHandler handler) { return new ExternalEvent(handler); }
+
+        public ExternalEventRequest Raise()
+        {
+            m_handler.Execute(UIApplication);
+            return ExternalEventRequest.Accepted;
+        }
+
+        public void Dispose() { }
+    }
+}
