@@ -6,7 +6,7 @@ namespace Autodesk.Revit.Attributes
     public enum TransactionMode { Automatic, Manual, ReadOnly }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public class TransactionAttribute : Attribute
+    public partial class TransactionAttribute : Attribute
     {
         public TransactionAttribute(TransactionMode mode) { Mode = mode; }
         public TransactionMode Mode { get; }
@@ -15,22 +15,22 @@ namespace Autodesk.Revit.Attributes
 
 namespace Autodesk.Revit.Exceptions
 {
-    public class InvalidOperationException : System.InvalidOperationException
+    public partial class InvalidOperationException : System.InvalidOperationException
     {
         public InvalidOperationException(string message) : base(message) { }
     }
 
-    public class ArgumentException : System.ArgumentException
+    public partial class ArgumentException : System.ArgumentException
     {
         public ArgumentException(string message) : base(message) { }
     }
 
-    public class ModificationOutsideTransactionException : InvalidOperationException
+    public partial class ModificationOutsideTransactionException : InvalidOperationException
     {
         public ModificationOutsideTransactionException() : base("Modification of the document is forbidden outside a transaction.") { }
     }
 
-    public class OperationCanceledException : System.OperationCanceledException
+    public partial class OperationCanceledException : System.OperationCanceledException
     {
         public OperationCanceledException(string message) : base(message) { }
     }

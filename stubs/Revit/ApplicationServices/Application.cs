@@ -4,7 +4,7 @@ using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.ApplicationServices
 {
-    public class Application
+    public partial class Application
     {
         public string VersionNumber { get { return "2016"; } }
         public string Language { get { return "Chinese_Simplified"; } }

@@ -7,7 +7,7 @@ using Autodesk.Revit.ApplicationServices;
 
 namespace Autodesk.Revit.DB
 {
-    public class Document
+    public partial class Document
     {
         private readonly SortedDictionary<int, Element> m_elements = new SortedDictionary<int, Element>();
         private int m_nextId = 100000;
@@ -120,7 +120,7 @@ namespace Autodesk.Revit.DB
 
     public enum TransactionStatus { Uninitialized, Started, RolledBack, Committed, Error }
 
-    public class Transaction : IDisposable
+    public partial class Transaction : IDisposable
     {
         private readonly Document m_doc;
         internal readonly List<Action> m_undo = new List<Action>();
@@ -171,7 +171,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class FilteredElementCollector : IEnumerable<Element>
+    public partial class FilteredElementCollector : IEnumerable<Element>
     {
         private IEnumerable<Element> m_items;
 
@@ -196,7 +196,7 @@ namespace Autodesk.Revit.DB
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    public class ProjectPosition
+    public partial class ProjectPosition
     {
         public ProjectPosition(double eastWest, double northSouth, double elevation, double angle)
         {
@@ -209,7 +209,7 @@ namespace Autodesk.Revit.DB
     }
 
     /// <summary>The shared coordinates of the project: the project base point's offset and angle (feet, radians).</summary>
-    public class ProjectLocation
+    public partial class ProjectLocation
     {
         public ProjectPosition Position { get; set; } = new ProjectPosition(0, 0, 0, 0);
 

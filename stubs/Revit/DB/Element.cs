@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class Element
+    public partial class Element
     {
         internal readonly List<Parameter> m_params = new List<Parameter>();
         private string m_name = "";
@@ -66,14 +66,14 @@ namespace Autodesk.Revit.DB
         public override string ToString() { return GetType().Name + " " + Id + " " + Name; }
     }
 
-    public class ParameterSet : List<Parameter>
+    public partial class ParameterSet : List<Parameter>
     {
         public ParameterSet(IEnumerable<Parameter> items) : base(items) { }
         public int Size { get { return Count; } }
         public bool IsEmpty { get { return Count == 0; } }
     }
 
-    public class ElementType : Element
+    public partial class ElementType : Element
     {
         public string FamilyName { get; internal set; } = "";
 
@@ -81,7 +81,7 @@ namespace Autodesk.Revit.DB
         public System.Drawing.Bitmap GetPreviewImage(System.Drawing.Size size) { return new System.Drawing.Bitmap(size.Width, size.Height); }
     }
 
-    public class Category
+    public partial class Category
     {
         private static readonly Dictionary<BuiltInCategory, string> s_names = new Dictionary<BuiltInCategory, string>
         {
@@ -123,21 +123,21 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class Categories
+    public partial class Categories
     {
         public Category get_Item(BuiltInCategory bic) { return Category.Get(bic); }
     }
 
-    public class Settings
+    public partial class Settings
     {
         public Categories Categories { get; } = new Categories();
     }
 
-    public abstract class Location
+    public abstract partial class Location
     {
     }
 
-    public class LocationPoint : Location
+    public partial class LocationPoint : Location
     {
         private XYZ m_point;
         private double m_rotation;
@@ -166,7 +166,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class LocationCurve : Location
+    public partial class LocationCurve : Location
     {
         private Curve m_curve;
         internal Element Owner { get; set; }

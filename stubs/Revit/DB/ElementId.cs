@@ -1,7 +1,7 @@
 // Stand-in for the Revit API: element ids.
 namespace Autodesk.Revit.DB
 {
-    public class ElementId
+    public partial class ElementId
     {
         public static readonly ElementId InvalidElementId = new ElementId(-1);
 

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB
 {
-    public class ElementSet : List<Element>
+    public partial class ElementSet : List<Element>
     {
         public int Size { get { return Count; } }
         public bool IsEmpty { get { return Count == 0; } }
         public void Insert(Element e) { Add(e); }
     }
 
-    public class CurveArray : List<Curve>
+    public partial class CurveArray : List<Curve>
     {
         public int Size { get { return Count; } }
         public void Append(Curve c) { Add(c); }

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class Level : Element
+    public partial class Level : Element
     {
         public double Elevation
         {
@@ -25,14 +25,14 @@ namespace Autodesk.Revit.DB
 
     public enum ViewType { Undefined, FloorPlan, CeilingPlan, EngineeringPlan, ThreeD, Section, Elevation, DrawingSheet, Schedule }
 
-    public class View : Element
+    public partial class View : Element
     {
         public ViewType ViewType { get; internal set; }
         public int Scale { get; set; } = 100;
         public bool IsTemplate { get { return false; } }
     }
 
-    public class ViewPlan : View
+    public partial class ViewPlan : View
     {
         public Level GenLevel { get { return Document.GetElement(LevelId) as Level; } }
 
@@ -45,7 +45,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class View3D : View
+    public partial class View3D : View
     {
         public static View3D CreateIsometric(Document doc, ElementId viewFamilyTypeId)
         {
@@ -55,7 +55,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class WallType : ElementType
+    public partial class WallType : ElementType
     {
         public WallKind Kind { get; internal set; } = WallKind.Basic;
         public double Width { get { return m_structure?.GetWidth() ?? 0; } }
@@ -81,7 +81,7 @@ namespace Autodesk.Revit.DB
 
     public enum WallKind { Unknown = -1, Basic, Curtain, Stacked }
 
-    public class FloorType : ElementType
+    public partial class FloorType : ElementType
     {
         internal CompoundStructure m_structure;
         public bool IsFoundationSlab { get; internal set; }
@@ -92,7 +92,7 @@ namespace Autodesk.Revit.DB
 
     public enum MaterialFunctionAssignment { None, Structure, Substrate, Insulation, Finish1, Finish2, Membrane, StructuralDeck }
 
-    public class CompoundStructureLayer
+    public partial class CompoundStructureLayer
     {
         public CompoundStructureLayer(double width, MaterialFunctionAssignment function, ElementId materialId)
         {
@@ -103,7 +103,7 @@ namespace Autodesk.Revit.DB
         public ElementId MaterialId { get; set; }
     }
 
-    public class CompoundStructure
+    public partial class CompoundStructure
     {
         private readonly List<CompoundStructureLayer> m_layers;
 
@@ -120,14 +120,14 @@ namespace Autodesk.Revit.DB
         internal CompoundStructure Copy() { return new CompoundStructure(m_layers.Select(l => new CompoundStructureLayer(l.Width, l.Function, l.MaterialId))); }
     }
 
-    public class Family : Element
+    public partial class Family : Element
     {
         internal readonly List<ElementId> m_symbols = new List<ElementId>();
         public Category FamilyCategory { get; internal set; }
         public ISet<ElementId> GetFamilySymbolIds() { return new HashSet<ElementId>(m_symbols); }
     }
 
-    public class FamilySymbol : ElementType
+    public partial class FamilySymbol : ElementType
     {
         private bool m_active;
         internal ElementId m_familyId;
@@ -142,7 +142,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class Material : Element
+    public partial class Material : Element
     {
         public Autodesk.Revit.DB.Color Color { get; set; } = new Color(128, 128, 128);
 
@@ -154,7 +154,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class Color
+    public partial class Color
     {
         public Color(byte red, byte green, byte blue) { Red = red; Green = green; Blue = blue; }
         public byte Red { get; }

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class XYZ
+    public partial class XYZ
     {
         public static readonly XYZ Zero = new XYZ(0, 0, 0);
         public static readonly XYZ BasisX = new XYZ(1, 0, 0);
@@ -44,7 +44,7 @@ namespace Autodesk.Revit.DB
         public override string ToString() { return "(" + X.ToString("0.######") + ", " + Y.ToString("0.######") + ", " + Z.ToString("0.######") + ")"; }
     }
 
-    public class Transform
+    public partial class Transform
     {
         public static Transform Identity { get { return new Transform(); } }
 
@@ -91,7 +91,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public abstract class Curve
+    public abstract partial class Curve
     {
         public abstract XYZ GetEndPoint(int index);
         public abstract double Length { get; }
@@ -111,7 +111,7 @@ namespace Autodesk.Revit.DB
         public double Distance(XYZ point) { return Project(point).DistanceTo(point); }
     }
 
-    public class Line : Curve
+    public partial class Line : Curve
     {
         /// <summary>Revit refuses curves shorter than about 0.8 mm.</summary>
         public const double ShortCurveTolerance = 1.0 / 384;
@@ -150,7 +150,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class Arc : Curve
+    public partial class Arc : Curve
     {
         private XYZ m_center, m_xAxis, m_yAxis;
         private double m_radius, m_start, m_end;
@@ -228,7 +228,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class BoundingBoxXYZ
+    public partial class BoundingBoxXYZ
     {
         public XYZ Min { get; set; } = XYZ.Zero;
         public XYZ Max { get; set; } = XYZ.Zero;

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class Wall : Element
+    public partial class Wall : Element
     {
         public WallType WallType
         {
@@ -27,7 +27,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class Floor : Element
+    public partial class Floor : Element
     {
         public FloorType FloorType
         {
@@ -39,7 +39,7 @@ namespace Autodesk.Revit.DB
         public IList<Curve> Profile { get; internal set; }
     }
 
-    public class FamilyInstance : Element
+    public partial class FamilyInstance : Element
     {
         public FamilySymbol Symbol
         {
@@ -50,7 +50,7 @@ namespace Autodesk.Revit.DB
         internal override bool DependsOn(Element other) { return Host == other; }
     }
 
-    public class Opening : Element
+    public partial class Opening : Element
     {
         public Element Host { get; internal set; }
         public bool IsRectBoundary { get; internal set; }

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public class Definition
+    public partial class Definition
     {
         public Definition(string name, ParameterType type) { Name = name; ParameterType = type; }
         public string Name { get; }
@@ -11,7 +11,7 @@ namespace Autodesk.Revit.DB
         public BuiltInParameterGroup ParameterGroup { get; internal set; } = BuiltInParameterGroup.INVALID;
     }
 
-    public class Parameter
+    public partial class Parameter
     {
         private object m_value;
 

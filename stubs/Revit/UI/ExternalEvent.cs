@@ -10,7 +10,7 @@ namespace Autodesk.Revit.UI
 
     public enum ExternalEventRequest { Accepted, Pending, Denied, TimedOut }
 
-    public class ExternalEvent
+    public partial class ExternalEvent
     {
         /// <summary>The UI application that the host hands to raised handlers.</summary>
         public static UIApplication UIApplication { get; set; }

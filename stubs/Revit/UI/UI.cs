@@ -13,21 +13,21 @@ namespace Autodesk.Revit.UI
         Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements);
     }
 
-    public class ExternalCommandData
+    public partial class ExternalCommandData
     {
         public ExternalCommandData(UIApplication app) { Application = app; }
         public UIApplication Application { get; }
         public View View { get { return Application.ActiveUIDocument?.Document.ActiveView; } }
     }
 
-    public class UIApplication
+    public partial class UIApplication
     {
         public UIApplication(Autodesk.Revit.ApplicationServices.Application app) { Application = app; }
         public Autodesk.Revit.ApplicationServices.Application Application { get; }
         public UIDocument ActiveUIDocument { get; set; }
     }
 
-    public class UIDocument
+    public partial class UIDocument
     {
         public UIDocument(Document doc) { Document = doc; Selection = new Autodesk.Revit.UI.Selection.Selection(this); }
         public Document Document { get; }
@@ -38,7 +38,7 @@ namespace Autodesk.Revit.UI
 
     public enum TaskDialogResult { None, Ok, Cancel, Yes, No, Close }
 
-    public static class TaskDialog
+    public static partial class TaskDialog
     {
         /// <summary>What the dialogs said, for whoever plays the user.</summary>
         public static readonly List<string> Shown = new List<string>();
@@ -55,7 +55,7 @@ namespace Autodesk.Revit.UI
 namespace Autodesk.Revit.UI.Selection
 {
     /// <summary>Picks are answered from a queue of values that the host fills; none left means the user cancelled.</summary>
-    public class Selection
+    public partial class Selection
     {
         private readonly UIDocument m_uiDoc;
         public static readonly Queue<object> Picks = new Queue<object>();
