@@ -32,7 +32,7 @@ namespace RevitModel
         {
             // The database file sits in the application data folder; OpenDataBase creates and
             // seeds it when the file is absent.
-            this.m_strDbPath = YTool.Hi_TFilePath.ReturnAppDataPath() + "\\RevitFamilyLab.ydb"; 
+            this.m_strDbPath = Path.Combine(YTool.Hi_TFilePath.ReturnAppDataPath(), "RevitFamilyLab.ydb");
         }
         
         //创建数据库

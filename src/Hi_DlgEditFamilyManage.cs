@@ -33,8 +33,8 @@ namespace RevitModel
         public string strPath = "";
         public string strNote = "";
 	/// <summary>
-	/// Cleared when OK is pressed with a missing name or a bad file path. The dialog then stays
-	/// open.
+	/// Set on each OK and cleared when it is pressed with a missing name or a bad file path. The
+	/// dialog then stays open.
 	/// </summary>
 	public bool bIsSuccess = true;
 
@@ -59,6 +59,7 @@ namespace RevitModel
 
         private void btn_OK_Click(object sender, EventArgs e)
         {
+            this.bIsSuccess = true;
             this.strName = this.tbx_FamilyName.Text;
             this.strPath = this.tbx_FamilyPath.Text;
 	    // In template mode the path becomes the same text as the template radio label. Callers can

@@ -272,7 +272,7 @@ namespace RevitModel
             for (int i = 0; i < nFsCount; i++)
             {
                 string strFmName = Convert.ToString(dgv_FamilyList.Rows[i].Cells["FamilyPath"].Value);
-                for (int j = 0; j < 5; j++)
+                for (int j = 0; j < 4; j++)
                 {
                     if (dgv_FamilyList.Rows[i].Cells[j].Selected)
                     {

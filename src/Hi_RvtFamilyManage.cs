@@ -13,6 +13,7 @@ using Autodesk.Revit.UI;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using System.Data.SQLite;
+using View = Autodesk.Revit.DB.View;
 using YTool = RevitTool;
 
 namespace RevitModel

@@ -118,13 +118,13 @@ namespace RevitHost
                 top.Controls.OfType<Button>().OrderBy(b => b.TabIndex).FirstOrDefault()?.PerformClick();
                 return;
             }
-            if (token != null && token.StartsWith("ui="))
+            if (token != null && (token.StartsWith("ui=") || token.StartsWith("file=") || token.StartsWith("see=")))
             {
                 if (top == null) { s_next++; Say("[用户] 没有打开的窗口: " + token); return; }
                 s_next++;
                 try
                 {
-                    Busy(() => Act(top, token.Substring(3)));
+                    Busy(() => Act(top, token.StartsWith("ui=") ? token.Substring(3) : token));
                 }
                 catch (Exception ex)
                 {
@@ -225,6 +225,8 @@ namespace RevitHost
         {
             Say("[用户] " + form.Text + ": " + action);
             if (action == "close") { form.Close(); return; }
+            if (action.StartsWith("file=")) { ChooseFile(form, action.Substring(5)); return; }
+            if (action.StartsWith("see=")) { See(form, action.Substring(4)); return; }
             int eq = action.IndexOf('=');
             string name = eq < 0 ? action : action.Substring(0, eq);
             string value = eq < 0 ? null : action.Substring(eq + 1);
@@ -241,30 +243,71 @@ namespace RevitHost
             {
                 case Button b: b.PerformClick(); break;
                 case CheckBox cb: cb.Checked = bool.Parse(value); break;
-                case RadioButton rb: rb.Checked = true; break;
+                case RadioButton rb: rb.PerformClick(); break;
                 case ComboBox cbx:
                     object item = cbx.Items.Cast<object>().FirstOrDefault(i => cbx.GetItemText(i) == value);
                     if (item != null) cbx.SelectedItem = item; else cbx.Text = value;
                     break;
                 case ListBox lb: lb.SelectedItem = lb.Items.Cast<object>().FirstOrDefault(i => lb.GetItemText(i) == value); break;
+                case ListView lv:
+                    ListViewItem li = lv.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Text == value);
+                    if (li != null) li.Selected = true;
+                    break;
                 case TabControl tc: tc.SelectedTab = tc.TabPages.Cast<TabPage>().First(p => p.Text == value); break;
                 case TreeView tv:
                     bool check = value.StartsWith("+"), uncheck = value.StartsWith("-");
                     TreeNode node = Nodes(tv.Nodes).FirstOrDefault(n => n.FullPath == value.TrimStart('+', '-') || n.Text == value.TrimStart('+', '-'));
                     if (node == null) Say("[用户] 找不到节点 " + value);
                     else if (check || uncheck) node.Checked = check;
-                    else tv.SelectedNode = node;
+                    else
+                    {
+                        tv.SelectedNode = node;
+                        typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(tv, new object[] { new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0) });
+                    }
                     break;
                 case DataGridView dgv:
                     if (cell == null) break;
                     if (cell.Length == 1) cell = new[] { cell[0], 0 };
                     dgv.CurrentCell = dgv.Rows[cell[0]].Cells[cell[1]];
                     if (value != null) dgv.Rows[cell[0]].Cells[cell[1]].Value = value is string s && dgv.Rows[cell[0]].Cells[cell[1]] is DataGridViewCheckBoxCell ? (object)bool.Parse(s) : value;
+                    // A cell that is being edited shows the typed value too, so leaving it keeps that value.
+                    if (value != null && dgv.IsCurrentCellInEditMode) dgv.RefreshEdit();
                     typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(dgv, new object[] { new DataGridViewCellEventArgs(cell[1], cell[0]) });
                     break;
                 default: c.Text = value; break;
             }
+        }
+
+        /// <summary>Answers the file dialog on top: types the path into its file name box and clicks its Open button.</summary>
+        private static void ChooseFile(Form form, string path)
+        {
+            BindingFlags bf = BindingFlags.NonPublic | BindingFlags.Instance;
+            FileDialog fd = form.GetType().GetField("owner", bf)?.GetValue(form) as FileDialog;
+            if (fd == null) { Say("[用户] 没有打开的文件对话框"); return; }
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", bf).GetValue(fd)).Text = path;
+            ((Button)typeof(FileDialog).GetField("openSaveButton", bf).GetValue(fd)).PerformClick();
+        }
+
+        /// <summary>Prints what a control shows: a grid's rows (cells joined by ','), a list's items, or its text.</summary>
+        private static void See(Form form, string name)
+        {
+            Control c = Find(form, name);
+            IEnumerable<string> items;
+            switch (c)
+            {
+                case null: Say("[用户] 找不到控件 " + name); return;
+                case DataGridView dgv:
+                    items = dgv.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                        .Select(r => string.Join(",", r.Cells.Cast<DataGridViewCell>().Select(x => Convert.ToString(x.Value))));
+                    break;
+                case ListView lv: items = lv.Items.Cast<ListViewItem>().Select(i => i.Text); break;
+                case ListBox lb: items = lb.Items.Cast<object>().Select(lb.GetItemText); break;
+                case ComboBox cbx: items = cbx.Items.Cast<object>().Select(cbx.GetItemText); break;
+                default: items = new[] { c.Text }; break;
+            }
+            Say("[看到] " + name + ": " + string.Join("; ", items));
         }
 
         private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
