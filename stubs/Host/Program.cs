@@ -91,6 +91,10 @@ namespace RevitHost
             Application.Run();
             timer.Stop();
             timer.Dispose();
+            // Closed dialogs are released here, on the thread that made them, not by a finalizer.
+            foreach (Form f in s_seen.Where(f => !f.IsDisposed))
+                f.Dispose();
+            s_seen.Clear();
         }
 
         private static List<Form> OpenForms()
