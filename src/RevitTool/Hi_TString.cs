@@ -125,5 +125,17 @@ namespace RevitTool
                 .Select(s => (T)Convert.ChangeType(s.Trim(), typeof(T)))
                 .ToList();
         }
+
+        /// <summary>
+        /// The rebar grade codes of the structural program's texts (%%130 HPB300, %%131 HRB335,
+        /// %%132 HRB400, %%133 HRB500) become the letters A, B, C and D.
+        /// </summary>
+        public static void SwitchRebarGradeTextLtABCD(ref string strText)
+        {
+            for (int i = 0; i < 4; i++)
+            {
+                strText = strText.Replace("%%13" + i, ((char)('A' + i)).ToString());
+            }
+        }
     }
 }

@@ -1,0 +1,1 @@
+namespace RevitData { public class Hi_LoadNORRATROFile { public static string strCurPrjName = ""; } }
