@@ -592,12 +592,12 @@ namespace RevitModel
                 {
                     dgv_LevelInfo.Rows[i].Cells[3].Value = false;
                     dgv_LevelInfo.Rows[i].Cells[3].ReadOnly = true;
-                    dgv_LevelInfo.Rows[i].Cells[3].Style.BackColor = Color.Gray;
+                    dgv_LevelInfo.Rows[i].Cells[3].Style.BackColor = System.Drawing.Color.Gray;
                     isSel = true;
                     continue;
                 }
                 dgv_LevelInfo.Rows[i].Cells[3].ReadOnly = false;
-                dgv_LevelInfo.Rows[i].Cells[3].Style.BackColor = Color.White;
+                dgv_LevelInfo.Rows[i].Cells[3].Style.BackColor = System.Drawing.Color.White;
             }
         }
 

@@ -498,8 +498,7 @@ namespace RevitModel
                     Int32 lenW = (int)Math.Round(Hi_TPara.GetParaValue<double>(ds.Symbol, strW) * 304.8);
                     wHoleList.Add(lenW);
 
-                    Hi_TPara.GetParaValue<double>(ds.Symbol, strH);
-                    hHoleList.Add(lenW);
+                    hHoleList.Add((int)Math.Round(Hi_TPara.GetParaValue<double>(ds.Symbol, strH) * 304.8));
 
                 }
             }
@@ -2610,11 +2609,12 @@ namespace RevitModel
                 sto.rcHost = window.Host;
                 sto.pt = window.Point;
 
-                PiSection pics = m_piPara.ReturnMatchPara(window.Symbol.Symbol.Id.IntegerValue);
+                // Matches are kept by family and name the family's width and height parameters.
+                PiSection pics = m_piPara.ReturnMatchPara(window.Symbol.Family.family.Id.IntegerValue);
                 if (pics != null)
                 {
-                    sto.nWidth = Convert.ToInt32(pics.paraValue["洞口宽度"]);
-                    sto.nHeight = Convert.ToInt32(pics.paraValue["洞口高度"]);
+                    sto.nWidth = (Int32)Math.Round(Hi_TPara.GetParaValue<double>(window.Symbol.Symbol, pics.paraValue["洞口宽度"]) * 304.8);
+                    sto.nHeight = (Int32)Math.Round(Hi_TPara.GetParaValue<double>(window.Symbol.Symbol, pics.paraValue["洞口高度"]) * 304.8);
                     sto.nHiddf = (Int32)Math.Round(window.BtnOffset + window.Host.BaseConstraint.Elevation);
                     zVal = window.BtnOffset;
                     opList.Add(sto);
@@ -2630,11 +2630,12 @@ namespace RevitModel
                 sto.rcHost = door.Host;
                 sto.pt = door.Point;
 
-                PiSection pics = m_piPara.ReturnMatchPara(door.Symbol.Symbol.Id.IntegerValue);
+                // Matches are kept by family and name the family's width and height parameters.
+                PiSection pics = m_piPara.ReturnMatchPara(door.Symbol.Family.family.Id.IntegerValue);
                 if (pics != null)
                 {
-                    sto.nWidth = Convert.ToInt32(pics.paraValue["洞口宽度"]);
-                    sto.nHeight = Convert.ToInt32(pics.paraValue["洞口高度"]);
+                    sto.nWidth = (Int32)Math.Round(Hi_TPara.GetParaValue<double>(door.Symbol.Symbol, pics.paraValue["洞口宽度"]) * 304.8);
+                    sto.nHeight = (Int32)Math.Round(Hi_TPara.GetParaValue<double>(door.Symbol.Symbol, pics.paraValue["洞口高度"]) * 304.8);
                     sto.nHiddf = (Int32)Math.Round(door.BtnOffset + door.Host.BaseConstraint.Elevation);
                     zVal = door.BtnOffset;
                     opList.Add(sto);
@@ -3190,7 +3191,8 @@ namespace RevitModel
 
                     for (Int32 j = 0; j < outLine.Count; j++)
                     {
-                        bInFloor = outLine[j].PtIn(pt, 50);
+                        // A centre inside an opening of the floor is not in the floor.
+                        bInFloor = outLine[j].PtIn(pt, 50) && !hole.Exists(e => e.PtIn(pt, 0));
 
                         if (bInFloor)
                         {

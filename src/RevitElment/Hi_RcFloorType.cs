@@ -18,6 +18,8 @@ namespace RevitElment
 
         public string Name { get { return floorType.Name; } }
 
+        public bool IsFoundationSlab { get { return floorType.IsFoundationSlab; } }
+
         public int Thick
         {
             get

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
 
 namespace RevitElment
@@ -61,6 +62,78 @@ namespace RevitElment
         public List<Hi_RcFamily> ReturnExistDoorFamily() { return ReturnExistFamily(BuiltInCategory.OST_Doors); }
 
         public List<Hi_RcFamily> ReturnExistWindowFamily() { return ReturnExistFamily(BuiltInCategory.OST_Windows); }
+
+        private IEnumerable<FamilyInstance> Instances(BuiltInCategory bic)
+        {
+            return OfClass<FamilyInstance>().Where(fi => fi.Category.Id.IntegerValue == (int)bic);
+        }
+
+        /// <summary>The types that placed instances of a category use, in id order.</summary>
+        private List<Hi_RcFamilySymbol> ReturnExistSymbol(BuiltInCategory bic)
+        {
+            return Instances(bic).Select(fi => fi.Symbol).Distinct().OrderBy(s => s.Id.IntegerValue)
+                .Select(s => new Hi_RcFamilySymbol(m_cmdData, s)).ToList();
+        }
+
+        public List<Hi_RcFamilySymbol> ReturnExistStructColumnSymbol() { return ReturnExistSymbol(BuiltInCategory.OST_StructuralColumns); }
+
+        public List<Hi_RcFamilySymbol> ReturnExistStructFramingSymbol() { return ReturnExistSymbol(BuiltInCategory.OST_StructuralFraming); }
+
+        public List<Hi_RcFamilySymbol> ReturnExistDoorSymbol() { return ReturnExistSymbol(BuiltInCategory.OST_Doors); }
+
+        public List<Hi_RcFamilySymbol> ReturnExistWindowSymbol() { return ReturnExistSymbol(BuiltInCategory.OST_Windows); }
+
+        /// <summary>Every element of the model that has a category and is not a type.</summary>
+        public List<Element> ReturnExistElement()
+        {
+            return new FilteredElementCollector(m_doc).WhereElementIsNotElementType().Where(e => e.Category != null).ToList();
+        }
+
+        public List<Hi_RcFraming> ReturnStructFraming()
+        {
+            return Instances(BuiltInCategory.OST_StructuralFraming).Select(fi => new Hi_RcFraming(m_cmdData, fi)).ToList();
+        }
+
+        public List<Hi_RcColumn> ReturnStructColumn()
+        {
+            return Instances(BuiltInCategory.OST_StructuralColumns).Select(fi => new Hi_RcColumn(m_cmdData, fi)).ToList();
+        }
+
+        public List<Hi_RcDoor> ReturnDoor()
+        {
+            return Instances(BuiltInCategory.OST_Doors).Select(fi => new Hi_RcDoor(m_cmdData, fi)).ToList();
+        }
+
+        public List<Hi_RcWindow> ReturnWindow()
+        {
+            return Instances(BuiltInCategory.OST_Windows).Select(fi => new Hi_RcWindow(m_cmdData, fi)).ToList();
+        }
+
+        public List<Hi_RcAxis> ReturnAxis()
+        {
+            return OfClass<Grid>().Select(g => new Hi_RcAxis(m_cmdData, g)).ToList();
+        }
+
+        public List<Hi_RcWall> ReturnWall()
+        {
+            return OfClass<Wall>().Select(w => new Hi_RcWall(m_cmdData, w)).ToList();
+        }
+
+        public List<Hi_RcFloor> ReturnFloor()
+        {
+            return OfClass<Floor>().Select(f => new Hi_RcFloor(m_cmdData, f)).ToList();
+        }
+
+        /// <summary>The rectangular wall openings.</summary>
+        public List<Hi_RcOpening> ReturnOpening()
+        {
+            return OfClass<Opening>().Where(o => o.IsRectBoundary).Select(o => new Hi_RcOpening(m_cmdData, o)).ToList();
+        }
+
+        public List<Hi_RcStair> ReturnStair()
+        {
+            return OfClass<Stairs>().Select(s => new Hi_RcStair(m_cmdData, s)).ToList();
+        }
 
         /// <summary>The distinct sizes (mm) of the rectangular wall openings in the model, width and height by index.</summary>
         public void ReturnOpeningSymbol(ref List<int> nWidthList, ref List<int> nHeightList)

@@ -5,7 +5,7 @@ using Autodesk.Revit.DB;
 
 namespace RevitTool
 {
-    public class Hi_TElement
+    public static class Hi_TElement
     {
         /// <summary>
         /// The preview image of a type; for a family, that of its first type. Null where there is none.
@@ -25,7 +25,7 @@ namespace RevitTool
         /// <summary>
         /// The elements of class T in the document, or only those visible in a view when one is given.
         /// </summary>
-        public static List<Autodesk.Revit.DB.Element> ErgodicElement<T>(Document doc, View view) where T : Autodesk.Revit.DB.Element
+        public static List<Autodesk.Revit.DB.Element> ErgodicElement<T>(this Document doc, View view = null) where T : Autodesk.Revit.DB.Element
         {
             FilteredElementCollector collector = view == null ? new FilteredElementCollector(doc) : new FilteredElementCollector(doc, view.Id);
             return collector.OfClass(typeof(T)).ToElements().ToList();

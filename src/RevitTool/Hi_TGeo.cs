@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using RevitGeo;
 
@@ -18,6 +19,38 @@ namespace RevitTool
         public static XYZ TransPt(this Mi_XYZ pt)
         {
             return new XYZ(pt.X / FtToMm, pt.Y / FtToMm, pt.Z / FtToMm);
+        }
+
+        /// <summary>
+        /// A Revit line or arc in millimetres; an arc keeps its direction (counter-clockwise in plan
+        /// when its normal points up).
+        /// </summary>
+        public static Mi_Curve TransCv(this Curve cv)
+        {
+            Mi_XYZ pt1 = cv.GetEndPoint(0).TransPt();
+            Mi_XYZ pt2 = cv.GetEndPoint(1).TransPt();
+            Arc arc = cv as Arc;
+            if (arc == null)
+            {
+                return new Mi_Line(pt1, pt2);
+            }
+            if (arc.Normal.Z >= 0)
+            {
+                return new Mi_Arc(pt1, pt2, arc.Center.TransPt());
+            }
+            Mi_Arc cw = new Mi_Arc(pt2, pt1, arc.Center.TransPt());
+            cw.Reverse();
+            return cw;
+        }
+
+        /// <summary>
+        /// The distances (mm) of the left and the right face of a framing's section from its centre
+        /// line, left positive: half its width b either way.
+        /// </summary>
+        public static List<double> ReturnFramingWidthByGeo(FamilyInstance fi)
+        {
+            double dHalf = fi.Symbol.GetParaValue<double>("b") * FtToMm * 0.5;
+            return new List<double> { dHalf, -dHalf };
         }
 
         /// <summary>Millimetres to feet.</summary>

@@ -259,7 +259,15 @@ namespace RevitHost
                     if (cell == null) break;
                     if (cell.Length == 1) cell = new[] { cell[0], 0 };
                     dgv.CurrentCell = dgv.Rows[cell[0]].Cells[cell[1]];
-                    if (value != null) dgv.Rows[cell[0]].Cells[cell[1]].Value = value is string s && dgv.Rows[cell[0]].Cells[cell[1]] is DataGridViewCheckBoxCell ? (object)bool.Parse(s) : value;
+                    if (value != null && dgv.CurrentCell is DataGridViewCheckBoxCell)
+                    {
+                        // The user clicks the check box so that it shows the value: a click on its content
+                        // flips it from the opposite value and raises CellContentClick, as a mouse click does.
+                        dgv.CurrentCell.Value = !bool.Parse(value);
+                        typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(dgv, new object[] { new DataGridViewCellEventArgs(cell[1], cell[0]) });
+                    }
+                    else if (value != null) dgv.CurrentCell.Value = value;
                     typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(dgv, new object[] { new DataGridViewCellEventArgs(cell[1], cell[0]) });
                     break;

@@ -25,6 +25,7 @@ namespace Autodesk.Revit.Creation
         public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Level level, StructuralType structuralType)
         {
             FamilyInstance fi = NewInstance(symbol, level, new LocationPoint(location));
+            fi.StructuralType = structuralType;
             double offset = location.Z - (level?.Elevation ?? 0);
             fi.AddParameter("底部标高", StorageType.ElementId, ParameterType.Invalid, fi.LevelId, BuiltInParameter.FAMILY_BASE_LEVEL_PARAM);
             fi.AddParameter("底部偏移", StorageType.Double, ParameterType.Length, offset, BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM);
@@ -37,6 +38,7 @@ namespace Autodesk.Revit.Creation
         public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, Element host, Level level, StructuralType structuralType)
         {
             FamilyInstance fi = NewInstance(symbol, level, new LocationPoint(location));
+            fi.StructuralType = structuralType;
             fi.Host = host;
             fi.AddParameter("底高度", StorageType.Double, ParameterType.Length, location.Z - (level?.Elevation ?? 0), BuiltInParameter.INSTANCE_SILL_HEIGHT_PARAM);
             return m_doc.AddElement(fi);
@@ -46,6 +48,7 @@ namespace Autodesk.Revit.Creation
         public FamilyInstance NewFamilyInstance(Curve curve, FamilySymbol symbol, Level level, StructuralType structuralType)
         {
             FamilyInstance fi = NewInstance(symbol, level, new LocationCurve(curve));
+            fi.StructuralType = structuralType;
             fi.AddParameter("参照标高", StorageType.ElementId, ParameterType.Invalid, fi.LevelId, BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM);
             return m_doc.AddElement(fi);
         }

@@ -31,5 +31,11 @@ namespace Autodesk.Revit.ApplicationServices
             });
             return doc;
         }
+
+        /// <summary>Opens a model file: a .rvt is the stand-in's model text (see DB/ModelFile.cs).</summary>
+        public Document OpenDocumentFile(string fileName)
+        {
+            return ModelFile.Read(this, fileName);
+        }
     }
 }

@@ -1,0 +1,61 @@
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.UI;
+using RevitGeo;
+using RevitTool;
+
+namespace RevitElment
+{
+    /// <summary>
+    /// A beam or a brace. Lengths in millimetres: its curve lies at the absolute heights of its
+    /// ends; the end offsets are measured from its reference level.
+    /// </summary>
+    public class Hi_RcFraming
+    {
+        private ExternalCommandData m_cmdData;
+
+        public Hi_RcFraming(ExternalCommandData cmdData, FamilyInstance instance)
+        {
+            m_cmdData = cmdData;
+            Instance = instance;
+        }
+
+        public FamilyInstance Instance { get; private set; }
+
+        public Hi_RcFamilySymbol Symbol { get { return new Hi_RcFamilySymbol(m_cmdData, Instance.Symbol); } }
+
+        /// <summary>A copy of the location curve, or null for framing without one.</summary>
+        public Mi_Curve Curve { get { return (Instance.Location as LocationCurve)?.Curve.TransCv(); } }
+
+        public bool IsBrace { get { return Instance.StructuralType == StructuralType.Brace; } }
+
+        public Hi_RcLevel RefLevel { get { return Hi_RcLevel.Of(m_cmdData, Instance, BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM); } }
+
+        public double ElevEnd0 { get { return Mm("起点标高偏移"); } }
+
+        public double ElevEnd1 { get { return Mm("终点标高偏移"); } }
+
+        public double EccY { get { return Mm("Y 方向偏移值"); } }
+
+        public double EccZ { get { return Mm("Z 方向偏移值"); } }
+
+        /// <summary>Y justification: 0 left, 1 centre, 2 origin, 3 right.</summary>
+        public int YAlign { get { return Instance.GetParaValue<int>("Y 方向对正"); } }
+
+        /// <summary>Cross-section rotation in radians.</summary>
+        public double Rotation { get { return Instance.GetParaValue<double>("横截面旋转"); } }
+
+        public double StartExtension { get { return Mm("起点延伸"); } }
+
+        public double EndExtension { get { return Mm("终点延伸"); } }
+
+        public double StartCutBack { get { return Mm("起点连接缩进"); } }
+
+        public double EndCutBack { get { return Mm("终点连接缩进"); } }
+
+        private double Mm(string strName)
+        {
+            return Instance.GetParaValue<double>(strName) * 304.8;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+
+namespace RevitTool
+{
+    public static class Hi_TLevel
+    {
+        /// <summary>The levels of the document from the lowest up.</summary>
+        public static List<Level> FindDocumnetLevel(this Document doc)
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).ToList();
+        }
+
+        /// <summary>The level of that name, or null.</summary>
+        public static Level FindLevelByName(Document doc, string strName)
+        {
+            return FindDocumnetLevel(doc).FirstOrDefault(l => l.Name == strName);
+        }
+    }
+}
