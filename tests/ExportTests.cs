@@ -1,0 +1,182 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.UI;
+using RevitData;
+using RevitGeo;
+using RevitModel;
+using Xunit;
+
+namespace Tests
+{
+    public class ExportTests
+    {
+        /// <summary>The sample model of tests/Data/Export (with its match file and families) in a fresh folder.</summary>
+        private static string CopyModel()
+        {
+            string rvt = TestModel.NewModelPath();
+            foreach (string f in Directory.GetFiles(TestModel.Data("Export")))
+                File.Copy(f, Path.Combine(Path.GetDirectoryName(rvt), Path.GetFileName(f)));
+            return rvt;
+        }
+
+        private static Hi_DbModelData Read(string ydb)
+        {
+            Hi_DbModelReadInfo rd = new Hi_DbModelReadInfo();
+            rd.OpenDataBase(ydb);
+            rd.ReadDataBase();
+            rd.CloseDataBase();
+            return rd.ReturnDtlModel();
+        }
+
+        private static string Pt(Hi_DbModelData dm, int jtID)
+        {
+            Mdl_Joint jt = dm.m_Joint.Single(j => j.ID == jtID);
+            return jt.X + "," + jt.Y;
+        }
+
+        private static Mdl_Grid Grid(Hi_DbModelData dm, int stdFlrID, string line)
+        {
+            return dm.m_Grid.Single(g => g.StdFlrID == stdFlrID && Pt(dm, g.Jt1ID) + "-" + Pt(dm, g.Jt2ID) == line);
+        }
+
+        [Fact]
+        public void StartedFromTheHostBothCommandsStopAtTheLicenceCheck()
+        {
+            string rvt = CopyModel();
+            RevitHost.Program.Main(new[] { rvt, "Hi_ExtExportModel", "Hi_ExtCreateStair" });
+            Assert.Contains("[结果] Hi_ExtExportModel: Failed 未通过授权验证，命令未执行", RevitHost.Program.Log);
+            Assert.Contains("[结果] Hi_ExtCreateStair: Failed 未通过授权验证，命令未执行", RevitHost.Program.Log);
+            Assert.False(File.Exists(Path.ChangeExtension(rvt, ".ydb")));
+        }
+
+        [Fact]
+        public void BehindTheCheckConfirmWritesTheStoreysMembersHolesSlabsAndLoadThatTheReaderReadsBack()
+        {
+            string rvt = CopyModel();
+            Autodesk.Revit.ApplicationServices.Application app = new Autodesk.Revit.ApplicationServices.Application();
+            UIApplication uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(app.OpenDocumentFile(rvt)) };
+            Jobs.BehindTheCheck(new Hi_ExtExportModel(), uiApp, "ui=dgv_LevelInfo[0,0]=true", "ui=btn_AllInsertNf",
+                "ui=chk_SelLoad=true", "ui=确认", "ui=取消");
+            Assert.Contains("[消息] : 模型数据生成完毕，请在YJK软件中导入", RevitHost.Program.Log);
+            Hi_DbModelData dm = Read(Path.ChangeExtension(rvt, ".ydb"));
+
+            Assert.Equal(new[] { 0, 3000 }, dm.m_Floor.Select(f => f.LevelB));
+            Assert.Equal(dm.m_StdFlr.Select(s => s.ID), dm.m_Floor.Select(f => f.StdFlrID));
+            Assert.All(dm.m_StdFlr, s => Assert.Equal(3000, s.Height));
+            foreach (Mdl_StdFlr s in dm.m_StdFlr)
+            {
+                Assert.Equal(new[] { "0,0", "0,6000", "12000,0", "12000,6000", "6000,0", "6000,6000" },
+                    dm.m_Joint.Where(j => j.StdFlrID == s.ID).Select(j => Pt(dm, j.ID)).OrderBy(p => p, StringComparer.Ordinal));
+                Assert.Equal(7, dm.m_Grid.Count(g => g.StdFlrID == s.ID));
+                Assert.Equal(6, dm.m_ColSeg.Count(c => c.StdFlrID == s.ID && dm.m_Joint.Single(j => j.ID == c.JtID).StdFlrID == s.ID));
+                Assert.Equal(7, dm.m_BeamSeg.Count(b => b.StdFlrID == s.ID && dm.m_Grid.Single(g => g.ID == b.GridID).StdFlrID == s.ID));
+            }
+            List<int> ids = dm.GetType().GetFields().SelectMany(f => ((IList)f.GetValue(dm)).Cast<object>())
+                .Where(r => r.GetType().GetField("ID") != null).Select(r => (int)r.GetType().GetField("ID").GetValue(r)).ToList();
+            Assert.Equal(ids.Count, ids.Distinct().Count());
+
+            int s1 = dm.m_Floor[0].StdFlrID;
+            Mdl_BraceSeg brace = dm.m_BraceSeg.Single();
+            Assert.Equal(new object[] { s1, "6000,0", "12000,0", 0, 1 },
+                new object[] { brace.StdFlrID, Pt(dm, brace.Jt1ID), Pt(dm, brace.Jt2ID), brace.HDiff1, brace.HDiff2 });
+            Assert.Equal(new[] { Grid(dm, s1, "0,0-6000,0").ID, Grid(dm, s1, "0,0-0,6000").ID }.OrderBy(i => i),
+                dm.m_WallSeg.Select(w => w.GridID).OrderBy(i => i));
+
+            Mdl_WallHole door = dm.m_WallHole.Single(h => h.GridID == Grid(dm, s1, "0,0-6000,0").ID);
+            Mdl_WallHoleDef doorDef = dm.m_WallHoleDef.Single(d => d.ID == door.SectID);
+            Assert.Equal(new[] { 900, 2100, 2550, 0 }, new[] { doorDef.B, doorDef.H, door.Ecc, (int)door.HDiff });
+            Mdl_WallHole opening = dm.m_WallHole.Single(h => h.GridID == Grid(dm, s1, "0,0-0,6000").ID);
+            Mdl_WallHoleDef openingDef = dm.m_WallHoleDef.Single(d => d.ID == opening.SectID);
+            Assert.Equal(new[] { 1000, 1200, 2000, 900 }, new[] { openingDef.B, openingDef.H, opening.Ecc, (int)opening.HDiff });
+
+            // The 2F floor has an opening over the second bay: that room is a slab hole.
+            Mdl_Slab hole = dm.m_Slab.Single(s => s.RoomIsHole == 1);
+            Assert.Equal(new object[] { s1, 9000f, 3000f, hole.ID }, new object[] { hole.StdFlrID, hole.xc, hole.yc, dm.m_SlabHole.Single().SlabID });
+            Assert.All(dm.m_Slab.Where(s => s != hole), s => Assert.Equal(120, s.Thickness));
+
+            Mdl_LoadSeg load = dm.m_LoadSeg.Single();
+            Assert.Equal(Grid(dm, s1, "0,6000-6000,6000").ID, dm.m_BeamSeg.Single(b => b.ID == load.ElementID).GridID);
+            Mdl_LoadSect sect = dm.m_LoadSect.Single(l => l.ID == load.SectID);
+            Assert.Equal("12 1,5,0.00,0.00,0.00,0.00,", sect.ElementKind + " " + sect.ShapeVal);
+
+            // Opened again, the dialog reads the saved settings: the load box stays checked.
+            Jobs.BehindTheCheck(new Hi_ExtExportModel(), uiApp, "ui=dgv_LevelInfo[0,0]=true", "ui=btn_AllInsertNf", "ui=确认", "ui=取消");
+            Assert.Single(Read(Path.ChangeExtension(rvt, ".ydb")).m_LoadSeg);
+        }
+
+        [Fact]
+        public void AWrittenDatabaseReadsBackTheSameRecordsAndAnotherWriteReplacesThem()
+        {
+            Hi_DbModelData dm = new Hi_DbModelData();
+            dm.m_Floor.Add(new Mdl_Floor { ID = 5, No = 1, Name = "Floor1", StdFlrID = -1, Height = 3000, LevelB = -450 });
+            dm.m_Joint.Add(new Mdl_Joint { ID = 6, No = 1, StdFlrID = -1, X = 1234.5f, Y = -6000, HDiff = 0.25f });
+            dm.m_Slab.Add(new Mdl_Slab { ID = 7, GridsID = "1,2,3,", dead = 5.5f, EdgeSupport = "" });
+            dm.m_LoadSect.Add(new Mdl_LoadSect { ID = 8, ElementKind = 12, ShapeVal = "1,5,0.00,", strName = "'); DROP TABLE Mdl_Floor; --" });
+            dm.m_StdFlrPara.Add(new Mdl_StdFlrPara { nStdFlrID = -1, nKind = 23, dParas = 9999 });
+            string ydb = Path.ChangeExtension(TestModel.NewModelPath(), ".ydb");
+            new Hi_DbModelWtInfo().CreateDatabaseInfo(ydb, dm);
+
+            Hi_DbModelData back = Read(ydb);
+            Func<Hi_DbModelData, string> rows = d => string.Join("\n", d.GetType().GetFields().SelectMany(f => ((IList)f.GetValue(d)).Cast<object>()
+                .Select(r => f.Name + ":" + string.Join("|", r.GetType().GetFields().Select(c => c.GetValue(r) ?? "null")))));
+            Assert.Equal(rows(dm), rows(back));
+
+            dm.m_Joint.Clear();
+            new Hi_DbModelWtInfo().CreateDatabaseInfo(ydb, dm);
+            Hi_DbModelReadInfo rd = new Hi_DbModelReadInfo();
+            rd.OpenDataBase(ydb);
+            rd.ReadTable(2);
+            rd.ReadTable(5);
+            rd.CloseDataBase();
+            Assert.Single(rd.ReturnDtlModel().m_Floor);
+            Assert.Empty(rd.ReturnDtlModel().m_Joint);
+            Assert.Empty(rd.ReturnDtlModel().m_Slab);
+        }
+
+        [Fact]
+        public void CurvesOnOneLineAreOneAxisCutIntoGridsAtCrossingsAndAPointNearAJointIsThatJoint()
+        {
+            Hi_CreateAxisSystem axs = new Hi_CreateAxisSystem(3, 50);
+            axs.AddCurves(new List<Mi_Curve>
+            {
+                new Mi_Line(new Mi_XYZ(0, 0), new Mi_XYZ(6000, 0)),
+                new Mi_Line(new Mi_XYZ(12000, 0), new Mi_XYZ(6000, 0)),
+                new Mi_Line(new Mi_XYZ(3000, 3000, 3000), new Mi_XYZ(3000, -3000, 3000)),
+            });
+            axs.AddPoints(new List<Mi_XYZ> { new Mi_XYZ(3030, 20), new Mi_XYZ(9000, 5000) });
+            axs.CreateAxisData();
+
+            Hi_DbModelData dm = new Hi_DbModelData();
+            dm.m_Joint.AddRange(axs.GetJoint());
+            Assert.Equal(new[] { "0,0", "12000,0", "3000,-3000", "3000,0", "3000,3000", "9000,5000" },
+                dm.m_Joint.Select(j => Pt(dm, j.ID)).OrderBy(p => p, StringComparer.Ordinal));
+            Assert.Equal(new[] { "0,0-12000,0", "3000,-3000-3000,3000" }, axs.GetAxis().Select(a => Pt(dm, a.Jt1ID) + "-" + Pt(dm, a.Jt2ID)));
+            Assert.Equal(new[] { "0,0-3000,0", "3000,0-12000,0", "3000,-3000-3000,0", "3000,0-3000,3000" },
+                axs.GetGrid().Select(g => Pt(dm, g.Jt1ID) + "-" + Pt(dm, g.Jt2ID)));
+            Assert.All(axs.GetGrid(), g => Assert.Equal(3, g.StdFlrID));
+            Assert.Equal(12, axs.GetJoint().Select(j => j.ID).Concat(axs.GetGrid().Select(g => g.ID)).Concat(axs.GetAxis().Select(a => a.ID)).Distinct().Count());
+        }
+
+        [Fact]
+        public void AnArcAxisRunsCounterClockwiseAndNamesItsCentreJointInJt1()
+        {
+            Hi_CreateAxisSystem axs = new Hi_CreateAxisSystem(3);
+            axs.AddCurves(new List<Mi_Curve>
+            {
+                new Mi_Arc(new Mi_XYZ(6000, 0), new Mi_XYZ(0, 6000), new Mi_XYZ(0, 0)),
+                new Mi_Line(new Mi_XYZ(0, 0), new Mi_XYZ(6000, 6000)),
+            });
+            axs.CreateAxisData();
+
+            Hi_DbModelData dm = new Hi_DbModelData();
+            dm.m_Joint.AddRange(axs.GetJoint());
+            Mdl_Axis arc = axs.GetAxis().Single(a => a.Jt1ID < 0);
+            Assert.Equal("0,0", Pt(dm, -arc.Jt1ID));
+            Assert.Equal(new[] { "6000,0-4243,4243", "4243,4243-0,6000" },
+                axs.GetGrid().Where(g => g.AxisID == arc.ID).Select(g => Pt(dm, g.Jt1ID) + "-" + Pt(dm, g.Jt2ID)));
+        }
+    }
+}
