@@ -1013,7 +1013,7 @@ namespace RevitModel
                                     {
                                         this.rcColumn.Add(rcColumn);
                                     }
-                                    else if (m_seList[2])
+                                    else if (rcColumn.Curve != null && m_seList[2])
                                     {
                                         rcBraceC.Add(rcColumn);
                                     }
@@ -1036,7 +1036,7 @@ namespace RevitModel
                                     {
                                         this.rcColumn.Add(rcColumn);
                                     }
-                                    else if (m_seList[2])
+                                    else if (rcColumn.Curve != null && m_seList[2])
                                     {
                                         rcBraceC.Add(rcColumn);
                                     }

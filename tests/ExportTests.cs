@@ -22,6 +22,12 @@ namespace Tests
             return rvt;
         }
 
+        private static UIApplication Open(string rvt)
+        {
+            Autodesk.Revit.ApplicationServices.Application app = new Autodesk.Revit.ApplicationServices.Application();
+            return new UIApplication(app) { ActiveUIDocument = new UIDocument(app.OpenDocumentFile(rvt)) };
+        }
+
         private static Hi_DbModelData Read(string ydb)
         {
             Hi_DbModelReadInfo rd = new Hi_DbModelReadInfo();
@@ -56,8 +62,7 @@ namespace Tests
         public void BehindTheCheckConfirmWritesTheStoreysMembersHolesSlabsAndLoadThatTheReaderReadsBack()
         {
             string rvt = CopyModel();
-            Autodesk.Revit.ApplicationServices.Application app = new Autodesk.Revit.ApplicationServices.Application();
-            UIApplication uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(app.OpenDocumentFile(rvt)) };
+            UIApplication uiApp = Open(rvt);
             Jobs.BehindTheCheck(new Hi_ExtExportModel(), uiApp, "ui=dgv_LevelInfo[0,0]=true", "ui=btn_AllInsertNf",
                 "ui=chk_SelLoad=true", "ui=确认", "ui=取消");
             Assert.Contains("[消息] : 模型数据生成完毕，请在YJK软件中导入", RevitHost.Program.Log);
@@ -105,6 +110,18 @@ namespace Tests
             // Opened again, the dialog reads the saved settings: the load box stays checked.
             Jobs.BehindTheCheck(new Hi_ExtExportModel(), uiApp, "ui=dgv_LevelInfo[0,0]=true", "ui=btn_AllInsertNf", "ui=确认", "ui=取消");
             Assert.Single(Read(Path.ChangeExtension(rvt, ".ydb")).m_LoadSeg);
+        }
+
+        [Fact]
+        public void WithoutColumnsTheBraceIsStillExported()
+        {
+            string rvt = CopyModel();
+            UIApplication uiApp = Open(rvt);
+            Jobs.BehindTheCheck(new Hi_ExtExportModel(), uiApp, "ui=dgv_LevelInfo[0,0]=true", "ui=btn_AllInsertNf",
+                "ui=chk_SelCol=false", "ui=确认", "ui=取消");
+            Hi_DbModelData dm = Read(Path.ChangeExtension(rvt, ".ydb"));
+            Assert.Empty(dm.m_ColSeg);
+            Assert.Single(dm.m_BraceSeg);
         }
 
         [Fact]
