@@ -53,6 +53,7 @@ namespace Tests
         {
             string rvt = CopyModel();
             RevitHost.Program.Main(new[] { rvt, "Hi_ExtExportModel", "Hi_ExtCreateStair" });
+            Assert.Contains(RevitHost.Program.Log, l => l.EndsWith("Level [标高] 3F"));
             Assert.Contains("[结果] Hi_ExtExportModel: Failed 未通过授权验证，命令未执行", RevitHost.Program.Log);
             Assert.Contains("[结果] Hi_ExtCreateStair: Failed 未通过授权验证，命令未执行", RevitHost.Program.Log);
             Assert.False(File.Exists(Path.ChangeExtension(rvt, ".ydb")));

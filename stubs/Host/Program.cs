@@ -49,7 +49,7 @@ namespace RevitHost
                 return 2;
             }
             Autodesk.Revit.ApplicationServices.Application app = new Autodesk.Revit.ApplicationServices.Application();
-            Document doc = app.NewProjectDocument(args[0]);
+            Document doc = System.IO.File.Exists(args[0]) ? app.OpenDocumentFile(args[0]) : app.NewProjectDocument(args[0]);
             UIApplication uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
             List<object> tokens = new List<object>();
             Selection.Picks.Clear();
