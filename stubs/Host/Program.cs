@@ -49,7 +49,7 @@ namespace RevitHost
                 return 2;
             }
             Autodesk.Revit.ApplicationServices.Application app = new Autodesk.Revit.ApplicationServices.Application();
-            Document doc = app.NewProjectDocument(args[0]);
+            Document doc = System.IO.File.Exists(args[0]) ? app.OpenDocumentFile(args[0]) : app.NewProjectDocument(args[0]);
             UIApplication uiApp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };
             List<object> tokens = new List<object>();
             Selection.Picks.Clear();
@@ -274,7 +274,15 @@ namespace RevitHost
                     if (cell == null) break;
                     if (cell.Length == 1) cell = new[] { cell[0], 0 };
                     dgv.CurrentCell = dgv.Rows[cell[0]].Cells[cell[1]];
-                    if (value != null) dgv.Rows[cell[0]].Cells[cell[1]].Value = value is string s && dgv.Rows[cell[0]].Cells[cell[1]] is DataGridViewCheckBoxCell ? (object)bool.Parse(s) : value;
+                    if (value != null && dgv.CurrentCell is DataGridViewCheckBoxCell)
+                    {
+                        // The user clicks the check box so that it shows the value: a click on its content
+                        // flips it from the opposite value and raises CellContentClick, as a mouse click does.
+                        dgv.CurrentCell.Value = !bool.Parse(value);
+                        typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(dgv, new object[] { new DataGridViewCellEventArgs(cell[1], cell[0]) });
+                    }
+                    else if (value != null) dgv.CurrentCell.Value = value;
                     // A cell that is being edited shows the typed value too, so leaving it keeps that value.
                     if (value != null && dgv.IsCurrentCellInEditMode) dgv.RefreshEdit();
                     typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
