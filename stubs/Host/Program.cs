@@ -282,9 +282,12 @@ namespace RevitHost
                         typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
                             .Invoke(dgv, new object[] { new DataGridViewCellEventArgs(cell[1], cell[0]) });
                     }
-                    else if (value != null) dgv.CurrentCell.Value = value;
-                    // A cell that is being edited shows the typed value too, so leaving it keeps that value.
-                    if (value != null && dgv.IsCurrentCellInEditMode) dgv.RefreshEdit();
+                    else if (value != null)
+                    {
+                        dgv.CurrentCell.Value = value;
+                        // A cell that is being edited shows the typed value too, so leaving it keeps that value.
+                        if (dgv.IsCurrentCellInEditMode) dgv.RefreshEdit();
+                    }
                     typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(dgv, new object[] { new DataGridViewCellEventArgs(cell[1], cell[0]) });
                     break;
@@ -298,7 +301,11 @@ namespace RevitHost
             BindingFlags bf = BindingFlags.NonPublic | BindingFlags.Instance;
             FileDialog fd = form.GetType().GetField("owner", bf)?.GetValue(form) as FileDialog;
             if (fd == null) { Say("[用户] 没有打开的文件对话框"); return; }
-            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", bf).GetValue(fd)).Text = path;
+            // The user goes to the file's folder first, then types its name.
+            object view = typeof(FileDialog).GetField("mwfFileView", bf).GetValue(fd);
+            view.GetType().GetMethod("ChangeDirectory", bf | BindingFlags.Public, null, new[] { typeof(object), typeof(string) }, null)
+                .Invoke(view, new object[] { null, System.IO.Path.GetDirectoryName(path) });
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", bf).GetValue(fd)).Text = System.IO.Path.GetFileName(path);
             ((Button)typeof(FileDialog).GetField("openSaveButton", bf).GetValue(fd)).PerformClick();
         }
 
