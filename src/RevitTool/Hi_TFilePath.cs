@@ -54,6 +54,26 @@ namespace RevitTool
             return ReturnFileName(strPath);
         }
 
+        /// <summary>
+        /// Whether the construction-drawing data of a kind (0 columns, 1 beams, 2 walls) exists for
+        /// the Revit model strRvtPath.
+        /// </summary>
+        public static bool ExistDrawing(string strRvtPath, int nKind)
+        {
+            return File.Exists(ReturnRcDataPath(ReturnNorratroPath(strRvtPath), nKind));
+        }
+
+        /// <summary>
+        /// The construction-drawing data file of a kind (0 columns, 1 beams, 2 walls):
+        /// 施工图/&lt;project&gt;_RcColumn.ydb, _RcBeam.ydb or _RcWall.ydb beside the project file,
+        /// joined with the platform's separator since SQLite opens it natively.
+        /// </summary>
+        internal static string ReturnRcDataPath(string strNorratroPath, int nKind)
+        {
+            string[] names = { "_RcColumn.ydb", "_RcBeam.ydb", "_RcWall.ydb" };
+            return Path.Combine(ReturnFloderPath(strNorratroPath) + "施工图", ReturnFileName(strNorratroPath) + names[nKind]);
+        }
+
         /// <summary>A file of the project whose structural project file is strNorratroPath.</summary>
         public static string ReturnFilePath(string strNorratroPath, EN_FILETYPE type)
         {

@@ -1,0 +1,9 @@
+namespace RevitData
+{
+    /// <summary>
+    /// A brace between two joints of the floor.
+    /// </summary>
+    public class Hi_BraceSeg : Hi_LineSeg
+    {
+    }
+}
