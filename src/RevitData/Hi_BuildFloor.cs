@@ -20,6 +20,7 @@ namespace RevitData
 
         private Dictionary<int, Mdl_Joint> m_Joints;
         private Dictionary<int, Mdl_Grid> m_Grids;
+        private Dictionary<int, Mi_Curve> m_GridCurves;
         private List<Hi_AxisSeg> m_Axises = new List<Hi_AxisSeg>();
         private List<Hi_ColumnSeg> m_Columns = new List<Hi_ColumnSeg>();
         private List<Hi_BraceSeg> m_Braces = new List<Hi_BraceSeg>();
@@ -60,6 +61,22 @@ namespace RevitData
             int nStd = m_Floor.StdFlrID;
             m_Joints = m_Model.m_Joint.ToDictionary(e => e.ID);
             m_Grids = m_Model.m_Grid.Where(e => e.StdFlrID == nStd).ToDictionary(e => e.ID);
+            // A grid runs from its first joint to its second; on an arc axis (negative Jt1ID, minus
+            // the centre joint's ID) counter-clockwise.
+            Dictionary<int, Mdl_Axis> axes = m_Model.m_Axis.ToDictionary(e => e.ID);
+            m_GridCurves = new Dictionary<int, Mi_Curve>();
+            foreach (Mdl_Grid gd in m_Grids.Values)
+            {
+                Mdl_Axis ax;
+                if (axes.TryGetValue(gd.AxisID, out ax) && ax.Jt1ID < 0)
+                {
+                    m_GridCurves[gd.ID] = new Mi_Arc(JointPt(gd.Jt1ID), JointPt(gd.Jt2ID), JointPt(-ax.Jt1ID));
+                }
+                else
+                {
+                    m_GridCurves[gd.ID] = new Mi_Line(JointPt(gd.Jt1ID), JointPt(gd.Jt2ID));
+                }
+            }
             m_Axises.Clear();
             foreach (Mdl_Axis ax in m_Model.m_Axis.Where(e => e.StdFlrID == nStd))
             {
@@ -135,7 +152,7 @@ namespace RevitData
                 seg.ID = bm.ID;
                 seg.Idx = m_Beams.Count;
                 seg.SectionID = bm.SectID;
-                seg.Curve = EccCurve(GridCurve(gd), bm.Ecc);
+                seg.Curve = EccCurve(m_GridCurves[gd.ID], bm.Ecc);
                 // A beam end's height difference counts from its joint's.
                 seg.Hiddf1 = bm.HDiff1 + m_Joints[gd.Jt1ID].HDiff;
                 seg.Hiddf2 = bm.HDiff2 + m_Joints[gd.Jt2ID].HDiff;
@@ -153,7 +170,7 @@ namespace RevitData
             foreach (Mdl_WallSeg wa in m_Model.m_WallSeg.Where(e => e.StdFlrID == nStd))
             {
                 Mdl_Grid gd = m_Grids[wa.GridID];
-                Mi_Curve cv = EccCurve(GridCurve(gd), wa.Ecc);
+                Mi_Curve cv = EccCurve(m_GridCurves[gd.ID], wa.Ecc);
                 Mdl_WallSect sect = m_Model.m_WallSect.Find(e => e.ID == wa.SectID);
                 Hi_WallSeg seg = new Hi_WallSeg();
                 seg.ID = wa.ID;
@@ -189,6 +206,20 @@ namespace RevitData
         {
             int nStd = m_Floor.StdFlrID;
             m_Slabs.Clear();
+            // The beams and walls that can hold up a slab edge: grid, member line, half width.
+            List<Tuple<Mi_Curve, Mi_Curve, double>> supports = new List<Tuple<Mi_Curve, Mi_Curve, double>>();
+            foreach (Mdl_BeamSeg bm in m_Model.m_BeamSeg.Where(e => e.StdFlrID == nStd))
+            {
+                Hi_BarSection sect = m_Project.FindBeamSectByID(bm.SectID);
+                Mi_Curve gd = m_GridCurves[bm.GridID];
+                supports.Add(Tuple.Create(gd, EccCurve(gd, bm.Ecc), sect == null ? 0 : Math.Max(sect.B, sect.U) * 0.5));
+            }
+            foreach (Mdl_WallSeg wa in m_Model.m_WallSeg.Where(e => e.StdFlrID == nStd))
+            {
+                Mdl_WallSect sect = m_Model.m_WallSect.Find(e => e.ID == wa.SectID);
+                Mi_Curve gd = m_GridCurves[wa.GridID];
+                supports.Add(Tuple.Create(gd, EccCurve(gd, wa.Ecc), sect == null ? 0 : sect.B * 0.5));
+            }
             foreach (Mdl_Slab sl in m_Model.m_Slab.Where(e => e.StdFlrID == nStd))
             {
                 // The outline is the vertex polygon when the vertices are given, else the grids.
@@ -204,7 +235,7 @@ namespace RevitData
                 }
                 if (xs.Count == 0)
                 {
-                    cvs = Values(sl.GridsID).ConvertAll(e => GridCurve(m_Grids[(int)e]));
+                    cvs = Values(sl.GridsID).ConvertAll(e => m_GridCurves[(int)e]);
                 }
                 Mi_Area area = new Mi_Area(cvs);
                 bool bCw = area.IsClockwise();
@@ -217,7 +248,7 @@ namespace RevitData
                 seg.IsSloped = zs.Count > 0 && zs.Max() - zs.Min() >= 1;
                 seg.VectorNormal = Normal(area);
                 seg.BoundaryPlan = area;
-                seg.SlabEdgeEccs = area.Curves.ConvertAll(e => EdgeEcc(e, bCw));
+                seg.SlabEdgeEccs = area.Curves.ConvertAll(e => EdgeEcc(e, bCw, supports));
                 seg.BoundaryPlanIn = area.Offset(seg.SlabEdgeEccs.ConvertAll(e => bCw ? -e : e));
                 // cc is how far the slab lies below its lowest supporting beam or wall; a sloped
                 // slab's heights are its vertices'.
@@ -389,20 +420,6 @@ namespace RevitData
             return new Mi_XYZ(jt.X, jt.Y, 0);
         }
 
-        /// <summary>
-        /// A grid from its first joint to its second; on an arc axis (negative Jt1ID, whose value
-        /// is minus the centre joint) a counter-clockwise arc.
-        /// </summary>
-        private Mi_Curve GridCurve(Mdl_Grid gd)
-        {
-            Mdl_Axis ax = m_Model.m_Axis.Find(e => e.ID == gd.AxisID);
-            if (ax != null && ax.Jt1ID < 0)
-            {
-                return new Mi_Arc(JointPt(gd.Jt1ID), JointPt(gd.Jt2ID), JointPt(-ax.Jt1ID));
-            }
-            return new Mi_Line(JointPt(gd.Jt1ID), JointPt(gd.Jt2ID));
-        }
-
         /// <summary>The database writes a brace end at the floor top as 1.</summary>
         private double BraceHeight(int nHDiff)
         {
@@ -413,40 +430,18 @@ namespace RevitData
         /// How far the beams and walls along edge reach into the slab from it (at least 0): the
         /// offset of a member's middle to the inside plus half its width.
         /// </summary>
-        private double EdgeEcc(Mi_Curve edge, bool bCw)
+        private static double EdgeEcc(Mi_Curve edge, bool bCw, List<Tuple<Mi_Curve, Mi_Curve, double>> supports)
         {
-            int nStd = m_Floor.StdFlrID;
             Mi_Devi devi = Mi_Devi.ModelDefault();
             double dMax = 0;
-            foreach (Mdl_BeamSeg bm in m_Model.m_BeamSeg.Where(e => e.StdFlrID == nStd))
+            foreach (Tuple<Mi_Curve, Mi_Curve, double> sup in supports.Where(e => edge.IsOverlapTo(e.Item1, devi)))
             {
-                Mi_Curve gd = GridCurve(m_Grids[bm.GridID]);
-                if (edge.IsOverlapTo(gd, devi))
-                {
-                    Hi_BarSection sect = m_Project.FindBeamSectByID(bm.SectID);
-                    double dHalf = sect == null ? 0 : Math.Max(sect.B, sect.U) * 0.5;
-                    dMax = Math.Max(dMax, Reach(edge, EccCurve(gd, bm.Ecc), dHalf, bCw));
-                }
-            }
-            foreach (Mdl_WallSeg wa in m_Model.m_WallSeg.Where(e => e.StdFlrID == nStd))
-            {
-                Mi_Curve gd = GridCurve(m_Grids[wa.GridID]);
-                if (edge.IsOverlapTo(gd, devi))
-                {
-                    Mdl_WallSect sect = m_Model.m_WallSect.Find(e => e.ID == wa.SectID);
-                    double dHalf = sect == null ? 0 : sect.B * 0.5;
-                    dMax = Math.Max(dMax, Reach(edge, EccCurve(gd, wa.Ecc), dHalf, bCw));
-                }
+                double d = 0;
+                double t = 0;
+                edge.GetFoot(sup.Item2.PointAt(0.5), ref d, ref t);
+                dMax = Math.Max(dMax, (bCw ? -d : d) + sup.Item3);
             }
             return dMax;
-        }
-
-        private static double Reach(Mi_Curve edge, Mi_Curve cvMember, double dHalf, bool bCw)
-        {
-            double d = 0;
-            double t = 0;
-            edge.GetFoot(cvMember.PointAt(0.5), ref d, ref t);
-            return (bCw ? -d : d) + dHalf;
         }
 
         /// <summary>
