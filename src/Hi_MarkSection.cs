@@ -56,11 +56,16 @@ namespace RevitModel
             foreach (TextNote textNote in lsTextNote)
             {
                 string strNoteType = "";
+                // The Mark methods pass the element kinds, the Delete commands the mark kinds.
                 switch (enType)
                 {
+                    case EN_ENELEMTYPE.WALL_SEC_MARK:
                     case EN_ENELEMTYPE.EN_ENELEMTYPE_RCWALL: strNoteType = "墙厚度标注"; break;
+                    case EN_ENELEMTYPE.COLUMN_SEC_MARK:
                     case EN_ENELEMTYPE.EN_ENELEMTYPE_RCCOLUMN: strNoteType = "柱截面标注"; break;
+                    case EN_ENELEMTYPE.BEAM_SEC_MARK:
                     case EN_ENELEMTYPE.EN_ENELEMTYPE_RCFRAMING: strNoteType = "梁截面标注"; break;
+                    case EN_ENELEMTYPE.SLAB_SEC_MARK:
                     case EN_ENELEMTYPE.EN_ENELEMTYPE_RCFLOOR: strNoteType = "楼板信息标注"; break;
                 }
 

@@ -89,6 +89,18 @@ namespace RevitElment
             return new FilteredElementCollector(m_doc).WhereElementIsNotElementType().Where(e => e.Category != null).ToList();
         }
 
+        /// <summary>Every element with a category, not a type, that a view shows.</summary>
+        public List<Element> ReturnExistElement(View view)
+        {
+            return new FilteredElementCollector(m_doc, view.Id).WhereElementIsNotElementType().Where(e => e.Category != null).ToList();
+        }
+
+        /// <summary>The text notes written in a view.</summary>
+        public List<TextNote> ReturnTextNote(View view)
+        {
+            return new FilteredElementCollector(m_doc, view.Id).OfClass(typeof(TextNote)).Cast<TextNote>().Where(t => t.OwnerViewId == view.Id).ToList();
+        }
+
         public List<Hi_RcFraming> ReturnStructFraming()
         {
             return Instances(BuiltInCategory.OST_StructuralFraming).Select(fi => new Hi_RcFraming(m_cmdData, fi)).ToList();

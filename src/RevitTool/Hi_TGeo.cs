@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using RevitGeo;
@@ -51,6 +52,21 @@ namespace RevitTool
         {
             double dHalf = fi.Symbol.GetParaValue<double>("b") * FtToMm * 0.5;
             return new List<double> { dHalf, -dHalf };
+        }
+
+        /// <summary>
+        /// The distances (mm) of a vertical column's faces from its point in plan, as signed offsets:
+        /// up (+Y), down (-Y), left (-X), right (+X). The section is the type's b by h (b by b when it
+        /// has no h, as a round one), turned by the column's rotation.
+        /// </summary>
+        public static List<double> ReturnColumnWidthByGeo(FamilyInstance fi)
+        {
+            double dB = fi.Symbol.GetParaValue<double>("b") * FtToMm;
+            double dH = fi.Symbol.LookupParameter("h") == null ? dB : fi.Symbol.GetParaValue<double>("h") * FtToMm;
+            double dRot = (fi.Location as LocationPoint)?.Rotation ?? 0;
+            double dX = 0.5 * (Math.Abs(dB * Math.Cos(dRot)) + Math.Abs(dH * Math.Sin(dRot)));
+            double dY = 0.5 * (Math.Abs(dB * Math.Sin(dRot)) + Math.Abs(dH * Math.Cos(dRot)));
+            return new List<double> { dY, -dY, -dX, dX };
         }
 
         /// <summary>Millimetres to feet.</summary>

@@ -49,6 +49,15 @@ namespace RevitTool
         private static readonly string[] s_material = { "砌体", "轻骨料混凝土", "铝合金", "钢", "混凝土", "型钢混凝土", "木" };
         private const int MaterialStart = 84;
 
+        /// <summary>The names of the font families installed on this machine.</summary>
+        public static List<string> GetSystemFont()
+        {
+            using (System.Drawing.Text.InstalledFontCollection fonts = new System.Drawing.Text.InstalledFontCollection())
+            {
+                return fonts.Families.Select(f => f.Name).ToList();
+            }
+        }
+
         public static string GetBarSectionText(EN_SECTIONTYPE type)
         {
             return s_secText.TryGetValue(type, out string[] text) ? text[0] : "";

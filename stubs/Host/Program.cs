@@ -361,6 +361,7 @@ namespace RevitHost
                 if (level != null) line += " 标高=" + level.Name;
                 if (e.Location is LocationPoint lp) line += " 位置=" + Mm(lp.Point);
                 if (e.Location is LocationCurve lc) line += " 位置=" + Mm(lc.Curve.GetEndPoint(0)) + "-" + Mm(lc.Curve.GetEndPoint(1));
+                if (e is TextNote tn) line += " 视图=" + doc.GetElement(tn.OwnerViewId).Name + " 位置=" + Mm(tn.Coord) + " 文字=" + tn.Text;
                 Say(line);
             }
         }

@@ -179,7 +179,8 @@ namespace Autodesk.Revit.DB
 
         public FilteredElementCollector(Document doc, ElementId viewId)
         {
-            m_items = doc.Elements.Where(e => e.OwnerViewId == viewId || e.OwnerViewId == ElementId.InvalidElementId && !(e is ElementType) && !(e is View));
+            View view = doc.GetElement(viewId) as View;
+            m_items = doc.Elements.Where(e => e.OwnerViewId == viewId || e.OwnerViewId == ElementId.InvalidElementId && !(e is ElementType) && !(e is View) && (view == null || view.Shows(e)));
         }
 
         public FilteredElementCollector OfClass(Type type) { m_items = m_items.Where(e => type.IsInstanceOfType(e)); return this; }

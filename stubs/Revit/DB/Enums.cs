@@ -51,6 +51,10 @@ namespace Autodesk.Revit.DB
         INSTANCE_SILL_HEIGHT_PARAM,
         FLOOR_PARAM_IS_STRUCTURAL,
         LEVEL_IS_STRUCTURAL,
+        TEXT_FONT,
+        TEXT_SIZE,
+        TEXT_WIDTH_SCALE,
+        LEADER_OFFSET_SHEET,
     }
 
     public enum BuiltInParameterGroup { INVALID = -1, PG_GEOMETRY, PG_STRUCTURAL, PG_DATA, PG_TEXT, PG_CONSTRAINTS }

@@ -1,7 +1,7 @@
 // Stand-in for the Revit API: the stand-in's model file (.rvt), plain UTF-8 text, one element a line:
 //   <kind>; <key>=<value>; <key>=<value> ...
 // Lengths in mm, points "x,y" or "x,y,z", point lists "x,y x,y ...", angles in degrees, forces in kN
-// (kN/m, kN/m²). '#' starts a comment line. Kinds: level, grid, phase, walltype, floortype, family,
+// (kN/m, kN/m²). '#' starts a comment line. Kinds: level, view3d, grid, phase, walltype, floortype, family,
 // wall, door, window, opening (the last three belong to the wall line above them), column, beam,
 // brace, floor, pointload, lineload, areaload. A key that the kind does not name sets the element's
 // parameter of that name; phase= and demolished= set its phases. The README describes each kind.
@@ -48,6 +48,8 @@ namespace Autodesk.Revit.DB
                         throw new InvalidDataException(path + ":" + (i + 1) + ": " + ex.Message, ex);
                     }
                 }
+                // Every project has a text type; it comes after the file's elements, so their ids stay in file order.
+                TextNoteType.AddDefault(doc);
             });
             doc.ActiveView = new FilteredElementCollector(doc).OfClass(typeof(ViewPlan)).FirstElement() as View;
             return doc;
@@ -77,6 +79,10 @@ namespace Autodesk.Revit.DB
                     break;
                 case "grid":
                     e = m_doc.AddElement(new Grid { Category = Category.Get(BuiltInCategory.OST_Grids), Curve = CurveOf(0) });
+                    e.InitName(Get("name"));
+                    break;
+                case "view3d":
+                    e = View3D.CreateIsometric(m_doc, ElementId.InvalidElementId);
                     e.InitName(Get("name"));
                     break;
                 case "phase":

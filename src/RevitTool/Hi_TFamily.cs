@@ -1,0 +1,17 @@
+using System.Linq;
+using Autodesk.Revit.DB;
+
+namespace RevitTool
+{
+    /// <summary>
+    /// Finding the types and families of a document by name.
+    /// </summary>
+    public static partial class Hi_TFamily
+    {
+        /// <summary>The text note type of that name, or null.</summary>
+        public static TextNoteType FindTextNoteTpye(Document doc, string strName)
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(TextNoteType)).Cast<TextNoteType>().FirstOrDefault(t => t.Name == strName);
+        }
+    }
+}
