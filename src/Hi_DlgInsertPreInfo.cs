@@ -95,7 +95,8 @@ namespace RevitModel
             else if (m_Type == 9)
             {
                 def = m_Opr.ReturnWallBeamParaName();
-                revit.AddRange(m_Opp.ReturnBeamFamilyInstancePara());
+                // Wall beams are written to walls, so the walls' parameters are offered.
+                revit.AddRange(m_Opp.ReturnWallInstancePara());
             }
             else if (m_Type == 10)
             {

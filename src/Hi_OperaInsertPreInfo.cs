@@ -452,7 +452,7 @@ namespace RevitModel
                     strValue = ConvertToString(spreCol.ColumnBK());
                     break;
                 case "柱X向计算长度系数":
-                    strValue = fColumnQX208.ToString("0.00");
+                    strValue = fColumnLX.ToString("0.00");
                     break;
                 case "柱Y向计算长度系数":
                     strValue = fColumnLY.ToString("0.00");
@@ -523,18 +523,17 @@ namespace RevitModel
                 case "柱底端约束":
                     int r1 = 0;
                     int r2 = 0;
-                    // The first out value goes to r2 and the second to r1, and this case writes
-                    // the second. ConvertToString(int) turns it into 否 for 0 and 是 for any other
-                    // value, rather than the restraint names used for beams and braces.
+                    // The first out value (top) goes to r2 and the second (bottom) to r1, and this
+                    // case writes the second, as a restraint name like those of beams and braces.
                     spreCol.ColumnRest(out r2, out r1);
-                    strValue = ConvertToString(r1);
+                    strValue = ConvertToRestString(r1);
                     break;
                 case "柱顶端约束":
                     int r3 = 0;
                     int r4 = 0;
                     // This case writes the first out value, r4.
                     spreCol.ColumnRest(out r4, out r3);
-                    strValue = ConvertToString(r4);
+                    strValue = ConvertToRestString(r4);
                     break;
                 case "柱底端刚域":
                     float f1 = 0f;

@@ -406,7 +406,7 @@ namespace RevitModel
                 if (rcCol.Point != null)
                 {
                    //截取中点数据找构建数据
-                    double dbZ=(rcCol.TopLevel.Elevation+rcCol.TopOffset+rcCol.TopOffset+rcCol.BaseOffset)*0.5;
+                    double dbZ=(rcCol.TopLevel.Elevation+rcCol.TopOffset+rcCol.BaseLevel.Elevation+rcCol.BaseOffset)*0.5;
                     Mi_XYZ geoPoint = new Mi_XYZ(rcCol.Point.X,rcCol.Point.Y,dbZ);
 
                     // The Revit point is converted into the design program's coordinates before
@@ -507,7 +507,7 @@ namespace RevitModel
                 flrRcData.LoadRcWallData();//墙体数据
                 Hi_BuildFloor flrGeo = flrRcData.LoadFloorInfo();///构建数据
                 double dbZ = flrGeo.FloorInfo().LevelTop;
-                double dbZ1 = flrGeo.FloorInfo().LevelTop;
+                double dbZ1 = flrGeo.FloorInfo().LevelBottom;
                 Hi_RcTravelElement travelEle = new Hi_RcTravelElement(m_Cmd.commandData);
                 List<Hi_RcWall> wallList = travelEle.ReturnWall();
                
@@ -517,9 +517,9 @@ namespace RevitModel
                     Hi_RcWall rcWall = wallList[j];
                     if (rcWall.wall != null)
                     {
-                        double middleZ = rcWall.BaseConstraint.Elevation + rcWall.Height * 0.5;
+                        double middleZ = rcWall.BaseConstraint.Elevation + rcWall.BaseOffset + rcWall.Height * 0.5;
 
-                        if (dbZ <= middleZ || dbZ1 >= middleZ)
+                        if (dbZ >= middleZ && dbZ1 <= middleZ)
                         {
                             if (rcWall.Curve != null)
                             {
@@ -664,7 +664,7 @@ namespace RevitModel
                 flrRcData.LoadRcWallData();//墙体数据
                 Hi_BuildFloor flrGeo = flrRcData.LoadFloorInfo();///构建数据
                 double dbZ = flrGeo.FloorInfo().LevelTop;
-                double dbZ1 = flrGeo.FloorInfo().LevelTop;
+                double dbZ1 = flrGeo.FloorInfo().LevelBottom;
                 Hi_RcTravelElement travelEle = new Hi_RcTravelElement(m_Cmd.commandData);
 
                 //找柱/墙 转化几何(构件到执行点)再找用构件的构建
@@ -675,7 +675,7 @@ namespace RevitModel
                     if (rcCol.Point != null)
                     {
                         //截取中点数据判断是否在范围内
-                        double dbZ3 = (rcCol.TopLevel.Elevation + rcCol.TopOffset + rcCol.TopOffset + rcCol.BaseOffset) * 0.5;
+                        double dbZ3 = (rcCol.TopLevel.Elevation + rcCol.TopOffset + rcCol.BaseLevel.Elevation + rcCol.BaseOffset) * 0.5;
                         if (dbZ3 > dbZ || dbZ3 < dbZ1)
                         {
                             continue;
@@ -716,6 +716,11 @@ namespace RevitModel
                     // Each direct shape is matched by its base face: the first edge member with an
                     // anchor inside that face, within a tolerance of 50, supplies all values.
                     Mi_Area mArea = Hi_TGeo.ReturnElementBaseFace(e);
+                    // A direct shape takes the edge members of the floor it stands on.
+                    if (mArea.Curves.Exists(c => Math.Abs(m_Bopera.EccZR2Y(c.EndPoint1.Z) - dbZ1) > 50))
+                    {
+                        continue;
+                    }
 
                     //找构件得到构件的构建
                     for (int k = 0; k < flrRcData.NumRcCntEdgeM(); k++)
@@ -773,7 +778,7 @@ namespace RevitModel
                 flrRcData.LoadRcWallData();//墙体数据
                 Hi_BuildFloor flrGeo = flrRcData.LoadFloorInfo();///构建数据
                 double dbZ = flrGeo.FloorInfo().LevelTop;
-                double dbZ1 = flrGeo.FloorInfo().LevelTop;
+                double dbZ1 = flrGeo.FloorInfo().LevelBottom;
                 Hi_RcTravelElement travelEle = new Hi_RcTravelElement(m_Cmd.commandData);
 
                 //找柱/墙 转化几何(构件到执行点)再找用构件的构建
@@ -784,8 +789,8 @@ namespace RevitModel
                     if (rcCol.Point != null)
                     {
                         //截取中点数据判断是否在范围内
-                        double dbZ3 = (rcCol.TopLevel.Elevation + rcCol.TopOffset + rcCol.TopOffset + rcCol.BaseOffset) * 0.5;
-                        if (dbZ3 < dbZ && dbZ3 > dbZ1)
+                        double dbZ3 = (rcCol.TopLevel.Elevation + rcCol.TopOffset + rcCol.BaseLevel.Elevation + rcCol.BaseOffset) * 0.5;
+                        if (dbZ3 > dbZ || dbZ3 < dbZ1)
                         {
                             continue;
                         }
@@ -896,8 +901,10 @@ namespace RevitModel
 
                                 // The design slab's centroid is moved into Revit coordinates,
                                 // which is the opposite direction to the CvR2Y calls used for
-                                // other members.
-                                Mi_XYZ gtArea1 = m_Bopera.CvY2R(bpArea.BaryCenter().Copy());
+                                // other members. A slab given by its grids alone (no vertices, as
+                                // the export writes it) has its centre in xc, yc.
+                                Mi_XYZ ptCentre = bpList.Count > 0 ? bpArea.BaryCenter() : new Mi_XYZ(dbSlab.xc, dbSlab.yc, 0);
+                                Mi_XYZ gtArea1 = m_Bopera.CvY2R(ptCentre.Copy());
 
                                 // Only the first boundary loop of the floor is tested. The first
                                 // design slab whose centroid lies within it, with a tolerance of
@@ -935,7 +942,7 @@ namespace RevitModel
                 return;
             }
            
-            reader.OpenDataBase(strFile);
+            reader.OpenDataBase(strCstSlabFile);
             reader.ReadDataBase();
             // Table 2 is read explicitly before the slab rebar data is taken from the reader.
             reader.ReadTable(2);

@@ -27,6 +27,25 @@ namespace RevitElment
         /// <summary>A copy of the location curve, or null for framing without one.</summary>
         public Mi_Curve Curve { get { return (Instance.Location as LocationCurve)?.Curve.TransCv(); } }
 
+        /// <summary>
+        /// The section's centre line: the location curve moved by the Y offset (left positive) and,
+        /// for a left (0) or right (3) Y justification, by half the section's width; then up by the
+        /// Z offset. Null for framing without a curve.
+        /// </summary>
+        public Mi_Curve ActrualCurve
+        {
+            get
+            {
+                Mi_Curve cv = Curve;
+                if (cv == null)
+                {
+                    return null;
+                }
+                double dHalf = YAlign == 0 || YAlign == 3 ? Hi_TGeo.ReturnFramingWidthByGeo(Instance)[YAlign == 0 ? 1 : 0] : 0;
+                return cv.OffsetBy(EccY + dHalf).TranslateBy(new Mi_XYZ(0, 0, EccZ));
+            }
+        }
+
         public bool IsBrace { get { return Instance.StructuralType == StructuralType.Brace; } }
 
         public Hi_RcLevel RefLevel { get { return Hi_RcLevel.Of(m_cmdData, Instance, BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM); } }

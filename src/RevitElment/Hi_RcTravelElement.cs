@@ -68,6 +68,12 @@ namespace RevitElment
             return OfClass<FamilyInstance>().Where(fi => fi.Category.Id.IntegerValue == (int)bic);
         }
 
+        /// <summary>The placed family instances of a category, in id order.</summary>
+        public List<FamilyInstance> ReturnFamilyInstance(BuiltInCategory bic)
+        {
+            return Instances(bic).ToList();
+        }
+
         /// <summary>The types that placed instances of a category use, in id order.</summary>
         private List<Hi_RcFamilySymbol> ReturnExistSymbol(BuiltInCategory bic)
         {

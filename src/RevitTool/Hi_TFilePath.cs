@@ -86,7 +86,8 @@ namespace RevitTool
                 case EN_FILETYPE.ModelDwy:
                     return strFloder + "施工图\\";
                 case EN_FILETYPE.EN_CST_RCSLAB:
-                    return strFloder + "施工图\\" + strName + "_RcSlab.ydb";
+                    // Joined with the platform's separator: SQLite opens it natively.
+                    return Path.Combine(strFloder + "施工图", strName + "_RcSlab.ydb");
                 case EN_FILETYPE.EN_REVIT_MODEL:
                     return strFloder + strName + ".rvt";
                 case EN_FILETYPE.Casing_Mark_ParaFile:

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using RevitGeo;
 
@@ -51,6 +52,22 @@ namespace RevitTool
         {
             double dHalf = fi.Symbol.GetParaValue<double>("b") * FtToMm * 0.5;
             return new List<double> { dHalf, -dHalf };
+        }
+
+        /// <summary>
+        /// The outline (mm) of the first face of an element's solids that faces down; empty when it
+        /// has none.
+        /// </summary>
+        public static Mi_Area ReturnElementBaseFace(Autodesk.Revit.DB.Element elem)
+        {
+            GeometryElement geo = elem.get_Geometry(new Options());
+            PlanarFace face = geo == null ? null : geo.OfType<Solid>().SelectMany(s => s.Faces.OfType<PlanarFace>())
+                .FirstOrDefault(f => f.FaceNormal.Z < -0.99);
+            if (face == null)
+            {
+                return new Mi_Area();
+            }
+            return new Mi_Area(face.EdgeLoops[0].Select(e => e.AsCurve().TransCv()).ToList());
         }
 
         /// <summary>Millimetres to feet.</summary>

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
 
 namespace RevitTool
 {
@@ -77,6 +80,85 @@ namespace RevitTool
             if (para == null)
                 return "";
             return para.StorageType == StorageType.String ? para.AsString() ?? "" : para.AsValueString();
+        }
+
+        /// <summary>The writable parameters of the family instances of a category, each name once, in the order met.</summary>
+        public static List<Parameter> ReturnFamilyInstancPara(ExternalCommandData cmdData, BuiltInCategory bic)
+        {
+            Document doc = cmdData.Application.ActiveUIDocument.Document;
+            return InstancePara(new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).OfCategory(bic));
+        }
+
+        /// <summary>The writable parameters of the walls, each name once.</summary>
+        public static List<Parameter> ReturnWallPara(ExternalCommandData cmdData)
+        {
+            return InstancePara(new FilteredElementCollector(cmdData.Application.ActiveUIDocument.Document).OfClass(typeof(Wall)));
+        }
+
+        /// <summary>The writable parameters of the floors, each name once.</summary>
+        public static List<Parameter> ReturnSlabPara(ExternalCommandData cmdData)
+        {
+            return InstancePara(new FilteredElementCollector(cmdData.Application.ActiveUIDocument.Document).OfClass(typeof(Floor)));
+        }
+
+        private static List<Parameter> InstancePara(IEnumerable<Autodesk.Revit.DB.Element> elems)
+        {
+            return elems.SelectMany(e => e.Parameters.Cast<Parameter>()).Where(p => !p.IsReadOnly)
+                .GroupBy(p => p.Definition.Name).Select(g => g.First()).ToList();
+        }
+
+        /// <summary>
+        /// The group of that name in the application's shared-parameter file, made when absent. With
+        /// no file chosen, the file is SharedParameters.txt in the add-in's application-data folder.
+        /// </summary>
+        public static DefinitionGroup CreateShareParameterGroup(Autodesk.Revit.ApplicationServices.Application app, string strGroup)
+        {
+            if (string.IsNullOrEmpty(app.SharedParametersFilename))
+            {
+                app.SharedParametersFilename = Path.Combine(Hi_TFilePath.ReturnAppDataPath(), "SharedParameters.txt");
+            }
+            if (!File.Exists(app.SharedParametersFilename))
+            {
+                File.WriteAllText(app.SharedParametersFilename, "");
+            }
+            DefinitionFile file = app.OpenSharedParameterFile();
+            return file.Groups.get_Item(strGroup) ?? file.Groups.Create(strGroup);
+        }
+
+        /// <summary>The group's definition of that name, made with the type when absent.</summary>
+        public static Definition CreateShareParamterRow(DefinitionGroup group, string strName, ParameterType type, bool bVisible)
+        {
+            return group.Definitions.get_Item(strName) ??
+                group.Definitions.Create(new ExternalDefinitionCreationOptions(strName, type) { Visible = bVisible });
+        }
+
+        /// <summary>
+        /// Binds the named definitions of a group of the shared-parameter file to the category's
+        /// instances, under the parameter group pg; a definition bound to other categories keeps them.
+        /// </summary>
+        public static void BindSharedParameter(Document doc, Autodesk.Revit.ApplicationServices.Application app, Category category,
+            string strGroup, List<string> names, BuiltInParameterGroup pg)
+        {
+            DefinitionGroup group = CreateShareParameterGroup(app, strGroup);
+            foreach (string name in names)
+            {
+                Definition def = group.Definitions.get_Item(name);
+                CategorySet cats = app.Create.NewCategorySet();
+                cats.Insert(category);
+                ElementBinding old = doc.ParameterBindings.get_Item(def) as ElementBinding;
+                if (old == null)
+                {
+                    doc.ParameterBindings.Insert(def, app.Create.NewInstanceBinding(cats), pg);
+                }
+                else if (!old.Categories.Contains(category))
+                {
+                    foreach (Category c in old.Categories)
+                    {
+                        cats.Insert(c);
+                    }
+                    doc.ParameterBindings.ReInsert(def, app.Create.NewInstanceBinding(cats), pg);
+                }
+            }
         }
     }
 }

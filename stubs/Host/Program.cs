@@ -245,7 +245,7 @@ namespace RevitHost
             if (c == null) { Say("[用户] 找不到控件 " + name); return; }
             switch (c)
             {
-                case Button b: b.PerformClick(); break;
+                case Button b: b.Focus(); b.PerformClick(); break;
                 case CheckBox cb: cb.Checked = bool.Parse(value); break;
                 case RadioButton rb: rb.PerformClick(); break;
                 case ComboBox cbx:
@@ -361,6 +361,7 @@ namespace RevitHost
                 if (level != null) line += " 标高=" + level.Name;
                 if (e.Location is LocationPoint lp) line += " 位置=" + Mm(lp.Point);
                 if (e.Location is LocationCurve lc) line += " 位置=" + Mm(lc.Curve.GetEndPoint(0)) + "-" + Mm(lc.Curve.GetEndPoint(1));
+                foreach (Parameter p in e.Parameters.Where(p => p.IsShared)) line += " " + p.Definition.Name + "=" + p.AsValueString();
                 Say(line);
             }
         }

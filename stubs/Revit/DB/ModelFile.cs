@@ -3,7 +3,7 @@
 // Lengths in mm, points "x,y" or "x,y,z", point lists "x,y x,y ...", angles in degrees, forces in kN
 // (kN/m, kN/m²). '#' starts a comment line. Kinds: level, grid, phase, walltype, floortype, family,
 // wall, door, window, opening (the last three belong to the wall line above them), column, beam,
-// brace, floor, pointload, lineload, areaload. A key that the kind does not name sets the element's
+// brace, floor, pointload, lineload, areaload, directshape. A key that the kind does not name sets the element's
 // parameter of that name; phase= and demolished= set its phases. The README describes each kind.
 using System;
 using System.Collections.Generic;
@@ -135,6 +135,13 @@ namespace Autodesk.Revit.DB
                     loop.m_curves.AddRange(Outline(Get("outline"), 0));
                     al.m_loops.Add(loop);
                     e = NewLoad(al, BuiltInCategory.OST_AreaLoads, " 1", 304.8);
+                    break;
+                case "directshape":
+                    CurveLoop shape = new CurveLoop();
+                    shape.m_curves.AddRange(Outline(Get("outline"), double.Parse(Get("bottom"))));
+                    DirectShape ds = DirectShape.CreateElement(m_doc, new ElementId(BuiltInCategory.OST_GenericModel), "", "");
+                    ds.SetShape(new GeometryObject[] { GeometryCreationUtilities.CreateExtrusionGeometry(new[] { shape }, XYZ.BasisZ, Mm(Get("top")) - Mm(Get("bottom"))) });
+                    e = ds;
                     break;
                 default:
                     throw new FormatException("unknown kind '" + kind + "'");

@@ -1,0 +1,41 @@
+-- The structural model (sqlite3 model.ydb < model.sql): one standard floor of a 6000 x 6000 bay
+-- (joints J1 (0,0), J2 (6000,0), J3 (6000,6000), J4 (0,6000)) used by two natural floors.
+-- Every table must be there; columns not given read as 0 or empty.
+CREATE TABLE Mdl_ProjectPara (ID);
+CREATE TABLE Mdl_Floor (ID, No, Name, StdFlrID, Height, LevelB);
+INSERT INTO Mdl_Floor VALUES (100, 1, 'F1', 10, 3000, 0), (101, 2, 'F2', 10, 3000, 3000);
+CREATE TABLE Mdl_StdFlr (ID, No, Height);
+INSERT INTO Mdl_StdFlr VALUES (10, 1, 3000);
+CREATE TABLE Mdl_StdFlrPara (nStdFlrID);
+CREATE TABLE Mdl_Joint (ID, StdFlrID, X, Y, HDiff);
+INSERT INTO Mdl_Joint VALUES (1, 10, 0, 0, 0), (2, 10, 6000, 0, 0), (3, 10, 6000, 6000, 0), (4, 10, 0, 6000, 0);
+CREATE TABLE Mdl_Axis (ID);
+CREATE TABLE Mdl_Grid (ID, StdFlrID, Jt1ID, Jt2ID, AxisID);
+INSERT INTO Mdl_Grid VALUES (1, 10, 1, 2, 0), (2, 10, 2, 3, 0), (3, 10, 3, 4, 0), (4, 10, 4, 1, 0);
+CREATE TABLE Mdl_ColSect (ID, Name, Kind, Mat, ShapeVal);
+INSERT INTO Mdl_ColSect VALUES (61, 'c300', 1, 6, '1,300,600,6,61,');
+CREATE TABLE Mdl_BeamSect (ID, Name, Kind, Mat, ShapeVal);
+INSERT INTO Mdl_BeamSect VALUES (60, 'b250', 1, 6, '1,250,500,6,60,');
+CREATE TABLE Mdl_BraceSect (ID, Name, Kind, Mat, ShapeVal);
+INSERT INTO Mdl_BraceSect VALUES (62, 'c300', 1, 6, '1,300,600,6,62,');
+CREATE TABLE Mdl_WallSect (ID, B);
+INSERT INTO Mdl_WallSect VALUES (30, 200);
+CREATE TABLE Mdl_WallHoleDef (ID, B, H);
+INSERT INTO Mdl_WallHoleDef VALUES (40, 1000, 2100);
+CREATE TABLE Mdl_Slab (ID, StdFlrID, GridsID, VertexX, VertexY, xc, yc, Thickness);
+INSERT INTO Mdl_Slab VALUES (601, 10, '1,2,3,4,', '0,6000,6000,0,', '0,0,6000,6000,', 3000, 3000, 120);
+CREATE TABLE Mdl_ColSeg (ID, JtID, SectID, StdFlrID);
+INSERT INTO Mdl_ColSeg VALUES (301, 1, 61, 10), (302, 2, 61, 10);
+CREATE TABLE Mdl_BeamSeg (ID, GridID, SectID, StdFlrID);
+INSERT INTO Mdl_BeamSeg VALUES (201, 1, 60, 10), (203, 3, 60, 10);
+CREATE TABLE Mdl_BraceSeg (ID, SectID, StdFlrID, Jt1ID, Jt2ID, HDiff1, HDiff2);
+INSERT INTO Mdl_BraceSeg VALUES (401, 62, 10, 1, 3, 0, 1);
+CREATE TABLE Mdl_WallSeg (ID, GridID, SectID, StdFlrID);
+INSERT INTO Mdl_WallSeg VALUES (501, 2, 30, 10);
+CREATE TABLE Mdl_WallHole (ID, SectID, StdFlrID, GridID, HDiff, Ecc);
+INSERT INTO Mdl_WallHole VALUES (502, 40, 10, 2, 0, 2000);
+CREATE TABLE Mdl_SlabHole (ID, StdFlrID, SlabID);
+CREATE TABLE Mdl_LoadSect (ID);
+CREATE TABLE Mdl_LoadSeg (ID);
+CREATE TABLE Mdl_StairDef (ID);
+CREATE TABLE Mdl_StairSeg (ID);
