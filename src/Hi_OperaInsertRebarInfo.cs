@@ -729,7 +729,8 @@ namespace RevitModel
                         bool bFind = false;
                         foreach (Hi_CntEdgeM cm in cntEm.CntEdgeM())
                         {
-                            Mi_XYZ pt = m_Bopera.CvR2Y(cm.PointAnchor().Copy());
+                            // The anchor is in the structural model's coordinates, the face in Revit's.
+                            Mi_XYZ pt = m_Bopera.CvY2R(cm.PointAnchor().Copy());
                             bool b = mArea.PtIn(pt, 50.00);
                             if (b)
                             {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Xunit;
@@ -20,6 +21,12 @@ namespace Tests
         /// <summary>The model in a fresh folder with its databases made from the scripts; noSql leaves those out.</summary>
         private static string Project(params string[] noSql)
         {
+            return Project(false, noSql);
+        }
+
+        /// <summary>With bShift the Revit model lies 1000 mm further in x, and its base point file says so.</summary>
+        private static string Project(bool bShift, params string[] noSql)
+        {
             string rvt = TestModel.NewModelPath();
             string dir = Path.GetDirectoryName(rvt);
             Directory.CreateDirectory(Path.Combine(dir, "施工图"));
@@ -30,6 +37,12 @@ namespace Tests
                     File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
                 else if (!noSql.Contains(name))
                     Sql(Path.Combine(dir, name.StartsWith("model_Rc") ? "施工图" : "", name + ".ydb"), File.ReadAllText(f));
+            }
+            if (bShift)
+            {
+                File.WriteAllText(rvt, Regex.Replace(File.ReadAllText(rvt), @"\b(from|to|at|outline)=([^;\n]*)", m => m.Groups[1].Value + "=" +
+                    Regex.Replace(m.Groups[2].Value, @"(^| )(-?[0-9]+)", p => p.Groups[1].Value + (int.Parse(p.Groups[2].Value) + 1000))));
+                File.WriteAllText(Path.ChangeExtension(rvt, null) + "_BasePt.txt", "基点\nRevit坐标值 = 1000,0,0,\nYjk坐标值 = 0,0,0,0,\n");
             }
             return rvt;
         }
@@ -99,7 +112,7 @@ namespace Tests
         [Fact]
         public void EdgeMemberRebarGoesToTheDirectShapesOfEachFloorAndTheColumnsInsideWithGradeLetters()
         {
-            Run(Project(), "Hi_ExtInsertRebarInfoEdgeM", "ui=全选", "ui=确认");
+            Run(Project(true), "Hi_ExtInsertRebarInfoEdgeM", "ui=全选", "ui=确认");
             Assert.Equal(new[] { "GBZ1", "GBZ1", "GBZ2", "", "" }, Values("边缘构件名称", 27, 28, 14, 13, 16));
             Assert.Equal(new[] { "6C16", "6C14", "8D20" }, Values("纵筋", 27, 28, 14));
             Assert.Equal(new[] { "A8@100", "A8@150", "C8@100" }, Values("箍筋", 27, 28, 14));
