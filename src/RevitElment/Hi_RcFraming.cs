@@ -30,7 +30,8 @@ namespace RevitElment
         /// <summary>
         /// The section's centre line: the location curve moved by the Y offset (left positive) and,
         /// for a left (0) or right (3) Y justification, by half the section's width; then up by the
-        /// Z offset. Null for framing without a curve.
+        /// Z offset. Framing without a justification counts as centred. Null for framing without a
+        /// curve.
         /// </summary>
         public Mi_Curve ActrualCurve
         {
@@ -41,7 +42,8 @@ namespace RevitElment
                 {
                     return null;
                 }
-                double dHalf = YAlign == 0 || YAlign == 3 ? Hi_TGeo.ReturnFramingWidthByGeo(Instance)[YAlign == 0 ? 1 : 0] : 0;
+                int nAlign = Instance.LookupParameter("Y 方向对正") == null ? 1 : YAlign;
+                double dHalf = nAlign == 0 || nAlign == 3 ? Hi_TGeo.ReturnFramingWidthByGeo(Instance)[nAlign == 0 ? 1 : 0] : 0;
                 return cv.OffsetBy(EccY + dHalf).TranslateBy(new Mi_XYZ(0, 0, EccZ));
             }
         }
