@@ -137,9 +137,8 @@ namespace Autodesk.Revit.DB
                     e = NewLoad(al, BuiltInCategory.OST_AreaLoads, " 1", 304.8);
                     break;
                 case "directshape":
-                    CurveLoop shape = new CurveLoop();
-                    shape.m_curves.AddRange(Outline(Get("outline"), double.Parse(Get("bottom"))));
-                    DirectShape ds = DirectShape.CreateElement(m_doc, new ElementId(BuiltInCategory.OST_GenericModel), "", "");
+                    CurveLoop shape = CurveLoop.Create(Outline(Get("outline"), double.Parse(Get("bottom"))));
+                    DirectShape ds = DirectShape.CreateElement(m_doc, new ElementId(BuiltInCategory.OST_GenericModel));
                     ds.SetShape(new GeometryObject[] { GeometryCreationUtilities.CreateExtrusionGeometry(new[] { shape }, XYZ.BasisZ, Mm(Get("top")) - Mm(Get("bottom"))) });
                     e = ds;
                     break;
