@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using RevitGeo;
 
@@ -67,6 +68,22 @@ namespace RevitTool
             double dX = 0.5 * (Math.Abs(dB * Math.Cos(dRot)) + Math.Abs(dH * Math.Sin(dRot)));
             double dY = 0.5 * (Math.Abs(dB * Math.Sin(dRot)) + Math.Abs(dH * Math.Cos(dRot)));
             return new List<double> { dY, -dY, -dX, dX };
+        }
+
+        /// <summary>
+        /// The outline (mm) of the first face of an element's solids that faces down; empty when it
+        /// has none.
+        /// </summary>
+        public static Mi_Area ReturnElementBaseFace(Autodesk.Revit.DB.Element elem)
+        {
+            GeometryElement geo = elem.get_Geometry(new Options());
+            PlanarFace face = geo == null ? null : geo.OfType<Solid>().SelectMany(s => s.Faces.OfType<PlanarFace>())
+                .FirstOrDefault(f => f.FaceNormal.Z < -0.99);
+            if (face == null)
+            {
+                return new Mi_Area();
+            }
+            return new Mi_Area(face.EdgeLoops[0].Select(e => e.AsCurve().TransCv()).ToList());
         }
 
         /// <summary>Millimetres to feet.</summary>
