@@ -214,6 +214,13 @@ namespace RevitHost
                 Result result = cmd.Execute(new ExternalCommandData(s_uiApp), ref message, new ElementSet());
                 Say("[结果] " + name + ": " + result + (message == "" ? "" : " " + message));
             });
+            // Revit discards what a command left in a transaction it did not close.
+            Transaction open = s_uiApp.ActiveUIDocument.Document.m_openTransaction;
+            if (open != null)
+            {
+                open.RollBack();
+                Say("[结果] " + name + ": 命令留下了未关闭的事务，其中的修改已放弃");
+            }
         }
 
         private static void SetView(string name)
