@@ -199,7 +199,9 @@ namespace RevitModel
         {
             //判断是不是选中
             //content变化
-            if (e.ColumnIndex == 5)
+            // A click on a row's drawing (column 4; the grid has no column 5) opens its settings,
+            // which take that drawing for the floor when closed.
+            if (e.ColumnIndex == 4 && e.RowIndex != -1)
             {
                 string strPath = this.dgv_DrawingList.Rows[e.RowIndex].Cells[4].Value.ToString();
                
@@ -235,10 +237,11 @@ namespace RevitModel
                 this.dgv_DrawingList.Rows[nFloorNo - 1].Cells[3].Value = viewList[0];
                 //根据当前施工图图纸初始化参数
                 object objName = this.dgv_DrawingList.Rows[nFloorNo - 1].Cells[4].Value ;
-                if (objName != null)
+                if (objName != null && objName.ToString() != "图纸不存在")
                 {
                     string strPath = objName.ToString();
-                    // This re-applies the row's current drawing after the level change.
+                    // This re-applies the row's current drawing after the level change; a floor
+                    // without one has no file to read.
                     this.m_Opdr.IntiParaPathValue(nFloorNo - 1, strPath);
                 }
             }
@@ -269,8 +272,8 @@ namespace RevitModel
             //先对窗口进行关闭，再进行绘制
             this.Close();
             // The rows were copied into dataa first because the grid is gone once the form is
-            // disposed.
-            this.Dispose();
+            // closed. The form is not disposed here, inside its own click handler: under Mono the
+            // message box below then never showed and ShowDialog never returned.
           
             //逐层绘制数据
             foreach (var par in dataa)
@@ -314,7 +317,8 @@ namespace RevitModel
                 }
                 this.dgv_DrawingList.Rows[i].Cells[4].Value = strExist;
                  object ObjStrName = this.dgv_DrawingList.Rows[i].Cells[4].Value;
-                if (ObjStrName != null)
+                // As in IntiGridView, only a real drawing name is passed on.
+                if (ObjStrName != null && strExist != "图纸不存在")
                 {
                     string strPath = ObjStrName.ToString();
                     this.m_Opdr.IntiParaPathValue(i, strPath);

@@ -110,7 +110,8 @@ namespace RevitModel
         void IndentifyDwy()
         {
             string tempS = tbx_DwyPath.Text;
-            string[] infos = tempS.Split('\\');
+            // The drawing folder may end with '/' before 施工图 (Hi_TFilePath under Mono).
+            string[] infos = tempS.Split('\\', '/');
             string strType = infos[infos.Length - 2];
             string strName = infos[infos.Length - 1];
             strName = strName.Remove(strName.Length - 4);
@@ -183,13 +184,15 @@ namespace RevitModel
         private void Hi_DlgLinerMap_FormClosed(object sender, FormClosedEventArgs e)
         {
             m_LnPara.strDwyPath =tbx_DwyPath.Text;
+            m_LnPara.strLays.Clear();
             for (int i = 0; i < dgv_SelectLay.Rows.Count; i++)
             {
                 bool bChecked = Convert.ToBoolean(dgv_SelectLay.Rows[i].Cells[0].EditedFormattedValue);
                 string layName = Convert.ToString(dgv_SelectLay.Rows[i].Cells[1].Value);
                 if (bChecked)
                 {
-                    // Appends to whatever strLays already holds.
+                    // The checked layers replace those chosen before, so an unchecked one is
+                    // left out.
                     m_LnPara.strLays.Add(layName);
                 }
             }

@@ -274,8 +274,9 @@ namespace RevitModel
                 Autodesk.Revit.DB.Color regionColor = new Autodesk.Revit.DB.Color(192, 192, 192);//统一成灰色          
                 FilledRegionType filledRegionType = Hi_TDwBase.CreateFilledRegionType(m_Cmd.Doc, regionColor, "NULL");                
                 Mi_Area cv = dCv.Area.Copy() as Mi_Area;//源数据
+                // CvY2R gives back a plain Mi_PolyCurve, so its curves make the area again.
                 if (m_Bopera.isNeedChange)
-                {  cv = m_Bopera.CvY2R(cv) as Mi_Area; }
+                {  cv = new Mi_Area(m_Bopera.CvY2R(cv).Curves); }
   
                 
                 ChangePcDirction(ref cv); 

@@ -17,6 +17,7 @@ namespace RevitTool
             m_commandData = commandData;
             m_uiDoc = commandData.Application.ActiveUIDocument;
             m_Apc = commandData.Application.Application;
+            Hi_TSystem.instance.UiApp = commandData.Application;
             if (!IsCorrect())
             {
                 message = "未通过授权验证，命令未执行";

@@ -12,6 +12,12 @@ namespace RevitTool
             return new FilteredElementCollector(doc).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).ToList();
         }
 
+        /// <summary>The structural levels of the document from the lowest up.</summary>
+        public static List<Level> FindStructLevel(Document doc)
+        {
+            return FindDocumnetLevel(doc).Where(l => l.get_Parameter(BuiltInParameter.LEVEL_IS_STRUCTURAL).AsInteger() == 1).ToList();
+        }
+
         /// <summary>The level of that name, or null.</summary>
         public static Level FindLevelByName(Document doc, string strName)
         {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.ExtensibleStorage;
 
 namespace RevitTool
 {
@@ -77,6 +79,56 @@ namespace RevitTool
             if (para == null)
                 return "";
             return para.StorageType == StorageType.String ? para.AsString() ?? "" : para.AsValueString();
+        }
+
+        /// <summary>
+        /// Writes an entity of the schema strSchema (made with string fields strFields when absent)
+        /// holding strValues on the element. A dimension's entity goes on the detail curves it
+        /// measures too: Hi_TDwBase.CreateDimension draws them for it, so they are found with it.
+        /// </summary>
+        public static void AddElementEntity(Autodesk.Revit.DB.Element elem, string strSchema, List<string> strFields, List<string> strValues)
+        {
+            Schema schema = Schema.ListSchemas().FirstOrDefault(s => s.SchemaName == strSchema);
+            if (schema == null)
+            {
+                SchemaBuilder builder = new SchemaBuilder(Guid.NewGuid());
+                builder.SetSchemaName(strSchema);
+                foreach (string strField in strFields)
+                {
+                    builder.AddSimpleField(strField, typeof(string));
+                }
+                schema = builder.Finish();
+            }
+            Entity entity = new Entity(schema);
+            for (int i = 0; i < strFields.Count; i++)
+            {
+                entity.Set(strFields[i], strValues[i]);
+            }
+            elem.SetEntity(entity);
+            Dimension dim = elem as Dimension;
+            if (dim != null)
+            {
+                foreach (Reference r in dim.References)
+                {
+                    DetailCurve dtCv = elem.Document.GetElement(r.ElementId) as DetailCurve;
+                    if (dtCv != null && dtCv.OwnerViewId == dim.OwnerViewId)
+                    {
+                        dtCv.SetEntity(entity);
+                    }
+                }
+            }
+        }
+
+        /// <summary>The field strField of the element's entity of the schema strSchema; "NULL" where it has none.</summary>
+        public static string GetElementEntity(Autodesk.Revit.DB.Element elem, string strSchema, string strField)
+        {
+            Schema schema = Schema.ListSchemas().FirstOrDefault(s => s.SchemaName == strSchema);
+            if (schema == null)
+            {
+                return "NULL";
+            }
+            Entity entity = elem.GetEntity(schema);
+            return entity.IsValid() ? entity.Get<string>(strField) : "NULL";
         }
     }
 }

@@ -137,5 +137,17 @@ namespace RevitTool
                 strText = strText.Replace("%%13" + i, ((char)('A' + i)).ToString());
             }
         }
+
+        /// <summary>
+        /// The rebar grade codes of the structural program's texts (%%130 HPB300 … %%133 HRB500)
+        /// become the characters 130–133, where the text families' font draws the grade symbols.
+        /// </summary>
+        public static void SwitchRebarGradeText(ref string strText)
+        {
+            for (int i = 0; i < 4; i++)
+            {
+                strText = strText.Replace("%%13" + i, ((char)(130 + i)).ToString());
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
 
 namespace RevitTool
 {
@@ -6,6 +7,11 @@ namespace RevitTool
     {
         /// <summary>Millimetres to feet.</summary>
         public const double miToMMFt = 1.0 / 304.8;
+
+        /// <summary>The one instance, holding the UI application of the command running.</summary>
+        public static Hi_TSystem instance = new Hi_TSystem();
+
+        public UIApplication UiApp { get; set; }
 
         /// <summary>
         /// Asks the licence server whether this add-in may run on this machine.

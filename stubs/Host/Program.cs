@@ -245,7 +245,8 @@ namespace RevitHost
             if (c == null) { Say("[用户] 找不到控件 " + name); return; }
             switch (c)
             {
-                case Button b: b.PerformClick(); break;
+                // A click gives the button the focus first, so a grid cell being edited is committed.
+                case Button b: b.Focus(); b.PerformClick(); break;
                 case CheckBox cb: cb.Checked = bool.Parse(value); break;
                 case RadioButton rb: rb.PerformClick(); break;
                 case ComboBox cbx:
@@ -288,6 +289,10 @@ namespace RevitHost
                         // A cell that is being edited shows the typed value too, so leaving it keeps that value.
                         if (dgv.IsCurrentCellInEditMode) dgv.RefreshEdit();
                     }
+                    // A click on any other cell lands on its content too.
+                    if (!(dgv.CurrentCell is DataGridViewCheckBoxCell))
+                        typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(dgv, new object[] { new DataGridViewCellEventArgs(cell[1], cell[0]) });
                     typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(dgv, new object[] { new DataGridViewCellEventArgs(cell[1], cell[0]) });
                     break;

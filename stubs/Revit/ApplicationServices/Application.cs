@@ -9,7 +9,7 @@ namespace Autodesk.Revit.ApplicationServices
         public string VersionNumber { get { return "2016"; } }
         public string Language { get { return "Chinese_Simplified"; } }
 
-        /// <summary>A new project from the template (two levels with their plan views, a 3D view, a wall and a floor type), to be saved at pathName.</summary>
+        /// <summary>A new project from the template (two levels with their plan views, a 3D view, a wall and a floor type, the drawing types), to be saved at pathName.</summary>
         public Document NewProjectDocument(string pathName)
         {
             Document doc = new Document(this, pathName);
@@ -28,6 +28,7 @@ namespace Autodesk.Revit.ApplicationServices
                 FloorType ft = doc.AddElement(new FloorType { Category = Category.Get(BuiltInCategory.OST_Floors), FamilyName = "楼板" });
                 ft.InitName("常规 - 150mm");
                 ft.m_structure = CompoundStructure.CreateSimpleCompoundStructure(new[] { new CompoundStructureLayer(150 / 304.8, MaterialFunctionAssignment.Structure, ElementId.InvalidElementId) });
+                doc.AddStandardTypes();
             });
             return doc;
         }

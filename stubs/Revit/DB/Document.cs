@@ -20,6 +20,7 @@ namespace Autodesk.Revit.DB
             IsFamilyDocument = isFamilyDocument;
             Create = new Autodesk.Revit.Creation.Document(this);
             ActiveProjectLocation = new ProjectLocation();
+            Settings.Categories.m_doc = this;
         }
 
         public Application Application { get; }

@@ -39,7 +39,8 @@ namespace Autodesk.Revit.DB
         public static ViewPlan Create(Document doc, ElementId viewFamilyTypeId, ElementId levelId)
         {
             Level level = (Level)doc.GetElement(levelId);
-            ViewPlan view = doc.AddElement(new ViewPlan { Category = Category.Get(BuiltInCategory.OST_Views), ViewType = ViewType.FloorPlan, LevelId = levelId });
+            bool structural = (doc.GetElement(viewFamilyTypeId) as ViewFamilyType)?.ViewFamily == ViewFamily.StructuralPlan;
+            ViewPlan view = doc.AddElement(new ViewPlan { Category = Category.Get(BuiltInCategory.OST_Views), ViewType = structural ? ViewType.EngineeringPlan : ViewType.FloorPlan, LevelId = levelId, TypeId = viewFamilyTypeId });
             view.InitName(level.Name);
             return view;
         }

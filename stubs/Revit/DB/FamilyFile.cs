@@ -1,6 +1,7 @@
 // Stand-in for the Revit API: the stand-in's family file (.rfa), plain UTF-8 text of key=value lines:
 //   category=OST_StructuralColumns      the family's category (a BuiltInCategory name)
 //   param=b,Length                      a type parameter and its kind (Length, Text, Integer, Number)
+//   instparam=第一行,Text                an instance parameter and its kind (also YesNo); instances start at 0 or ""
 //   type=300x600                        a type; the lines after it give its values
 //   b=300                               a value (lengths in millimetres)
 using System;
@@ -14,6 +15,7 @@ namespace Autodesk.Revit.DB
     {
         public BuiltInCategory Category = BuiltInCategory.OST_GenericModel;
         public readonly List<Definition> Params = new List<Definition>();
+        public readonly List<Definition> InstanceParams = new List<Definition>();
         public readonly List<KeyValuePair<string, Dictionary<string, string>>> Types = new List<KeyValuePair<string, Dictionary<string, string>>>();
 
         public static FamilyFile Read(string path)
@@ -27,10 +29,10 @@ namespace Autodesk.Revit.DB
                 if (line.StartsWith("#") || eq < 0) continue;
                 string key = line.Substring(0, eq).Trim(), value = line.Substring(eq + 1).Trim();
                 if (key == "category") ff.Category = (BuiltInCategory)Enum.Parse(typeof(BuiltInCategory), value);
-                else if (key == "param")
+                else if (key == "param" || key == "instparam")
                 {
                     string[] p = value.Split(',');
-                    ff.Params.Add(new Definition(p[0].Trim(), (ParameterType)Enum.Parse(typeof(ParameterType), p[1].Trim())));
+                    (key == "param" ? ff.Params : ff.InstanceParams).Add(new Definition(p[0].Trim(), (ParameterType)Enum.Parse(typeof(ParameterType), p[1].Trim())));
                 }
                 else if (key == "type")
                 {
@@ -72,6 +74,7 @@ namespace Autodesk.Revit.DB
         {
             Family family = doc.AddElement(new Family { FamilyCategory = DB.Category.Get(Category) });
             family.InitName(name);
+            family.m_instanceParams.AddRange(InstanceParams);
             foreach (KeyValuePair<string, Dictionary<string, string>> t in Types)
             {
                 FamilySymbol s = doc.AddElement(new FamilySymbol { Category = family.FamilyCategory, FamilyName = name, m_familyId = family.Id });
@@ -81,5 +84,11 @@ namespace Autodesk.Revit.DB
             }
             return family;
         }
+    }
+
+    public partial class Family
+    {
+        /// <summary>The instance parameters that each instance of the family gets.</summary>
+        internal readonly List<Definition> m_instanceParams = new List<Definition>();
     }
 }

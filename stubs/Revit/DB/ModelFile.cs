@@ -48,6 +48,7 @@ namespace Autodesk.Revit.DB
                         throw new InvalidDataException(path + ":" + (i + 1) + ": " + ex.Message, ex);
                     }
                 }
+                doc.AddStandardTypes();
             });
             doc.ActiveView = new FilteredElementCollector(doc).OfClass(typeof(ViewPlan)).FirstElement() as View;
             return doc;
