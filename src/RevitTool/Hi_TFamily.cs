@@ -6,12 +6,18 @@ namespace RevitTool
     /// <summary>
     /// Finding the types and families of a document by name.
     /// </summary>
-    public static partial class Hi_TFamily
+    public static class Hi_TFamily
     {
         /// <summary>The text note type of that name, or null.</summary>
         public static TextNoteType FindTextNoteTpye(Document doc, string strName)
         {
             return new FilteredElementCollector(doc).OfClass(typeof(TextNoteType)).Cast<TextNoteType>().FirstOrDefault(t => t.Name == strName);
+        }
+
+        /// <summary>The loaded family of that name, or null.</summary>
+        public static Family FindFamilyByName(Document doc, string strName)
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(Family)).Cast<Family>().FirstOrDefault(f => f.Name == strName);
         }
     }
 }

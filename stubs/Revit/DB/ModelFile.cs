@@ -50,6 +50,7 @@ namespace Autodesk.Revit.DB
                 }
                 // Every project has a text type; it comes after the file's elements, so their ids stay in file order.
                 TextNoteType.AddDefault(doc);
+                doc.AddStandardTypes();
             });
             doc.ActiveView = new FilteredElementCollector(doc).OfClass(typeof(ViewPlan)).FirstElement() as View;
             return doc;
