@@ -442,7 +442,14 @@ namespace RevitModel
                     }
                 }
                 
-                Hi_BarSection bsection = project.tmFrameSectionId(bseg.SectionID).dtBarSection;
+                // A section skipped for want of a representative family has no frame type: its
+                // beams are skipped too.
+                Hi_BdrTmBarSection tmSection = project.tmFrameSectionId(bseg.SectionID);
+                if (tmSection == null)
+                {
+                    continue;
+                }
+                Hi_BarSection bsection = tmSection.dtBarSection;
                 // When pBeamIgSub is set, a section of kind 1 that is 100 by 100 is not turned
                 // into a beam.
                 if (m_Para.pBeamIgSub && bsection.SecKind == 1 && bsection.B == 100 && bsection.H == 100)

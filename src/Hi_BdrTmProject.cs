@@ -432,6 +432,12 @@ namespace RevitModel {
 
       Hi_BdrTmStair bdrStair = new Hi_BdrTmStair(m_Cmd, m_Para);
       bdrStair.ReadStairInfo(stair);
+      // The stairs stand on the levels of their floors' bottoms, made here for each floor.
+      if (stair.m_StairSeg.Count != 0) {
+        Autodesk.Revit.DB.Transaction tl = RevitTool.Hi_TSystem.TransStart(m_Cmd.Doc, "NORRATROTrans");
+        bdrStair.CreateLevelInfo(stair);
+        RevitTool.Hi_TSystem.TransEnd(tl);
+      }
 
       Hi_CreateStairs stairs = new Hi_CreateStairs();
       stairs.Hi_CreatStairs(m_Cmd.Doc, stair, sKey);

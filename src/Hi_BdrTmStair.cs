@@ -810,9 +810,8 @@ namespace RevitModel
                           LSPartData[6] + nRaiser, true, false,
                           nGUID, 300, LSPartData[0]);
                 nGUID ++;
-                // The second tread part is also given LSPartData[6], tread count 1, as its tread
-                // count.
-                AddStairPartSlab(rStSeg, ref ptS1, ref ptS2, dir * dTreadPart2, LSPartData[6], false,
+                // The second tread part has tread count 2.
+                AddStairPartSlab(rStSeg, ref ptS1, ref ptS2, dir * dTreadPart2, LSPartData[7], false,
                           false, nGUID, LSPartData[2], LSPartData[0]);
 
             }

@@ -1,4 +1,5 @@
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using RevitGeo;
 using RevitTool;
@@ -18,6 +19,21 @@ namespace RevitElment
             Instance = instance;
         }
 
+        /// <summary>A vertical column of the type at the point in plan, standing on the level.</summary>
+        public Hi_RcColumn(ExternalCommandData cmdData, Hi_RcFamilySymbol symbol, Mi_XYZ pt, Hi_RcLevel level)
+        {
+            m_cmdData = cmdData;
+            Level lev = level.rvtLevel;
+            Instance = lev.Document.Create.NewFamilyInstance(new XYZ(pt.X / 304.8, pt.Y / 304.8, lev.Elevation), symbol.Active(), lev, StructuralType.Column);
+        }
+
+        /// <summary>A slanted column of the type along the curve (absolute heights), its base on the level.</summary>
+        public Hi_RcColumn(ExternalCommandData cmdData, Hi_RcFamilySymbol symbol, Mi_Curve cv, Hi_RcLevel level)
+        {
+            m_cmdData = cmdData;
+            Instance = level.rvtLevel.Document.Create.NewFamilyInstance(cv.TransCv(), symbol.Active(), level.rvtLevel, StructuralType.Column);
+        }
+
         public FamilyInstance Instance { get; private set; }
 
         public Hi_RcFamilySymbol Symbol { get { return new Hi_RcFamilySymbol(m_cmdData, Instance.Symbol); } }
@@ -26,15 +42,39 @@ namespace RevitElment
 
         public Mi_Curve Curve { get { return (Instance.Location as LocationCurve)?.Curve.TransCv(); } }
 
-        /// <summary>The rotation of a vertical column in plan, radians.</summary>
-        public double Rotate { get { return (Instance.Location as LocationPoint)?.Rotation ?? 0; } }
+        /// <summary>The rotation of a vertical column in plan, radians; set, the column turns about its point.</summary>
+        public double Rotate
+        {
+            get { return (Instance.Location as LocationPoint)?.Rotation ?? 0; }
+            set
+            {
+                LocationPoint lp = (LocationPoint)Instance.Location;
+                lp.Rotate(Line.CreateUnbound(lp.Point, XYZ.BasisZ), value - lp.Rotation);
+            }
+        }
 
-        public Hi_RcLevel BaseLevel { get { return Hi_RcLevel.Of(m_cmdData, Instance, BuiltInParameter.FAMILY_BASE_LEVEL_PARAM); } }
+        public Hi_RcLevel BaseLevel
+        {
+            get { return Hi_RcLevel.Of(m_cmdData, Instance, BuiltInParameter.FAMILY_BASE_LEVEL_PARAM); }
+            set { Instance.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM).Set(value.rvtLevel.Id); }
+        }
 
-        public Hi_RcLevel TopLevel { get { return Hi_RcLevel.Of(m_cmdData, Instance, BuiltInParameter.FAMILY_TOP_LEVEL_PARAM); } }
+        public Hi_RcLevel TopLevel
+        {
+            get { return Hi_RcLevel.Of(m_cmdData, Instance, BuiltInParameter.FAMILY_TOP_LEVEL_PARAM); }
+            set { Instance.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(value.rvtLevel.Id); }
+        }
 
-        public double BaseOffset { get { return Hi_RcLevel.Mm(Instance, BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM); } }
+        public double BaseOffset
+        {
+            get { return Hi_RcLevel.Mm(Instance, BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM); }
+            set { Hi_RcLevel.SetMm(Instance, BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM, value); }
+        }
 
-        public double TopOffset { get { return Hi_RcLevel.Mm(Instance, BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM); } }
+        public double TopOffset
+        {
+            get { return Hi_RcLevel.Mm(Instance, BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM); }
+            set { Hi_RcLevel.SetMm(Instance, BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM, value); }
+        }
     }
 }

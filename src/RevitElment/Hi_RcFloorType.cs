@@ -1,3 +1,4 @@
+using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
@@ -12,6 +13,16 @@ namespace RevitElment
         {
             m_cmdData = cmdData;
             this.floorType = floorType;
+        }
+
+        /// <summary>The floor type of that name, made from the template where there is none, with one structural layer nThick (mm) wide.</summary>
+        public Hi_RcFloorType(ExternalCommandData cmdData, Hi_RcFloorType template, string strName, int nThick)
+        {
+            m_cmdData = cmdData;
+            Document doc = template.floorType.Document;
+            floorType = new FilteredElementCollector(doc).OfClass(typeof(FloorType)).Cast<FloorType>().FirstOrDefault(t => t.Name == strName)
+                ?? (FloorType)template.floorType.Duplicate(strName);
+            floorType.SetCompoundStructure(Hi_RcWallType.Layer(template.floorType.GetCompoundStructure(), nThick));
         }
 
         public FloorType floorType { get; private set; }

@@ -20,6 +20,13 @@ namespace RevitElment
             Instance = instance;
         }
 
+        /// <summary>A beam of the type along the curve (absolute heights) on its reference level.</summary>
+        public Hi_RcFraming(ExternalCommandData cmdData, Hi_RcFamilySymbol symbol, Mi_Curve cv, Hi_RcLevel level)
+        {
+            m_cmdData = cmdData;
+            Instance = level.rvtLevel.Document.Create.NewFamilyInstance(cv.TransCv(), symbol.Active(), level.rvtLevel, StructuralType.Beam);
+        }
+
         public FamilyInstance Instance { get; private set; }
 
         public Hi_RcFamilySymbol Symbol { get { return new Hi_RcFamilySymbol(m_cmdData, Instance.Symbol); } }
@@ -29,11 +36,25 @@ namespace RevitElment
 
         public bool IsBrace { get { return Instance.StructuralType == StructuralType.Brace; } }
 
-        public Hi_RcLevel RefLevel { get { return Hi_RcLevel.Of(m_cmdData, Instance, BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM); } }
+        public Hi_RcLevel RefLevel
+        {
+            get { return Hi_RcLevel.Of(m_cmdData, Instance, BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM); }
+            set { Instance.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM).Set(value.rvtLevel.Id); }
+        }
 
-        public double ElevEnd0 { get { return Mm("起点标高偏移"); } }
+        /// <summary>The start's height above the reference level.</summary>
+        public double ElevEnd0
+        {
+            get { return Mm("起点标高偏移"); }
+            set { Instance.SetParaValue("起点标高偏移", value / 304.8); }
+        }
 
-        public double ElevEnd1 { get { return Mm("终点标高偏移"); } }
+        /// <summary>The end's height above the reference level.</summary>
+        public double ElevEnd1
+        {
+            get { return Mm("终点标高偏移"); }
+            set { Instance.SetParaValue("终点标高偏移", value / 304.8); }
+        }
 
         public double EccY { get { return Mm("Y 方向偏移值"); } }
 

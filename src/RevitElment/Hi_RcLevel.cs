@@ -1,5 +1,7 @@
+using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using RevitTool;
 
 namespace RevitElment
 {
@@ -14,6 +16,14 @@ namespace RevitElment
             rvtLevel = level;
         }
 
+        /// <summary>A new level of that name at dElev (mm).</summary>
+        public Hi_RcLevel(ExternalCommandData cmdData, double dElev, string strName)
+        {
+            m_cmdData = cmdData;
+            rvtLevel = Level.Create(cmdData.Application.ActiveUIDocument.Document, Hi_TGeo.British(dElev));
+            rvtLevel.Name = strName;
+        }
+
         public Level rvtLevel { get; private set; }
 
         public string Name { get { return rvtLevel.Name; } }
@@ -24,7 +34,20 @@ namespace RevitElment
         public double ProjectElevation { get { return rvtLevel.ProjectElevation * 304.8; } }
 
         /// <summary>1 for a structural level, else 0.</summary>
-        public int IsStructural { get { return rvtLevel.get_Parameter(BuiltInParameter.LEVEL_IS_STRUCTURAL)?.AsInteger() ?? 0; } }
+        public int IsStructural
+        {
+            get { return rvtLevel.get_Parameter(BuiltInParameter.LEVEL_IS_STRUCTURAL)?.AsInteger() ?? 0; }
+            set { rvtLevel.get_Parameter(BuiltInParameter.LEVEL_IS_STRUCTURAL).Set(value); }
+        }
+
+        /// <summary>Makes the level's plan view, of the type of the model's structural plans (else of its plans).</summary>
+        public void CreateViewPlan()
+        {
+            Document doc = rvtLevel.Document;
+            ViewPlan[] plans = new FilteredElementCollector(doc).OfClass(typeof(ViewPlan)).Cast<ViewPlan>().ToArray();
+            ViewPlan like = plans.FirstOrDefault(v => v.ViewType == ViewType.EngineeringPlan) ?? plans.FirstOrDefault();
+            ViewPlan.Create(doc, like == null ? ElementId.InvalidElementId : like.GetTypeId(), rvtLevel.Id);
+        }
 
         /// <summary>The level that an element's parameter names, or null where it names none.</summary>
         internal static Hi_RcLevel Of(ExternalCommandData cmdData, Element elem, BuiltInParameter bip)
@@ -37,6 +60,12 @@ namespace RevitElment
         internal static double Mm(Element elem, BuiltInParameter bip)
         {
             return (elem.get_Parameter(bip)?.AsDouble() ?? 0) * 304.8;
+        }
+
+        /// <summary>Sets a length parameter of an element from millimetres.</summary>
+        internal static void SetMm(Element elem, BuiltInParameter bip, double dMm)
+        {
+            elem.get_Parameter(bip).Set(dMm / 304.8);
         }
     }
 }

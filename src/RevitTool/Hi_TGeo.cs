@@ -43,6 +43,18 @@ namespace RevitTool
             return cw;
         }
 
+        /// <summary>A line or arc of the add-in (mm) as a Revit curve (feet), in the same direction.</summary>
+        public static Curve TransCv(this Mi_Curve cv)
+        {
+            XYZ pt1 = cv.EndPoint1.TransPt();
+            XYZ pt2 = cv.EndPoint2.TransPt();
+            if (!cv.IsArc)
+            {
+                return Line.CreateBound(pt1, pt2);
+            }
+            return Arc.Create(pt1, pt2, cv.PointAt(0.5).TransPt());
+        }
+
         /// <summary>
         /// The distances (mm) of the left and the right face of a framing's section from its centre
         /// line, left positive: half its width b either way.

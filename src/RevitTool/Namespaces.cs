@@ -2,3 +2,8 @@
 namespace RevitTool.Element { }
 namespace RevitTool.Geo { }
 namespace Hi.TData { }
+namespace RevitTool.Data { }
+namespace ElementEx { }
+namespace RevitWindow { }
+// Revit's analysis namespace, imported by a dialog; the stand-in holds no type of it.
+namespace Autodesk.Revit.DB.Analysis { }

@@ -281,6 +281,8 @@ namespace RevitHost
                         dgv.CurrentCell.Value = !bool.Parse(value);
                         typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
                             .Invoke(dgv, new object[] { new DataGridViewCellEventArgs(cell[1], cell[0]) });
+                        // The user then moves on, which ends the cell's edit: the cell keeps what it shows.
+                        dgv.EndEdit();
                     }
                     else if (value != null)
                     {

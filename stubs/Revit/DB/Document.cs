@@ -129,7 +129,13 @@ namespace Autodesk.Revit.DB
         public Transaction(Document doc) : this(doc, "") { }
         public Transaction(Document doc, string name) { m_doc = doc; Name = name; }
 
-        public string Name { get; }
+        public string Name { get; private set; }
+
+        public TransactionStatus Start(string name)
+        {
+            Name = name;
+            return Start();
+        }
 
         public TransactionStatus Start()
         {

@@ -66,7 +66,8 @@ namespace Autodesk.Revit.DB
 
         internal static ElementType DuplicateType(ElementType src, string name, System.Action<ElementType> copy)
         {
-            if (new FilteredElementCollector(src.Document).OfClass(src.GetType()).Any(e => e.Name == name))
+            // Type names are unique within a family (a loadable family, or a system family such as 基本墙).
+            if (new FilteredElementCollector(src.Document).OfClass(src.GetType()).Any(e => e.Name == name && ((ElementType)e).FamilyName == src.FamilyName))
                 throw new Autodesk.Revit.Exceptions.ArgumentException("The name is already in use for this element type.");
             ElementType t = (ElementType)System.Activator.CreateInstance(src.GetType());
             t.Category = src.Category;

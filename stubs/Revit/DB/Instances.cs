@@ -23,6 +23,8 @@ namespace Autodesk.Revit.DB
             wall.AddParameter("顶部偏移", StorageType.Double, ParameterType.Length, 0.0, BuiltInParameter.WALL_TOP_OFFSET);
             wall.AddParameter("定位线", StorageType.Integer, ParameterType.Integer, 0, BuiltInParameter.WALL_KEY_REF_PARAM);
             wall.AddParameter("结构", StorageType.Integer, ParameterType.YesNo, structural ? 1 : 0, BuiltInParameter.WALL_STRUCTURAL_SIGNIFICANT);
+            if (structural)
+                Autodesk.Revit.Creation.Document.AddAnalytical(wall);
             return doc.AddElement(wall);
         }
     }

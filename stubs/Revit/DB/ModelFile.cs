@@ -193,14 +193,7 @@ namespace Autodesk.Revit.DB
             double z = level.Elevation * 304.8;
             XYZ p0 = Pt(Get("from"), z);
             XYZ p1 = Pt(Get("to"), z);
-            FamilyInstance fi = m_doc.Create.NewFamilyInstance(Line.CreateBound(p0, p1), Symbol(), level, st);
-            fi.AddParameter("起点标高偏移", StorageType.Double, ParameterType.Length, p0.Z - level.Elevation);
-            fi.AddParameter("终点标高偏移", StorageType.Double, ParameterType.Length, p1.Z - level.Elevation);
-            fi.AddParameter("Y 方向对正", StorageType.Integer, ParameterType.Integer, 1);
-            fi.AddParameter("横截面旋转", StorageType.Double, ParameterType.Angle, 0.0);
-            foreach (string name in new[] { "Y 方向偏移值", "Z 方向偏移值", "起点延伸", "终点延伸", "起点连接缩进", "终点连接缩进" })
-                fi.AddParameter(name, StorageType.Double, ParameterType.Length, 0.0);
-            return fi;
+            return m_doc.Create.NewFamilyInstance(Line.CreateBound(p0, p1), Symbol(), level, st);
         }
 
         private Floor NewFloor()

@@ -28,7 +28,7 @@ namespace Autodesk.Revit.DB.Architecture
         internal CurveLoop m_path;
 
         public double Height { get; internal set; }
-        public double ActualRunWidth { get; internal set; }
+        public double ActualRunWidth { get; set; }
         public int ActualTreadsNumber { get; internal set; }
 
         /// <summary>The walking line of the run, from its bottom to its top.</summary>
