@@ -134,10 +134,10 @@ namespace RevitModel
                 {
                     m_rcColumn.Rotate = colSpan.Rotation();
                 }
-                // Here norratroRot is taken as degrees: compared to 1 and converted with ATR.
-                if (Math.Abs(bdrTmFloor.m_Bopera.norratroRot) > 1)
+                // norratroRot is in radians, as in bdrColumnSeg: added if it exceeds one degree.
+                if (Math.Abs(bdrTmFloor.m_Bopera.norratroRot * Mi_Angle.RTA) > 1)
                 {
-                    m_rcColumn.Rotate += bdrTmFloor.m_Bopera.norratroRot * Mi_Angle.ATR;
+                    m_rcColumn.Rotate += bdrTmFloor.m_Bopera.norratroRot;
                 }
                 return  true;
             }

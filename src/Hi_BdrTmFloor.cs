@@ -917,9 +917,9 @@ namespace RevitModel
                 if (!seg.IsRoomHole)
                 {
                     tmSlab1.SetOwner<Hi_BdrTmFloor>(this);
-                    // The separate piece keeps the common thickness mmax and only carries its own
-                    // vertical offset EccZ.
-                    bool bsucess1 = tmSlab1.bdrSlabSeg(mmax, seg.EccZ, seg.BoundaryPlanIn);
+                    // The separate piece has its own thickness and vertical offset EccZ; a piece
+                    // without thickness (a stair's room) gets no slab.
+                    bool bsucess1 = tmSlab1.bdrSlabSeg(seg.Thickness, seg.EccZ, seg.BoundaryPlanIn);
                     if (bsucess1)
                     {
                         m_tmSlabs.Add(tmSlab1);

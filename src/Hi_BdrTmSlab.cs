@@ -25,8 +25,8 @@ namespace RevitModel
         /// </summary>
         private int m_nEdge;
         /// <summary>
-        /// 0 takes the outer boundary, 1 the inner one; any other value leaves m_rcFloor unset by
-        /// bdrSlabSeg.
+        /// 1 takes the inner boundary; 0 (outer) and 2 (centre) the outline on the grids, the
+        /// centre lines of the supports.
         /// </summary>
         public int SlabEdge
         {
@@ -87,7 +87,7 @@ namespace RevitModel
                 if (slabSeg.IsSloped)
                 {
                     Mi_PolyCurve pcBdrPoly = null;
-                    if (m_nEdge == 0)
+                    if (m_nEdge != 1)
                     {
                         pcBdrPoly = pcSpan;
                     }
@@ -108,7 +108,7 @@ namespace RevitModel
                 }
                 else
                 {
-                    if (m_nEdge == 0)
+                    if (m_nEdge != 1)
                     {
                         Mi_Area purgePcBdrPoly = slabSeg.BoundaryPlan;
                         ((Mi_PolyCurve)purgePcBdrPoly).Purge();

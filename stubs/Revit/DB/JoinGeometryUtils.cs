@@ -1,6 +1,7 @@
 // Stand-in for the Revit API: joined geometry. As Revit joins structural walls, floors, columns and
 // framing whose solids touch, two such elements are joined when their boxes (location, section and
-// heights) overlap. The first of a pair in id order cuts the other until the order is switched.
+// heights) overlap. In a join floors cut walls, walls cut columns and columns cut framing (of two of
+// a kind, the older cuts) until the order is switched.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,7 +28,8 @@ namespace Autodesk.Revit.DB
         {
             if (!AreElementsJoined(document, firstElement, secondElement))
                 throw new Autodesk.Revit.Exceptions.ArgumentException("The elements are not joined.");
-            bool bFirst = firstElement.Id.IntegerValue < secondElement.Id.IntegerValue;
+            int r1 = Rank(firstElement), r2 = Rank(secondElement);
+            bool bFirst = r1 != r2 ? r1 > r2 : firstElement.Id.IntegerValue < secondElement.Id.IntegerValue;
             return bFirst != document.m_switchedJoins.Contains(Key(firstElement, secondElement));
         }
 
@@ -44,6 +46,11 @@ namespace Autodesk.Revit.DB
         private static string Key(Element a, Element b)
         {
             return Math.Min(a.Id.IntegerValue, b.Id.IntegerValue) + "-" + Math.Max(a.Id.IntegerValue, b.Id.IntegerValue);
+        }
+
+        private static int Rank(Element e)
+        {
+            return e is Floor ? 3 : e is Wall ? 2 : e.Category.BuiltInCategory == BuiltInCategory.OST_StructuralColumns ? 1 : 0;
         }
 
         private static bool Overlap(double[] a, double[] b)
