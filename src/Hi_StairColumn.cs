@@ -12,7 +12,7 @@ namespace RevitModel
     /// </summary>
     public class Hi_StairColumn
     {
-        /// <summary>nFileName: the builder's number, apart from the other stair builders'.</summary>
+        /// <summary>nFileName: the number the caller gives each stair builder; the types made are named by their sizes instead.</summary>
         public Hi_StairColumn(int nFileName)
         {
         }
