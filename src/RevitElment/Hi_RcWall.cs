@@ -17,7 +17,10 @@ namespace RevitElment
             this.wall = wall;
         }
 
-        /// <summary>A structural wall of the type on the level along the curve (put at the level's height).</summary>
+        /// <summary>
+        /// A structural wall of the type on the level along the curve (put at the level's height),
+        /// 10 feet high until its top level is set.
+        /// </summary>
         public Hi_RcWall(ExternalCommandData cmdData, Hi_RcWallType type, Mi_Curve curve, Hi_RcLevel level)
         {
             m_cmdData = cmdData;

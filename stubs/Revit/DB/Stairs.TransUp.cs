@@ -19,7 +19,7 @@ namespace Autodesk.Revit.DB.Architecture
             m_name = transactionName;
         }
 
-        public bool IsActive { get { return m_stairsId != null; } }
+        private bool IsActive { get { return m_stairsId != null; } }
 
         /// <summary>Makes a stairs element from the base level to the top level and returns its id.</summary>
         public ElementId Start(ElementId baseLevelId, ElementId topLevelId)
