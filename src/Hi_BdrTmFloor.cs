@@ -442,7 +442,14 @@ namespace RevitModel
                     }
                 }
                 
-                Hi_BarSection bsection = project.tmFrameSectionId(bseg.SectionID).dtBarSection;
+                // A section skipped for want of a representative family has no frame type: its
+                // beams are skipped too.
+                Hi_BdrTmBarSection tmSection = project.tmFrameSectionId(bseg.SectionID);
+                if (tmSection == null)
+                {
+                    continue;
+                }
+                Hi_BarSection bsection = tmSection.dtBarSection;
                 // When pBeamIgSub is set, a section of kind 1 that is 100 by 100 is not turned
                 // into a beam.
                 if (m_Para.pBeamIgSub && bsection.SecKind == 1 && bsection.B == 100 && bsection.H == 100)
@@ -910,9 +917,9 @@ namespace RevitModel
                 if (!seg.IsRoomHole)
                 {
                     tmSlab1.SetOwner<Hi_BdrTmFloor>(this);
-                    // The separate piece keeps the common thickness mmax and only carries its own
-                    // vertical offset EccZ.
-                    bool bsucess1 = tmSlab1.bdrSlabSeg(mmax, seg.EccZ, seg.BoundaryPlanIn);
+                    // The separate piece has its own thickness and vertical offset EccZ; a piece
+                    // without thickness (a stair's room) gets no slab.
+                    bool bsucess1 = tmSlab1.bdrSlabSeg(seg.Thickness, seg.EccZ, seg.BoundaryPlanIn);
                     if (bsucess1)
                     {
                         m_tmSlabs.Add(tmSlab1);
