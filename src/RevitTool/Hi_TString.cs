@@ -116,10 +116,14 @@ namespace RevitTool
             return n >= 0 && n < s_material.Length ? s_material[n] : "";
         }
 
-        /// <summary>The material code of the structural model for a material text (1 = 砌体 ...), 0 if unknown.</summary>
+        /// <summary>
+        /// The material code of the structural model for a material text, 0 if unknown: 2 砌体, 3 轻骨料混凝土,
+        /// 4 铝合金, 5 钢, 6 混凝土 (the code the model's readers take for concrete), 7 型钢混凝土, 8 木.
+        /// </summary>
         public static int GetMaterialID(string strMat)
         {
-            return Array.IndexOf(s_material, strMat) + 1;
+            int n = Array.IndexOf(s_material, strMat);
+            return n < 0 ? 0 : n + 2;
         }
 
         /// <summary>
