@@ -273,16 +273,17 @@ namespace RevitModel {
             List<Hi_MmRst> mRstList = new List<Hi_MmRst>();
             for (int i = 0; i < rstList.Count; i++) {
                 Hi_MmRst rst = rstList[i];
-                // One failing entry cancels the whole run before anything is modified.
-                if (!m_mi.bCorrect(rst)) {
+                // One failing entry cancels the whole run before anything is modified; a member
+                // only in the structural model has no Revit element (ID -1) to check.
+                if (rst.nRvtID != -1 && !m_mi.bCorrect(rst)) {
                     return;
                 }
                 if (m_mi.bIgnore(index, rst)) {
                     continue;
                 }
-                // Only the first entry per Revit ID goes to ModifyElement. Later duplicates are
-                // still removed from the list by ID.
-                if (!rvList.Contains(rst.nRvtID)) {
+                // Only the first entry per Revit ID goes to ModifyElement, and every one without a
+                // Revit element. Later duplicates are still removed from the list by ID.
+                if (rst.nRvtID == -1 || !rvList.Contains(rst.nRvtID)) {
                     rvList.Add(rst.nRvtID);
                     mRstList.Add(rst);
                 }

@@ -74,8 +74,9 @@ namespace RevitModel
             dlg.Show();
 
             Hi_PiParameter piPara = new Hi_PiParameter(m_tDoc);
-            // The section mapping file is needed only when the section check (m_pUcPara[1]) is on.
-            if (m_pUcPara[1] && !piPara.ReadMatchPara())
+            // The section mapping file is read always, since it also tells which beams take part;
+            // only the section check (m_pUcPara[1]) cannot go on without it.
+            if (!piPara.ReadMatchPara() && m_pUcPara[1])
             {
                 System.Windows.Forms.MessageBox.Show("未找到截面匹配文件，请在项目信息中匹配项目截面!");
                 return;
@@ -235,13 +236,14 @@ namespace RevitModel
 
             //剔除已匹配的Revit构件
             lstRvt.RemoveAll(e => nDelIdx.Contains(e.Instance.Id.IntegerValue));
-            // m_pUcPara[0] switches the geometric missing-element checks; the other flags are 1
-            // section, 2 start offset, 3 end offset and 4 rotation.
+            // m_pUcPara[0] switches the geometric missing-element lists (off, they stay empty and
+            // the other checks still run); the other flags are 1 section, 2 start offset, 3 end
+            // offset and 4 rotation.
             foreach (Hi_BeamSeg bs in lstSM)
             {
                 if (!m_pUcPara[0])
                 {
-                    return;
+                    break;
                 }
 
                 Hi_MmRst rst = new Hi_MmRst();
@@ -269,7 +271,7 @@ namespace RevitModel
             {
                 if (!m_pUcPara[0])
                 {
-                    return;
+                    break;
                 }
 
                 if (frm.Curve != null)
@@ -354,7 +356,7 @@ namespace RevitModel
                 // equal, so 0.5° against 359.8° is not reported.
                 if (m_pUcPara[4] && ang > 1 && ang < 359)//转角互为补角时也会出现偏差
                 {
-                    rst.yRotation = (int)(bs.Rotation * Mi_Angle.RTA);
+                    rst.yRotation = (int)Math.Round(bs.Rotation * Mi_Angle.RTA);
                     rst.rRotation = (int)Math.Round(bdr.Rotation * Mi_Angle.RTA);
                     m_RstRotation.Add(rst);
                 }

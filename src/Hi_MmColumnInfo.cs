@@ -64,17 +64,15 @@ namespace RevitModel
             Hi_TDlgProgressBar dlgProgress = new Hi_TDlgProgressBar();
             dlgProgress.Show();
             Hi_PiParameter piPara = new Hi_PiParameter(m_tDoc);
-            // The section matching file is required only when the section check is enabled.
-            // Without it the whole check aborts and the progress window is closed.
-            if (m_pUcPara[1])
+            // The section matching file is read always, since it also tells which columns take
+            // part. Only the section check cannot go on without it: then the whole check aborts
+            // and the progress window is closed.
+            if (!piPara.ReadMatchPara() && m_pUcPara[1])
             {
-                if (!piPara.ReadMatchPara())
-                {
-                    MessageBox.Show("未找到截面匹配文件，请在项目信息中匹配项目截面!");
-                    dlgProgress.Close();
-                    dlgProgress.Dispose();
-                    return;
-                }
+                MessageBox.Show("未找到截面匹配文件，请在项目信息中匹配项目截面!");
+                dlgProgress.Close();
+                dlgProgress.Dispose();
+                return;
             }
             dlgProgress.SetValue(0, "读取结构模型数据");
             LoadNorratroProjectInfo();
@@ -229,9 +227,10 @@ namespace RevitModel
                 {
                     ySect = m_pInfo.FindBraceSectByID(yIns.SectionID);
                 }
-                mr.ySec = Hi_TString.GetBarSectionText((EN_SECTIONTYPE)ySect.SecKind) + "-";
+                mr.ySec = Hi_TString.GetBarSectionText((EN_SECTIONTYPE)ySect.SecKind) + " - ";
                 // Entries 1 through Count-3 of SectionString are joined with "X". For example,
-                // with Count 5 only entries 1 and 2 are used, giving "aXb".
+                // with Count 5 only entries 1 and 2 are used, giving "aXb", as BarSectionString
+                // writes it, so that a new column takes the type whose section reads the same.
                 for (int k = 1; k < ySect.SectionString.Count - 2;k++)
                 {
                     mr.ySec += ySect.SectionString[k].ToString();

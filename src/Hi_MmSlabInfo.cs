@@ -81,9 +81,9 @@ namespace RevitModel
             frmWin.Show();
 
             Hi_PiParameter piPara = new Hi_PiParameter(m_tDoc);
-            // The section-match file is required only when the thickness check is on. Without it
-            // the check stops before any result is built.
-            if (m_pUcPara[1] && !piPara.ReadMatchPara())
+            // The section-match file is read always, since it also tells which floors take part;
+            // only the thickness check cannot go on without it, and stops before any result is built.
+            if (!piPara.ReadMatchPara() && m_pUcPara[1])
             {
                 frmWin.Close();
                 frmWin.Dispose();
@@ -250,7 +250,7 @@ namespace RevitModel
                 mr.yPt2 = new Mi_XYZ(-10000, -10000, -10000);
                 
                 mr.nRvtID = rcFloor.Instance.Id.IntegerValue;
-                mr.rLevel = rcFloor.Instance.Name;
+                mr.rLevel = rcFloor.Level.Name;
                 mr.rPt1 = rcFloor.BoundaryPlan()[0].BaryCenter();
                 mr.rPt1.Round();
                 mr.rPt2 = new Mi_XYZ(-10000, -10000, -10000);
@@ -444,14 +444,12 @@ namespace RevitModel
 
             foreach (Hi_MmRst mr in m_mRst)
             {
-                // Creation needs no existing element, so it runs before the id lookup below.
+                // Creation needs no existing element, so it runs before the id lookup below. A beam
+                // that cannot be made is skipped, and the others are still made.
                 if (m_tIdx == 0)    //创建模型
                 {
-                    bool bRst = CreateNewBeam(mr);
-                    if (bRst)
-                        continue;
-                    else
-                        return;
+                    CreateNewBeam(mr);
+                    continue;
                 }
                 
                 Element rvtElement = m_tDoc.Doc.GetElement(new ElementId(mr.nRvtID));
@@ -477,16 +475,20 @@ namespace RevitModel
                 }
                 else if (m_tIdx == 3)
                 {
-                    // If the two beams run in opposite directions, the start of the Revit beam
-                    // takes the analysis end offset instead of the start offset. The same holds
-                    // for the other end below.
-                    double eccZ = (bYdir == bRdir) ? mr.yHiddfB : mr.yHiddfT;
-                    rcBeam.ElevEnd0 = eccZ;
+                    // If the two beams run in opposite directions, the analysis start offset goes
+                    // to the end of the Revit beam, as MathModel pairs them. The same holds for
+                    // the other end below.
+                    if (bYdir == bRdir)
+                        rcBeam.ElevEnd0 = mr.yHiddfB;
+                    else
+                        rcBeam.ElevEnd1 = mr.yHiddfB;
                 }
                 else if (m_tIdx == 4)
                 {
-                    double eccZ = (bYdir == bRdir) ? mr.yHiddfT : mr.yHiddfB;
-                    rcBeam.ElevEnd1 = eccZ;
+                    if (bYdir == bRdir)
+                        rcBeam.ElevEnd1 = mr.yHiddfT;
+                    else
+                        rcBeam.ElevEnd0 = mr.yHiddfT;
                 }
                 else if (m_tIdx == 5)
                 {
@@ -635,6 +637,7 @@ namespace RevitModel
             if (!ModifyBeamType(mr, FramingR))
             {
                 m_tDoc.Doc.Delete(FramingR.Instance.Id);
+                return false;
             }
             // End offsets are taken from the chosen level and then converted to Revit's datum.
             double e0 = mr.yPt1.Z - rl.Elevation;

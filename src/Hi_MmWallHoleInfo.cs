@@ -46,7 +46,8 @@ namespace RevitModel
             pDlg.Show();
             // 读YJK截面
             Hi_PiParameter piPara = new Hi_PiParameter(m_tDoc);
-            if (m_pUcPara[1] && !piPara.ReadMatchPara())
+            // The match file is read always: it also tells which openings take part.
+            if (!piPara.ReadMatchPara() && m_pUcPara[1])
             {
                 pDlg.Close();
                 pDlg.Dispose();
@@ -216,9 +217,8 @@ namespace RevitModel
             // find Y2R no match
             foreach (Hi_MmOpeing m in LeftRes)
             {
-                // If geometry checks are off, the method returns here and skips every later step,
-                // including closing the progress dialog.
-                if (!m_pUcPara[0]) { return; }
+                // If geometry checks are off, the list stays empty and the later checks still run.
+                if (!m_pUcPara[0]) { break; }
                 Hi_MmRst rst = new Hi_MmRst();
                 rst.nNorratroID = m.nID;
                 // The structural level name is expected to be a floor number; a name that is not
@@ -237,7 +237,7 @@ namespace RevitModel
             // find R2Y no match
             foreach (Hi_MmOpeing m in RvtRes)
             {
-                if (!m_pUcPara[0]) { return; }
+                if (!m_pUcPara[0]) { break; }
                 Hi_MmRst rst = new Hi_MmRst();
                 rst.nRvtID = m.nID;
                 rst.rLevel = m.levName;

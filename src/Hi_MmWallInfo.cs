@@ -81,9 +81,10 @@ namespace RevitModel
             progress.Show();
             //读取配筋文件参数
             Hi_PiParameter piPara = new Hi_PiParameter(m_tDoc);
-            // m_pUcPara[1] is the thickness check. It needs the section match file, so the whole
-            // check stops without it and the progress bar is left open.
-            if (m_pUcPara[1] && !piPara.ReadMatchPara())
+            // The section match file is read always, since it also tells which walls take part.
+            // m_pUcPara[1], the thickness check, cannot go on without it, so the whole check stops
+            // and the progress bar is left open.
+            if (!piPara.ReadMatchPara() && m_pUcPara[1])
             {
                 MessageBox.Show(@"未找到截面匹配文件，请在项目信息中匹配项目截面!");
                 return;
@@ -210,10 +211,10 @@ namespace RevitModel
             listRevitWallUnMatched.RemoveAll(e => nDelIdx.Contains(e.wall.Id.IntegerValue));
             foreach (Hi_WallSeg gNorratroWall in listWallSegUnMatched)
             {
-                // If the geometry report is switched off, the method returns here. It then skips
-                // all thickness and offset checks and leaves the progress bar open.
+                // If the geometry report is switched off, the list stays empty; the thickness and
+                // offset checks still run.
                 if (!m_pUcPara[0])
-                    return;
+                    break;
                 //分离结果
                 Hi_MmRst mRst = new Hi_MmRst();
                 mRst.nNorratroID = gNorratroWall.ID;
@@ -232,7 +233,7 @@ namespace RevitModel
             foreach (Hi_RcWall gRevitWall in listRevitWallUnMatched)
             {
                 if (!m_pUcPara[0])
-                    return;
+                    break;
                 Hi_MmRst mRst = new Hi_MmRst();
                 mRst.nRvtID = gRevitWall.wall.Id.IntegerValue;
                 mRst.rLevel = gRevitWall.BaseConstraint.Name;

@@ -56,11 +56,8 @@ namespace RevitModel
                 //新建
                 if (m_tIdx == 0)
                 {
+                    // A column that cannot be made is skipped, and the others are still made.
                     bComplete = this.CreateNewColumn(out_mr);
-                    if (!bComplete)
-                    {
-                        return;
-                    }
                     continue;
                 }
                 // Every mode except create needs the stored element to still exist, to be a

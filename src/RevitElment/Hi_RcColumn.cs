@@ -36,7 +36,14 @@ namespace RevitElment
 
         public FamilyInstance Instance { get; private set; }
 
-        public Hi_RcFamilySymbol Symbol { get { return new Hi_RcFamilySymbol(m_cmdData, Instance.Symbol); } }
+        public Hi_RcFamilySymbol Symbol
+        {
+            get { return new Hi_RcFamilySymbol(m_cmdData, Instance.Symbol); }
+            set { Instance.Symbol = value.Symbol; }
+        }
+
+        /// <summary>0 for a vertical column, 2 for a slanted one placed by its two ends (Revit's 柱样式 values).</summary>
+        public int SlantedType { get { return Instance.Location is LocationCurve ? 2 : 0; } }
 
         public Mi_XYZ Point { get { return (Instance.Location as LocationPoint)?.Point.TransPt(); } }
 

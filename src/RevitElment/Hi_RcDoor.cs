@@ -27,6 +27,10 @@ namespace RevitElment
         public Hi_RcLevel Level { get { return new Hi_RcLevel(m_cmdData, (Level)Instance.Document.GetElement(Instance.LevelId)); } }
 
         /// <summary>The sill height above the level.</summary>
-        public double BtnOffset { get { return Hi_RcLevel.Mm(Instance, BuiltInParameter.INSTANCE_SILL_HEIGHT_PARAM); } }
+        public double BtnOffset
+        {
+            get { return Hi_RcLevel.Mm(Instance, BuiltInParameter.INSTANCE_SILL_HEIGHT_PARAM); }
+            set { Hi_RcLevel.SetMm(Instance, BuiltInParameter.INSTANCE_SILL_HEIGHT_PARAM, value); }
+        }
     }
 }

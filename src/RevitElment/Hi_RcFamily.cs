@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
@@ -36,6 +37,16 @@ namespace RevitElment
         {
             get { return family.Name; }
             set { family.Name = value; }
+        }
+
+        /// <summary>The family's types, in id order.</summary>
+        public List<Hi_RcFamilySymbol> FamilySymbols
+        {
+            get
+            {
+                return family.GetFamilySymbolIds().OrderBy(e => e.IntegerValue)
+                    .Select(id => new Hi_RcFamilySymbol(m_cmdData, (FamilySymbol)family.Document.GetElement(id))).ToList();
+            }
         }
 
         /// <summary>The family's first type.</summary>

@@ -29,7 +29,7 @@ namespace RevitElment
         public FamilySymbol Symbol { get; private set; }
 
         /// <summary>Sets the type parameter of that name (lengths in feet); an empty name sets nothing.</summary>
-        public void SetParaValue(string strName, double dValue)
+        public void SetParaValue<T>(string strName, T dValue)
         {
             if (strName != "")
             {
@@ -49,6 +49,10 @@ namespace RevitElment
 
         public Hi_RcFamily Family { get { return new Hi_RcFamily(m_cmdData, Symbol.Family); } }
 
-        public string Name { get { return Symbol.Name; } }
+        public string Name
+        {
+            get { return Symbol.Name; }
+            set { Symbol.Name = value; }
+        }
     }
 }

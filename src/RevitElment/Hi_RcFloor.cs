@@ -40,7 +40,11 @@ namespace RevitElment
 
         public Floor Instance { get; private set; }
 
-        public Hi_RcFloorType Type { get { return new Hi_RcFloorType(m_cmdData, Instance.FloorType); } }
+        public Hi_RcFloorType Type
+        {
+            get { return new Hi_RcFloorType(m_cmdData, Instance.FloorType); }
+            set { Instance.FloorType = value.floorType; }
+        }
 
         public Hi_RcLevel Level { get { return new Hi_RcLevel(m_cmdData, (Level)Instance.Document.GetElement(Instance.LevelId)); } }
 

@@ -31,6 +31,16 @@ namespace RevitElment
 
         public bool IsFoundationSlab { get { return floorType.IsFoundationSlab; } }
 
+        /// <summary>True for a type of a single layer.</summary>
+        public bool IsOneLayer
+        {
+            get
+            {
+                CompoundStructure cs = floorType.GetCompoundStructure();
+                return cs != null && cs.LayerCount == 1;
+            }
+        }
+
         public int Thick
         {
             get

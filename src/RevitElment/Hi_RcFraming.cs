@@ -29,7 +29,11 @@ namespace RevitElment
 
         public FamilyInstance Instance { get; private set; }
 
-        public Hi_RcFamilySymbol Symbol { get { return new Hi_RcFamilySymbol(m_cmdData, Instance.Symbol); } }
+        public Hi_RcFamilySymbol Symbol
+        {
+            get { return new Hi_RcFamilySymbol(m_cmdData, Instance.Symbol); }
+            set { Instance.Symbol = value.Symbol; }
+        }
 
         /// <summary>A copy of the location curve, or null for framing without one.</summary>
         public Mi_Curve Curve { get { return (Instance.Location as LocationCurve)?.Curve.TransCv(); } }
@@ -85,7 +89,17 @@ namespace RevitElment
         public int YAlign { get { return Instance.GetParaValue<int>("Y 方向对正"); } }
 
         /// <summary>Cross-section rotation in radians.</summary>
-        public double Rotation { get { return Instance.GetParaValue<double>("横截面旋转"); } }
+        public double Rotation
+        {
+            get { return Instance.GetParaValue<double>("横截面旋转"); }
+            set { Instance.SetParaValue("横截面旋转", value); }
+        }
+
+        /// <summary>The height of the section's bottom: the lower end, moved by the Z offset, less the type's height h.</summary>
+        public double BottomElevation
+        {
+            get { return System.Math.Min(Curve.EndPoint1.Z, Curve.EndPoint2.Z) + EccZ - Instance.Symbol.GetParaValue<double>("h") * 304.8; }
+        }
 
         public double StartExtension { get { return Mm("起点延伸"); } }
 

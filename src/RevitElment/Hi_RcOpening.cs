@@ -18,6 +18,15 @@ namespace RevitElment
             m_opening = opening;
         }
 
+        /// <summary>A new opening in the wall between two opposite corners (mm, absolute heights).</summary>
+        public Hi_RcOpening(ExternalCommandData cmdData, Hi_RcWall wall, Mi_XYZ pt1, Mi_XYZ pt2)
+        {
+            m_cmdData = cmdData;
+            m_opening = wall.wall.Document.Create.NewOpening(wall.wall, pt1.TransPt(), pt2.TransPt());
+        }
+
+        public Opening Instance { get { return m_opening; } }
+
         /// <summary>The host wall, or null when the opening is not in a wall.</summary>
         public Hi_RcWall Host
         {
@@ -50,6 +59,17 @@ namespace RevitElment
             }
         }
 
+        /// <summary>The middle of the opening's bottom edge.</summary>
+        public Mi_XYZ Point
+        {
+            get
+            {
+                Mi_XYZ pt = (PointLb + PointRt) * 0.5;
+                pt.SetZ(PointLb.Z);
+                return pt;
+            }
+        }
+
         public double Width { get { return PointLb.Distance2D(PointRt); } }
 
         public double Height { get { return PointRt.Z - PointLb.Z; } }
@@ -57,7 +77,21 @@ namespace RevitElment
         /// <summary>The host wall's base level.</summary>
         public Hi_RcLevel BaseConstraint { get { return Host.BaseConstraint; } }
 
-        /// <summary>The height of the opening's bottom above the base level.</summary>
-        public double BtnOffset { get { return PointLb.Z - BaseConstraint.Elevation; } }
+        /// <summary>The host wall's top level.</summary>
+        public Hi_RcLevel HightType { get { return Host.HightType; } }
+
+        /// <summary>The height of the opening's bottom above the base level; set, the bottom moves and the top stays.</summary>
+        public double BtnOffset
+        {
+            get { return PointLb.Z - BaseConstraint.Elevation; }
+            set { Hi_RcLevel.SetMm(m_opening, BuiltInParameter.WALL_BASE_OFFSET, value); }
+        }
+
+        /// <summary>The height of the opening's top above the base level; set, the top moves and the bottom stays.</summary>
+        public double TopOffset
+        {
+            get { return PointRt.Z - BaseConstraint.Elevation; }
+            set { Hi_RcLevel.SetMm(m_opening, BuiltInParameter.WALL_TOP_OFFSET, value); }
+        }
     }
 }

@@ -39,7 +39,11 @@ namespace RevitElment
 
         public Wall wall { get; private set; }
 
-        public Hi_RcWallType Type { get { return new Hi_RcWallType(m_cmdData, wall.WallType); } }
+        public Hi_RcWallType Type
+        {
+            get { return new Hi_RcWallType(m_cmdData, wall.WallType); }
+            set { wall.WallType = value.wallType; }
+        }
 
         public Mi_Curve Curve { get { return ((LocationCurve)wall.Location).Curve.TransCv(); } }
 

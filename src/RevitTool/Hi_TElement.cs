@@ -22,6 +22,12 @@ namespace RevitTool
             return type?.GetPreviewImage(size);
         }
 
+        /// <summary>Shows the elements in the active view.</summary>
+        public static void ShowElements(Autodesk.Revit.UI.UIDocument uiDoc, List<ElementId> ids)
+        {
+            uiDoc.ShowElements(ids);
+        }
+
         /// <summary>
         /// The elements of class T in the document, or only those visible in a view when one is given.
         /// </summary>

@@ -13,6 +13,20 @@ namespace RevitTool
             return new FilteredElementCollector(doc).OfClass(typeof(ViewPlan)).Cast<ViewPlan>().Where(v => !v.IsTemplate).ToList();
         }
 
+        /// <summary>True when the active view is a plan view; else, with bTip, the user is told to change to one.</summary>
+        public static bool IsViewPlan(Document doc, bool bTip)
+        {
+            if (doc.ActiveView is ViewPlan)
+            {
+                return true;
+            }
+            if (bTip)
+            {
+                System.Windows.Forms.MessageBox.Show("请在平面视图中操作！");
+            }
+            return false;
+        }
+
         /// <summary>The view of that name, or null.</summary>
         public static View FindViewByName(Document doc, string strName)
         {

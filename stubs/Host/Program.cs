@@ -254,7 +254,11 @@ namespace RevitHost
             {
                 // A click gives the button the focus first, so a grid cell being edited is committed.
                 case Button b: b.Focus(); b.PerformClick(); break;
-                case CheckBox cb: cb.Checked = bool.Parse(value); break;
+                case CheckBox cb:
+                    // A click on a check box that shows the other value flips it and raises Click, as a mouse click does.
+                    if (cb.Checked != bool.Parse(value))
+                        typeof(CheckBox).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cb, new object[] { EventArgs.Empty });
+                    break;
                 case RadioButton rb: rb.PerformClick(); break;
                 case ComboBox cbx:
                     object item = cbx.Items.Cast<object>().FirstOrDefault(i => cbx.GetItemText(i) == value);

@@ -83,6 +83,7 @@ namespace Autodesk.Revit.Creation
         {
             Opening op = new Opening { Category = Category.Get(BuiltInCategory.OST_SWallRectOpening), Host = wall, IsRectBoundary = true, BoundaryRect = new List<XYZ> { pntStart, pntEnd } };
             op.InitName("矩形直墙洞口");
+            op.AddOffsets();
             return m_doc.AddElement(op);
         }
 

@@ -175,7 +175,8 @@ namespace Autodesk.Revit.DB
 
         public Curve Curve
         {
-            get { return m_curve; }
+            // A beam's or brace's end heights follow its end offsets (FamilyInstance.Match.cs).
+            get { return Owner is FamilyInstance fi ? fi.AtEndOffsets(m_curve) : m_curve; }
             set { Curve old = m_curve; Owner?.Document?.Modify(() => m_curve = old); m_curve = value; }
         }
 

@@ -54,10 +54,11 @@ namespace Autodesk.Revit.DB
 
     public partial class Opening : Element
     {
+        private IList<XYZ> m_rect;
         public Element Host { get; internal set; }
         public bool IsRectBoundary { get; internal set; }
-        /// <summary>Two opposite corners of a rectangular wall opening.</summary>
-        public IList<XYZ> BoundaryRect { get; internal set; }
+        /// <summary>Two opposite corners of a rectangular wall opening, at the heights of its offsets (Opening.Match.cs).</summary>
+        public IList<XYZ> BoundaryRect { get { return AtOffsets(m_rect); } internal set { m_rect = value; } }
         internal override bool DependsOn(Element other) { return Host == other; }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Revit API: external events. Revit runs a raised event's handler when it is idle;
-// the stand-in runs it at once with the host's UI application.
+// the stand-in runs it at once with the host's UI application, and, as Revit does, rolls back a
+// transaction the handler left open.
 namespace Autodesk.Revit.UI
 {
     public interface IExternalEventHandler
@@ -24,6 +25,12 @@ namespace Autodesk.Revit.UI
         public ExternalEventRequest Raise()
         {
             m_handler.Execute(UIApplication);
+            Autodesk.Revit.DB.Transaction open = UIApplication?.ActiveUIDocument?.Document.m_openTransaction;
+            if (open != null)
+            {
+                open.RollBack();
+                System.Console.WriteLine("[事件] " + m_handler.GetName() + ": 事件留下了未关闭的事务，其中的修改已放弃");
+            }
             return ExternalEventRequest.Accepted;
         }
 
