@@ -137,9 +137,9 @@ namespace RevitModel
                     frmWin.SetValue(i, strText);
 
                     Hi_SlabSeg slabSeg = buildFlr.FindSlabSegByIndex(j);
-                    // Segments thinner than 1 are skipped, so they never appear as matched or
-                    // unmatched.
-                    if (slabSeg.Thickness < 1)
+                    // Segments thinner than 1, and rooms that are holes, are skipped (transfer-up
+                    // makes no floor for them), so they never appear as matched or unmatched.
+                    if (slabSeg.Thickness < 1 || slabSeg.IsRoomHole)
                         continue;
                     Mi_Area curtmp = slabSeg.BoundaryPlan;
                     Mi_XYZ ptCen = curtmp.BaryCenter();
