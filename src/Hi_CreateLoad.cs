@@ -26,6 +26,11 @@ namespace RevitModel
         /// clearLoaded must be called before a new transfer or every load will be skipped.
         /// </summary>
         public List<ElementId> LoadedList = new List<ElementId>();
+        /// <summary>
+        /// The shift the grid is written with (minus the model's shift): the load points and
+        /// curves taken from Revit are moved by it too, so that they meet the shifted grid.
+        /// </summary>
+        public Mi_XYZ m_MoveV = new Mi_XYZ();
 
         public Hi_CreateLoad()
         { }
@@ -76,7 +81,7 @@ namespace RevitModel
                 XYZ ptTmp = new XYZ(ptload.Point.X, ptload.Point.Y, ptload.Point.Z);
                 // The containment test happens before the floor lookup. That test already returns
                 // false when the floor is missing, so flr is non-null below.
-                if (!LoadPointInColumn(dm, colseg, Hi_TGeo.TransPt(ptTmp), dB, dH)) continue;
+                if (!LoadPointInColumn(dm, colseg, Hi_TGeo.TransPt(ptTmp) + m_MoveV, dB, dH)) continue;
                 Mdl_Floor flr = dm.m_Floor.Find(e => e.StdFlrID == colseg.StdFlrID);
 
                 // Point.Z is in feet. For example, Z = 10 ft gives 3048 mm; with LevelB = 3000 mm,
@@ -144,8 +149,8 @@ namespace RevitModel
 
                 XYZ ptTmp1 = new XYZ(lnload.StartPoint.X, lnload.StartPoint.Y, lnload.StartPoint.Z);
                 XYZ ptTmp2 = new XYZ(lnload.EndPoint.X, lnload.EndPoint.Y, lnload.EndPoint.Z);
-                Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1);
-                Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2);
+                Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1) + m_MoveV;
+                Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2) + m_MoveV;
 
                 // The height is taken from the lower end of the load line. TransPt output is used
                 // directly here, so it is already in millimetres, unlike the ×304.8 used for point
@@ -236,7 +241,7 @@ namespace RevitModel
                 if (has) continue;
 
                 XYZ ptTmp = new XYZ(ptload.Point.X, ptload.Point.Y, ptload.Point.Z);
-                Mi_XYZ pt = Hi_TGeo.TransPt(ptTmp);
+                Mi_XYZ pt = Hi_TGeo.TransPt(ptTmp) + m_MoveV;
                 // The point must fall inside the slab outline, with a 50 mm tolerance.
                 if (!area.PtIn(pt, 50))
                 {
@@ -296,8 +301,8 @@ namespace RevitModel
 
                 XYZ ptTmp1 = new XYZ(lnload.StartPoint.X, lnload.StartPoint.Y, lnload.StartPoint.Z);
                 XYZ ptTmp2 = new XYZ(lnload.EndPoint.X, lnload.EndPoint.Y, lnload.EndPoint.Z);
-                Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1);
-                Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2);
+                Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1) + m_MoveV;
+                Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2) + m_MoveV;
                 // Points 10% in from each end are tested rather than the ends themselves, so a
                 // line whose ends sit on the slab edge still counts as inside. For example, ends
                 // (0,0) and (1000,0) give (100,0) and (900,0).
@@ -360,7 +365,7 @@ namespace RevitModel
                 List<Curve> crvs = areaload.GetLoops().First().ToList();
                 for (int i = 0; i < crvs.Count; ++i)
                 {
-                    Mi_Curve cv = Hi_TGeo.TransCv(crvs[i]);
+                    Mi_Curve cv = Hi_TGeo.TransCv(crvs[i]).TranslateBy(m_MoveV);
                     cvs.Add(cv);
                 }
 
@@ -416,7 +421,7 @@ namespace RevitModel
                 if (has) continue;
 
                 XYZ ptTmp = new XYZ(ptload.Point.X, ptload.Point.Y, ptload.Point.Z);
-                Mi_XYZ ptLoad = Hi_TGeo.TransPt(ptTmp);
+                Mi_XYZ ptLoad = Hi_TGeo.TransPt(ptTmp) + m_MoveV;
                 if (!LoadPointInWall(dm, wallSeg, ptLoad)) continue;
                 Mdl_Grid grid = dm.m_Grid.Find(e => e.ID == wallSeg.GridID);
                 Mdl_Joint mdlJt = dm.m_Joint.Find(e => e.ID == grid.Jt1ID);
@@ -468,8 +473,8 @@ namespace RevitModel
 
                 XYZ ptTmp1 = new XYZ(lnload.StartPoint.X, lnload.StartPoint.Y, lnload.StartPoint.Z);
                 XYZ ptTmp2 = new XYZ(lnload.EndPoint.X, lnload.EndPoint.Y, lnload.EndPoint.Z);
-                Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1);
-                Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2);
+                Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1) + m_MoveV;
+                Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2) + m_MoveV;
 
                 // dis1 and dis2 are the distances from Jt1 and Jt2 to whichever load end is nearer
                 // to each. For a 6000 mm wall loaded from 1000 to 4000, dis1 = 1000 and dis2 =
@@ -524,7 +529,7 @@ namespace RevitModel
 
 
                 XYZ ptTmp = new XYZ(ptload.Point.X, ptload.Point.Y, ptload.Point.Z);
-                Mi_XYZ ptLoad = Hi_TGeo.TransPt(ptTmp);
+                Mi_XYZ ptLoad = Hi_TGeo.TransPt(ptTmp) + m_MoveV;
                 if (!LoadPointInBeam(dm, beamSeg, ptLoad, dB)) continue;
                 Mdl_Grid grid = dm.m_Grid.Find(e => e.ID == beamSeg.GridID);
                 Mdl_Joint mdlJt = dm.m_Joint.Find(e => e.ID == grid.Jt1ID);
@@ -575,8 +580,8 @@ namespace RevitModel
 
                     XYZ ptTmp1 = new XYZ(lnload.StartPoint.X, lnload.StartPoint.Y, lnload.StartPoint.Z);
                     XYZ ptTmp2 = new XYZ(lnload.EndPoint.X, lnload.EndPoint.Y, lnload.EndPoint.Z);
-                    Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1);
-                    Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2);
+                    Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1) + m_MoveV;
+                    Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2) + m_MoveV;
 
                     double dis1 = jtPt1.Distance2D(pt1) > jtPt1.Distance2D(pt2) ? jtPt1.Distance2D(pt2) : jtPt1.Distance2D(pt1);
                     double dis2 = jtPt2.Distance2D(pt1) > jtPt2.Distance2D(pt2) ? jtPt2.Distance2D(pt2) : jtPt2.Distance2D(pt1);
@@ -629,8 +634,8 @@ namespace RevitModel
 
                     XYZ ptTmp1 = new XYZ(lnload.StartPoint.X, lnload.StartPoint.Y, lnload.StartPoint.Z);
                     XYZ ptTmp2 = new XYZ(lnload.EndPoint.X, lnload.EndPoint.Y, lnload.EndPoint.Z);
-                    Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1);
-                    Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2);
+                    Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1) + m_MoveV;
+                    Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2) + m_MoveV;
 
                     double dis1 = jtPt1.Distance2D(pt1) > jtPt1.Distance2D(pt2) ? jtPt1.Distance2D(pt2) : jtPt1.Distance2D(pt1);
                     double dis2 = jtPt2.Distance2D(pt1) > jtPt2.Distance2D(pt2) ? jtPt2.Distance2D(pt2) : jtPt2.Distance2D(pt1);
@@ -777,8 +782,8 @@ namespace RevitModel
             }
             XYZ ptTmp1 = new XYZ(lnload.StartPoint.X, lnload.StartPoint.Y, lnload.StartPoint.Z);
             XYZ ptTmp2 = new XYZ(lnload.EndPoint.X, lnload.EndPoint.Y, lnload.EndPoint.Z);
-            Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1);
-            Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2);
+            Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1) + m_MoveV;
+            Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2) + m_MoveV;
             int ex = 0, ey = 0;
             Mi_XYZ ptJ = new Mi_XYZ(jt.X, jt.Y, flr.LevelB);
             ptJ.EccValue(pt1, colSeg.Rotation, ref ex, ref ey);
@@ -813,8 +818,8 @@ namespace RevitModel
             }
             XYZ ptTmp1 = new XYZ(lnload.StartPoint.X, lnload.StartPoint.Y, lnload.StartPoint.Z);
             XYZ ptTmp2 = new XYZ(lnload.EndPoint.X, lnload.EndPoint.Y, lnload.EndPoint.Z);
-            Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1);
-            Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2);
+            Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1) + m_MoveV;
+            Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2) + m_MoveV;
             Mi_XYZ jt1 = new Mi_XYZ(mdlJt1.X, mdlJt1.Y);
             Mi_XYZ jt2 = new Mi_XYZ(mdlJt2.X, mdlJt2.Y);
             // The grid is stretched by 100 mm past each joint so that load ends sitting exactly on
@@ -856,8 +861,8 @@ namespace RevitModel
             }
             XYZ ptTmp1 = new XYZ(lnload.StartPoint.X, lnload.StartPoint.Y, lnload.StartPoint.Z);
             XYZ ptTmp2 = new XYZ(lnload.EndPoint.X, lnload.EndPoint.Y, lnload.EndPoint.Z);
-            Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1);
-            Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2);
+            Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1) + m_MoveV;
+            Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2) + m_MoveV;
             Mi_XYZ jt1 = new Mi_XYZ(mdlJt1.X, mdlJt1.Y);
             Mi_XYZ jt2 = new Mi_XYZ(mdlJt2.X, mdlJt2.Y);
             double ang = jt1.Degre2D(jt2);
@@ -900,8 +905,8 @@ namespace RevitModel
             }
             XYZ ptTmp1 = new XYZ(lnload.StartPoint.X, lnload.StartPoint.Y, lnload.StartPoint.Z);
             XYZ ptTmp2 = new XYZ(lnload.EndPoint.X, lnload.EndPoint.Y, lnload.EndPoint.Z);
-            Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1);
-            Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2);
+            Mi_XYZ pt1 = Hi_TGeo.TransPt(ptTmp1) + m_MoveV;
+            Mi_XYZ pt2 = Hi_TGeo.TransPt(ptTmp2) + m_MoveV;
             Mi_XYZ jt1 = new Mi_XYZ(mdlJt1.X, mdlJt1.Y);
             Mi_XYZ jt2 = new Mi_XYZ(mdlJt2.X, mdlJt2.Y);
             double ang = jt1.Degre2D(jt2);

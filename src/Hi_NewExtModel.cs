@@ -103,7 +103,7 @@ namespace RevitModel
         /// <summary>
         /// Set only when the configured shift is more than 1 mm along X or Y. When set, the grid is
         /// written shifted by minus the offset, and every lookup that compares grid coordinates
-        /// with model coordinates adds the offset back.
+        /// with model coordinates adds the offset back (the loads take it off their points).
         /// </summary>
         private Boolean m_bMove;
         public Double m_MoveX, m_MoveY;
@@ -137,6 +137,7 @@ namespace RevitModel
             if (Math.Abs(m_MoveX) > 1.0 || Math.Abs(m_MoveY) > 1.0)
             {
                 m_bMove = true;
+                m_CreateLoad.m_MoveV = new Mi_XYZ(-m_MoveX, -m_MoveY, 0);
             }
 
             Hi_DbModelData dm = new Hi_DbModelData();
@@ -220,6 +221,13 @@ namespace RevitModel
                     // floors below can be linked to their standard story.
                     std2Flr.Add(levBtn.rvtLevel.Id.IntegerValue, stdFlr.ID);
 
+                    // The column loads take their height from the storey's floor in m_Floor, so
+                    // the storey has one there, at its bottom level, until its steps are done.
+                    Mdl_Floor curFr = new Mdl_Floor();
+                    curFr.StdFlrID = stdFlr.ID;
+                    curFr.LevelB = (Int32)Math.Round(levBtn.Elevation);
+                    dm.m_Floor.Add(curFr);
+
                     // The per-story working lists are fields, so they must be emptied before each
                     // story. Otherwise elements would carry over into the next story.
                     ClearFloorDate();
@@ -254,6 +262,7 @@ namespace RevitModel
                     CreateSlab(dm, stdFlr);
 
                     m_CreateLoad.clearLoaded();
+                    dm.m_Floor.Remove(curFr);
                 }
             }
 

@@ -103,14 +103,17 @@ namespace Tests
             Assert.Equal(new object[] { s1, 9000f, 3000f, hole.ID }, new object[] { hole.StdFlrID, hole.xc, hole.yc, dm.m_SlabHole.Single().SlabID });
             Assert.All(dm.m_Slab.Where(s => s != hole), s => Assert.Equal(120, s.Thickness));
 
-            Mdl_LoadSeg load = dm.m_LoadSeg.Single();
-            Assert.Equal(Grid(dm, s1, "0,6000-6000,6000").ID, dm.m_BeamSeg.Single(b => b.ID == load.ElementID).GridID);
-            Mdl_LoadSect sect = dm.m_LoadSect.Single(l => l.ID == load.SectID);
-            Assert.Equal("12 1,5,0.00,0.00,0.00,0.00,", sect.ElementKind + " " + sect.ShapeVal);
+            // The line load on a 2F beam; the point load at 5800 on the column at (6000,6000) of the second storey, 2.8 m above its bottom.
+            Func<Hi_DbModelData, string> loads = d => string.Join(";", d.m_LoadSeg.Select(l => d.m_BeamSeg.FindIndex(b => b.ID == l.ElementID) + " "
+                + d.m_ColSeg.FindIndex(c => c.ID == l.ElementID) + " " + d.m_LoadSect.Single(s => s.ID == l.SectID).ShapeVal));
+            int beam = dm.m_BeamSeg.FindIndex(b => b.GridID == Grid(dm, s1, "0,6000-6000,6000").ID);
+            int col = dm.m_ColSeg.FindIndex(c => c.StdFlrID == dm.m_Floor[1].StdFlrID && Pt(dm, c.JtID) == "6000,6000");
+            Assert.Equal(beam + " -1 1,5,0.00,0.00,0.00,0.00,;-1 " + col + " 5,30,2.8,0.00,0.00,0.00,", loads(dm));
+            Assert.Equal(new[] { 12, 11 }, dm.m_LoadSect.Select(l => l.ElementKind));
 
-            // Opened again, the dialog reads the saved settings: the load box stays checked.
-            Jobs.BehindTheCheck(new Hi_ExtExportModel(), uiApp, "ui=dgv_LevelInfo[0,0]=true", "ui=btn_AllInsertNf", "ui=确认", "ui=取消");
-            Assert.Single(Read(Path.ChangeExtension(rvt, ".ydb")).m_LoadSeg);
+            // Opened again, the dialog reads the saved settings (the load box stays checked); shifted, the model keeps its loads on the same members.
+            Jobs.BehindTheCheck(new Hi_ExtExportModel(), uiApp, "ui=dgv_LevelInfo[0,0]=true", "ui=btn_AllInsertNf", "ui=tbx_MoveX=1000", "ui=tbx_MoveY=-500", "ui=确认", "ui=取消");
+            Assert.Equal(loads(dm), loads(Read(Path.ChangeExtension(rvt, ".ydb"))));
         }
 
         [Fact]
