@@ -234,9 +234,9 @@ namespace RevitModel
 
             double yBtm = fFloor.LevelBottom;
 
-            // The candidate height for picking the wall is the floor bottom plus half of (yHiddfT
-            // - yHiddfB), converted to model elevation.
-            double top = (mr.yHiddfT - mr.yHiddfB) * 0.5 + yBtm;
+            // The candidate height for picking the wall is the floor bottom plus the hole's middle,
+            // half of (yHiddfT + yHiddfB), converted to model elevation.
+            double top = (mr.yHiddfT + mr.yHiddfB) * 0.5 + yBtm;
             top = m_Opera.EccZY2R(top);
             Hi_RcTravelElement trEle = new Hi_RcTravelElement(m_tDoc.commandData);
             List<Hi_RcWall> altWall = trEle.ReturnWall();

@@ -195,9 +195,9 @@ namespace RevitModel
                             continue;
                         }
                         // This is the gap between the segment's mean end offset and the Revit
-                        // beam's end elevation. Among geometric matches, the beam with the
+                        // beam's mean end elevation. Among geometric matches, the beam with the
                         // smallest gap wins.
-                        random = Math.Abs((((Hi_LineSeg)bdrSeg).Hiddf1 + ((Hi_LineSeg)bdrSeg).Hiddf2) * 0.5 - (tmp.ElevEnd0 + tmp.ElevEnd0) * 0.5);
+                        random = Math.Abs((((Hi_LineSeg)bdrSeg).Hiddf1 + ((Hi_LineSeg)bdrSeg).Hiddf2) * 0.5 - (tmp.ElevEnd0 + tmp.ElevEnd1) * 0.5);
 
                         // The first geometric match is always taken, whatever its gap; later ones
                         // replace it only with a strictly smaller gap.

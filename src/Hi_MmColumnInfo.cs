@@ -238,9 +238,9 @@ namespace RevitModel
                 }
                 string secName = Hi_TString.GetBarSectionText((EN_SECTIONTYPE)ySect.SecKind);
                 mr.secTip = "空" + "/" + secName + ySect.Name;                
-                // Length is floor height minus the two offsets. For example, LevelBottom 0,
-                // LevelTop 3000, Hiddf1 200 and Hiddf2 -300 give 3000 + 200 + 300 = 3500.
-                int nLen = (int)Math.Round(yIns.Hiddf1 + yFlr.LevelTop - yIns.Hiddf2 - yFlr.LevelBottom);
+                // Length is the top (LevelTop + Hiddf2) less the bottom (LevelBottom + Hiddf1). For
+                // example, LevelBottom 0, LevelTop 3000, Hiddf1 200 and Hiddf2 -300 give 2500.
+                int nLen = (int)Math.Round(yIns.Hiddf2 + yFlr.LevelTop - yIns.Hiddf1 - yFlr.LevelBottom);
                 mr.lenTip = "空/" + nLen.ToString();
                 m_RstY2RGeo.Add(mr);
             }
@@ -316,7 +316,7 @@ namespace RevitModel
                     mr.rPt2 = rIns.Curve.EndPoint2;
                     mr.rPt2.Round();
                 }
-                int yLen = (int)Math.Round(yIns.Hiddf1 + yFlr.LevelTop - yIns.Hiddf2 - yFlr.LevelBottom);
+                int yLen = (int)Math.Round(yIns.Hiddf2 + yFlr.LevelTop - yIns.Hiddf1 - yFlr.LevelBottom);
                 int rLen = (int)Math.Round(rIns.TopLevel.Elevation + rIns.TopOffset - rIns.BaseLevel.Elevation - rIns.BaseOffset);
                 mr.lenTip = rLen.ToString() + "/" + yLen.ToString();
                 // The section name shown comes from the column section table using the NORRATRO section

@@ -741,7 +741,7 @@ namespace RevitModel
                     strValue = ConvertToString(spreBrace.IsSHIZC());
                     break;
                 case "是否是转换撑":
-                    strValue = ConvertToString(spreBrace.IsKUANGZHIC());
+                    strValue = ConvertToString(spreBrace.IsZHUANHUANC());
                     break;
                 case "是否水平转换撑":
                     strValue = ConvertToString(spreBrace.IsZHUANHUANC());

@@ -124,8 +124,8 @@ namespace RevitModel
                 {
                     level_Top = tLv;
                     // The base is the level just before the matched one, so the list is expected
-                    // in ascending elevation order. A match at i = 0 throws here.
-                    levelBottom = listLv[i - 1];
+                    // in ascending elevation order. A match at i = 0 has none.
+                    levelBottom = i > 0 ? listLv[i - 1] : null;
                     break;
                 }
             }

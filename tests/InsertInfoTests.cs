@@ -110,6 +110,14 @@ namespace Tests
         }
 
         [Fact]
+        public void BracePreInfoTellsTheTransferBraceByItsOwnFlag()
+        {
+            Run(Project(), "Hi_ExtInsertPreInfoBrace", "ui=全选", "ui=确认");
+            // 框支撑 0, 转换撑 1.
+            Assert.Equal(new[] { "是" }, Values("是否是转换撑", 17));
+        }
+
+        [Fact]
         public void EdgeMemberRebarGoesToTheDirectShapesOfEachFloorAndTheColumnsInsideWithGradeLetters()
         {
             Run(Project(true), "Hi_ExtInsertRebarInfoEdgeM", "ui=全选", "ui=确认");
