@@ -79,34 +79,33 @@ namespace RevitModel
                 else
                 {
                     List<Mi_Curve> polyCurve = new List<Mi_Curve>();
-                    Mi_XYZ ptT1 = wallSeg.PointJT1;
-                    Mi_XYZ ptT2 = wallSeg.PointJT2;
-                    // The end heights add the segment's own Z, its top height difference and the
-                    // floor's top level, so the sloped edge is built from absolute values rather
-                    // than offsets from the lower level.
-                    var pt2Z = wallSeg.PointJT2.Z + wallSeg.HDiffT2 + wallSeg.bdrFloor.FloorInfo().LevelTop;
-                    Mi_XYZ ptT2New = wallSeg.PointJT2.Copy() + new Mi_XYZ(0,0, pt2Z);
-                    var pt1Z = wallSeg.PointJT1.Z + wallSeg.HDiffT1 + wallSeg.bdrFloor.FloorInfo().LevelTop;
-                    Mi_XYZ ptT1New = wallSeg.PointJT1.Copy() + new Mi_XYZ(0, 0, pt1Z);
+                    // The base line's ends, converted, at the storey's bottom, where the plain
+                    // wall's base line is put.
+                    Mi_XYZ ptT1 = wallLine.EndPoint1;
+                    Mi_XYZ ptT2 = wallLine.EndPoint2;
+                    ptT1.SetZ(bdrFloor.DnLevel().Elevation);
+                    ptT2.SetZ(bdrFloor.DnLevel().Elevation);
+                    // The end heights add each end's top height difference to the floor's top
+                    // level, converted as the levels are, so the sloped edge is built from
+                    // absolute values rather than offsets from the lower level.
+                    Mi_XYZ ptT2New = new Mi_XYZ(ptT2.X, ptT2.Y, bdrFloor.m_Bopera.EccZY2R(wallSeg.HDiffT2 + wallSeg.bdrFloor.FloorInfo().LevelTop));
+                    Mi_XYZ ptT1New = new Mi_XYZ(ptT1.X, ptT1.Y, bdrFloor.m_Bopera.EccZY2R(wallSeg.HDiffT1 + wallSeg.bdrFloor.FloorInfo().LevelTop));
                     // The profile runs base line, up at JT2, across the top back to JT1, then
                     // down, so consecutive curves share end points and the loop closes at JT1.
+                    // The base line stays in wallLine, along which the hole is measured.
                     polyCurve.Add(wallLine);
-                    wallLine = new Mi_Line(ptT2, ptT2New);
-                    polyCurve.Add(wallLine);
+                    polyCurve.Add(new Mi_Line(ptT2, ptT2New));
                     if (wallSeg.IsArcWall)
                     {
                         // The top arc reuses PointC from the base arc as its third point, so the
                         // top edge follows the same plan curvature.
-                        wallLine = new Mi_Arc(ptT2New, ptT1New, wallSeg.PointC);
-                        polyCurve.Add(wallLine);
+                        polyCurve.Add(new Mi_Arc(ptT2New, ptT1New, wallSeg.PointC));
                     }
                     else
                     { 
-                        wallLine = new Mi_Line(ptT2New, ptT1New);
-                        polyCurve.Add(wallLine);
+                        polyCurve.Add(new Mi_Line(ptT2New, ptT1New));
                     }
-                    wallLine = new Mi_Line(ptT1New, ptT1);
-                    polyCurve.Add(wallLine);
+                    polyCurve.Add(new Mi_Line(ptT1New, ptT1));
                     var polyCur = new Mi_PolyCurve(polyCurve);
                     m_rcWall = new RevitElment.Hi_RcWall(
                     m_Cmd.commandData,

@@ -140,9 +140,10 @@ namespace RevitModel
         {
             string strNorratroPath = Hi_TFilePath.ReturnNorratroPath(m_tCmd.Doc.PathName);
             string strDwyPath = Hi_TFilePath.ReturnFilePath(strNorratroPath, EN_FILETYPE.ModelDwy);
-            // The stored path is the drawing folder plus the given file name. Layers are appended
-            // without clearing, so repeated calls on one floor can add the same layer again.
+            // The stored path is the drawing folder plus the given file name; its layers replace
+            // the floor's layers, those of its earlier drawing or settings.
             m_lnPara[nFlrIdx].strDwyPath = strDwyPath + strDwy;
+            m_lnPara[nFlrIdx].strLays.Clear();
 
             List<string> strLay = m_lnPara[nFlrIdx].ReturnLayNames();
             for(int i=0;i< strLay.Count;i++)

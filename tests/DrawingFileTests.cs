@@ -147,6 +147,8 @@ namespace Tests
             GraphicsStyle white = (GraphicsStyle)curves.First(c => c.GeometryCurve is Arc).LineStyle;
             Assert.Equal("线宽：1颜色：R255G255B255", white.Name);
             Assert.Equal(0, white.GraphicsStyleCategory.LineColor.Red);
+            // The polyline's clockwise arc bulges to the left, through its middle point.
+            Assert.Equal("6500,2500", Mm(curves.Single(c => c.LineStyle?.Name == "线宽：2颜色：R0G255B0" && c.GeometryCurve is Arc).GeometryCurve.Evaluate(0.5, true)));
 
             Assert.Equal(nHatch, drawn.OfType<FilledRegion>().Count());
             Assert.Equal("750,1750", Mm(drawn.OfType<FilledRegion>().First().GetBoundaries()[0].First().GetEndPoint(0)));
@@ -174,11 +176,11 @@ namespace Tests
             UIApplication uiApp = Project("ColPlan1");
             Document doc = uiApp.ActiveUIDocument.Document;
             File.WriteAllLines(Path.Combine(Path.GetDirectoryName(doc.PathName), "施工图", "ColList1.dwy"),
-                new[] { "LINE|1|柱表|0,0,255|40|0,0 6000,0", "LINE|2|柱号|0,0,255|40|0,1000 6000,1000" });
+                new[] { "LINE|1|柱表|0,0,255|40|0,0 6000,0", "LINE|2|柱号|0,0,255|40|0,1000 6000,1000", "LINE|3|轴线|0,0,255|40|0,2000 6000,2000" });
             // 列表注写法 finds no drawing on floor 2; the list of floor 1 is picked, one of its layers
             // unchecked, and it is placed at x + 500 at half size (after the base point).
             RevitHost.Program.Play(uiApp, new[] { "Hi_ExtDrawingColumn", "ui=rbt_Type2", "ui=dgv_DrawingList[0,0]=true",
-                "ui=dgv_DrawingList[0,4]=ColList1.dwy", "see=tbx_IndentifyDraw", "ui=dgv_SelectLay[1,0]=false",
+                "ui=dgv_DrawingList[0,4]=ColList1.dwy", "see=tbx_IndentifyDraw", "ui=dgv_SelectLay[1,0]=false", "ui=dgv_SelectLay[2,0]=false",
                 "ui=tbx_InsertX=500", "ui=tbx_ControlRatio=0.5", "ui=close", "ui=确定" });
             Assert.Null(RevitHost.Program.LastError);
             Assert.Contains(RevitHost.Program.Log, l => l.Contains("类型：柱施工图-列表注写法") && l.Contains("楼层：第1层"));
@@ -186,6 +188,12 @@ namespace Tests
             DetailCurve cv = new FilteredElementCollector(doc).OwnedByView(view.Id).OfType<DetailCurve>().Single();
             Assert.Equal("1000,1000", Mm(cv.GeometryCurve.GetEndPoint(0)));
             Assert.Equal("4000,1000", Mm(cv.GeometryCurve.GetEndPoint(1)));
+
+            // After 视图设置 of the section drawing (all its layers checked, 轴线 too), 列表注写法 takes
+            // the list with its own layers, into a new view: the base map's 轴线 is left out.
+            RevitHost.Program.Play(uiApp, new[] { "Hi_ExtDrawingColumn", "ui=dgv_DrawingList[0,0]=true", "ui=dgv_DrawingList[0,4]=ColPlan1.dwy", "ui=close",
+                "ui=rbt_Type2", "ui=确定" });
+            Assert.Equal(2, new FilteredElementCollector(doc).OwnedByView(doc.ActiveView.Id).OfType<DetailCurve>().Count());
         }
     }
 }

@@ -6,9 +6,6 @@ namespace Autodesk.Revit.ApplicationServices
 {
     public partial class Application
     {
-        public string VersionNumber { get { return "2016"; } }
-        public string Language { get { return "Chinese_Simplified"; } }
-
         /// <summary>A new project from the template (two levels with their plan views, a 3D view, a wall, a floor and a text type, the drawing types), to be saved at pathName.</summary>
         public Document NewProjectDocument(string pathName)
         {

@@ -168,10 +168,6 @@ namespace Autodesk.Revit.DB
             return m_status;
         }
 
-        public TransactionStatus GetStatus() { return m_status; }
-
-        public bool HasStarted() { return m_status == TransactionStatus.Started; }
-
         public void Dispose()
         {
             if (m_status == TransactionStatus.Started) RollBack();
@@ -192,12 +188,9 @@ namespace Autodesk.Revit.DB
 
         public FilteredElementCollector OfClass(Type type) { m_items = m_items.Where(e => type.IsInstanceOfType(e)); return this; }
         public FilteredElementCollector OfCategory(BuiltInCategory bic) { m_items = m_items.Where(e => e.Category != null && e.Category.BuiltInCategory == bic); return this; }
-        public FilteredElementCollector OfCategoryId(ElementId id) { m_items = m_items.Where(e => e.Category != null && e.Category.Id == id); return this; }
-        public FilteredElementCollector WhereElementIsElementType() { m_items = m_items.Where(e => e is ElementType); return this; }
         public FilteredElementCollector WhereElementIsNotElementType() { m_items = m_items.Where(e => !(e is ElementType)); return this; }
         public FilteredElementCollector OwnedByView(ElementId viewId) { m_items = m_items.Where(e => e.OwnerViewId == viewId); return this; }
         public IList<Element> ToElements() { return m_items.ToList(); }
-        public ICollection<ElementId> ToElementIds() { return m_items.Select(e => e.Id).ToList(); }
         public Element FirstElement() { return m_items.FirstOrDefault(); }
         public int GetElementCount() { return m_items.Count(); }
         public IEnumerator<Element> GetEnumerator() { return m_items.ToList().GetEnumerator(); }

@@ -13,7 +13,7 @@ namespace Autodesk.Revit.DB
         public Document Document { get; internal set; }
         public ElementId Id { get; internal set; } = ElementId.InvalidElementId;
         public Category Category { get; internal set; }
-        public ElementId LevelId { get; internal set; } = ElementId.InvalidElementId;
+        public virtual ElementId LevelId { get; internal set; } = ElementId.InvalidElementId;
         public ElementId OwnerViewId { get; internal set; } = ElementId.InvalidElementId;
         public Location Location { get; internal set; }
         internal ElementId TypeId { get; set; } = ElementId.InvalidElementId;
@@ -110,8 +110,6 @@ namespace Autodesk.Revit.DB
         public string Name { get; }
         internal BuiltInCategory BuiltInCategory { get; }
 
-        public static Category GetCategory(Document doc, BuiltInCategory bic) { return Get(bic); }
-
         internal static Category Get(BuiltInCategory bic)
         {
             if (!s_all.TryGetValue(bic, out Category c))
@@ -176,7 +174,8 @@ namespace Autodesk.Revit.DB
         public Curve Curve
         {
             // A beam's or brace's end heights follow its end offsets (FamilyInstance.Match.cs).
-            get { return Owner is FamilyInstance fi ? fi.AtEndOffsets(m_curve) : m_curve; }
+            // A wall's line lies at its base level and offset (Instances.cs).
+            get { return Owner is FamilyInstance fi ? fi.AtEndOffsets(m_curve) : Owner is Wall w ? w.AtBase(m_curve) : m_curve; }
             set { Curve old = m_curve; Owner?.Document?.Modify(() => m_curve = old); m_curve = value; }
         }
 

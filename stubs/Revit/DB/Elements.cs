@@ -115,10 +115,8 @@ namespace Autodesk.Revit.DB
 
         public int LayerCount { get { return m_layers.Count; } }
         public double GetWidth() { return m_layers.Sum(l => l.Width); }
-        public double GetLayerWidth(int index) { return m_layers[index].Width; }
         public MaterialFunctionAssignment GetLayerFunction(int index) { return m_layers[index].Function; }
         public ElementId GetMaterialId(int index) { return m_layers[index].MaterialId; }
-        public IList<CompoundStructureLayer> GetLayers() { return m_layers.ToList(); }
         internal CompoundStructure Copy() { return new CompoundStructure(m_layers.Select(l => new CompoundStructureLayer(l.Width, l.Function, l.MaterialId))); }
     }
 

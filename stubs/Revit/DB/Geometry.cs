@@ -23,17 +23,7 @@ namespace Autodesk.Revit.DB
         public XYZ CrossProduct(XYZ v) { return new XYZ(Y * v.Z - Z * v.Y, Z * v.X - X * v.Z, X * v.Y - Y * v.X); }
         public XYZ Normalize() { double l = GetLength(); return l == 0 ? this : this / l; }
         public XYZ Add(XYZ v) { return this + v; }
-        public XYZ Subtract(XYZ v) { return this - v; }
         public XYZ Multiply(double d) { return this * d; }
-        public XYZ Negate() { return this * -1; }
-        public bool IsAlmostEqualTo(XYZ p) { return DistanceTo(p) < 1e-9; }
-
-        public double AngleTo(XYZ v)
-        {
-            double c = DotProduct(v) / (GetLength() * v.GetLength());
-            return Math.Acos(Math.Max(-1, Math.Min(1, c)));
-        }
-
         public static XYZ operator +(XYZ a, XYZ b) { return new XYZ(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
         public static XYZ operator -(XYZ a, XYZ b) { return new XYZ(a.X - b.X, a.Y - b.Y, a.Z - b.Z); }
         public static XYZ operator -(XYZ a) { return new XYZ(-a.X, -a.Y, -a.Z); }
@@ -98,15 +88,6 @@ namespace Autodesk.Revit.DB
         public abstract XYZ Evaluate(double parameter, bool normalized);
         public abstract Curve CreateTransformed(Transform t);
         public abstract Curve CreateReversed();
-        public bool IsBound { get { return true; } }
-        public double ApproximateLength { get { return Length; } }
-
-        public XYZ ComputeDerivatives(double parameter, bool normalized)
-        {
-            XYZ a = Evaluate(Math.Max(0, parameter - 1e-6), normalized), b = Evaluate(Math.Min(1, parameter + 1e-6), normalized);
-            return (b - a).Normalize();
-        }
-
         public abstract XYZ Project(XYZ point);
         public double Distance(XYZ point) { return Project(point).DistanceTo(point); }
     }
@@ -166,7 +147,8 @@ namespace Autodesk.Revit.DB
             XYZ n = ab.CrossProduct(ac);
             if (n.GetLength() < 1e-12) throw new Autodesk.Revit.Exceptions.InvalidOperationException("The points are collinear.");
             XYZ center = a + (n.CrossProduct(ab) * ac.DotProduct(ac) + ac.CrossProduct(n) * ab.DotProduct(ab)) / (2 * n.DotProduct(n));
-            XYZ normal = n.Normalize();
+            // The arc runs counter-clockwise about its normal from end0 through pointOnArc to end1.
+            XYZ normal = ac.CrossProduct(ab).Normalize();
             Arc arc = new Arc { m_center = center, m_radius = center.DistanceTo(a) };
             arc.m_xAxis = (a - center).Normalize();
             arc.m_yAxis = normal.CrossProduct(arc.m_xAxis);
@@ -194,8 +176,6 @@ namespace Autodesk.Revit.DB
         public XYZ Center { get { return m_center; } }
         public double Radius { get { return m_radius; } }
         public XYZ Normal { get { return m_xAxis.CrossProduct(m_yAxis); } }
-        public XYZ XDirection { get { return m_xAxis; } }
-        public XYZ YDirection { get { return m_yAxis; } }
         public override XYZ GetEndPoint(int index) { return PointAt(index == 0 ? m_start : m_end); }
         public override double Length { get { return m_radius * (m_end - m_start); } }
 

@@ -13,6 +13,16 @@ namespace Autodesk.Revit.DB
         }
         public double Width { get { return WallType?.Width ?? 0; } }
 
+        /// <summary>As in Revit, a wall stands on its 底部约束 (its level) at its 底部偏移 (its location line's height).</summary>
+        public override ElementId LevelId { get { return get_Parameter(BuiltInParameter.WALL_BASE_CONSTRAINT)?.AsElementId() ?? base.LevelId; } }
+
+        internal Curve AtBase(Curve curve)
+        {
+            Level level = Document?.GetElement(LevelId) as Level;
+            Parameter offset = get_Parameter(BuiltInParameter.WALL_BASE_OFFSET);
+            return level == null || offset == null ? curve : curve.CreateTransformed(Transform.CreateTranslation(new XYZ(0, 0, level.Elevation + offset.AsDouble() - curve.GetEndPoint(0).Z)));
+        }
+
         public static Wall Create(Document doc, Curve curve, ElementId wallTypeId, ElementId levelId, double height, double offset, bool flip, bool structural)
         {
             Wall wall = new Wall { Category = Category.Get(BuiltInCategory.OST_Walls), TypeId = wallTypeId, LevelId = levelId, Location = new LocationCurve(curve) };

@@ -33,7 +33,6 @@ namespace Autodesk.Revit.UI
         public Document Document { get; }
         public Autodesk.Revit.UI.Selection.Selection Selection { get; }
         public View ActiveView { get { return Document.ActiveView; } set { Document.ActiveView = value; } }
-        public void RefreshActiveView() { }
     }
 
     public enum TaskDialogResult { None, Ok, Cancel, Yes, No, Close }
