@@ -760,8 +760,9 @@ namespace RevitModel
                 newAxis.StdFlrID = -1;
                 newAxis.Name = "";
 
-                newAxis.Jt1ID = AddSpaceJoint(dm, ml.EndPoint1);
-                newAxis.Jt2ID = AddSpaceJoint(dm, ml.EndPoint2);
+                // The space storey's joints are shifted as the storeys' grids are.
+                newAxis.Jt1ID = AddSpaceJoint(dm, m_bMove ? ml.EndPoint1.Ecc(-m_MoveX, -m_MoveY, 0) : ml.EndPoint1);
+                newAxis.Jt2ID = AddSpaceJoint(dm, m_bMove ? ml.EndPoint2.Ecc(-m_MoveX, -m_MoveY, 0) : ml.EndPoint2);
                 dm.m_Axis.Add(newAxis);
 
                 Mdl_Grid newGrid = new Mdl_Grid();

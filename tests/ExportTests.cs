@@ -117,6 +117,19 @@ namespace Tests
         }
 
         [Fact]
+        public void WithAShiftTheSpaceStoreysJointsAreShiftedAsTheStoreysJointsAre()
+        {
+            string rvt = CopyModel();
+            Jobs.BehindTheCheck(new Hi_ExtExportModel(), Open(rvt), "ui=dgv_LevelInfo[0,0]=true", "ui=dgv_LevelInfo[2,3]=true", "ui=btn_AllInsertNf",
+                "ui=tbx_MoveX=1000", "ui=tbx_MoveY=-500", "ui=确认", "ui=取消");
+            Hi_DbModelData dm = Read(Path.ChangeExtension(rvt, ".ydb"));
+            Func<int, string[]> joints = id => dm.m_Joint.Where(j => j.StdFlrID == id).Select(j => Pt(dm, j.ID)).Distinct().OrderBy(p => p, StringComparer.Ordinal).ToArray();
+            int s1 = dm.m_Floor.Single(f => f.StdFlrID != -1).StdFlrID;
+            Assert.Equal(new[] { "-1000,500", "-1000,6500", "11000,500", "11000,6500", "5000,500", "5000,6500" }, joints(s1));
+            Assert.Equal(joints(s1), joints(-1));
+        }
+
+        [Fact]
         public void WithoutColumnsTheBraceIsStillExported()
         {
             string rvt = CopyModel();
