@@ -458,6 +458,7 @@ namespace RevitModel
         /// </summary>
         private FamilyInstance bdrSingleStair(Mdl_StairSeg stairsSeg, Mdl_StairDef stairsDef, List<Mi_XYZ> LRoomPt, Mdl_Floor floor)
         {
+            Transaction trans = null;
             try
             {
                 //建族实例（单跑楼梯梯）
@@ -467,7 +468,7 @@ namespace RevitModel
                 // after a successful build.
                 string fn = "单跑直梯" + singleStairsNum.ToString();
 
-                Transaction trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
+                trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
 
                 // If a family with this name is already in the document it is reused instead of
                 // being loaded again from the .rfa file.
@@ -484,9 +485,10 @@ namespace RevitModel
 
                 FamilySymbol fs = this.rcFamily.DepFamilSymbol.Symbol;
 
-                // An early return here leaves the transaction opened above without being ended.
+                // An early return here rolls back the transaction opened above.
                 if (fs == null)
                 {
+                    trans.RollBack();
                     return null;
                 }
                 if (!fs.IsActive)
@@ -524,6 +526,8 @@ namespace RevitModel
             }
             catch
             {
+                if (trans != null && trans.GetStatus() == TransactionStatus.Started)
+                    trans.RollBack();
                 return null;
             }
         }
@@ -533,13 +537,14 @@ namespace RevitModel
         /// <summary>
         private FamilyInstance bdrDoubleRunStair(Mdl_StairSeg stairsSeg, Mdl_StairDef stairsDef, List<Mi_XYZ> LRoomPt, Mdl_Floor floor)
         {
+            Transaction trans = null;
             try
             {
                 //建族实例（双跑楼梯梯）
                 string fp = Hi_TFilePath.ReturnProgramPath() + "Family\\楼梯\\NORRATRO-双跑楼梯.rfa";
                 string fn = "双跑楼梯" + doubleStairsNum.ToString();
 
-                Transaction trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
+                trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
 
                 Autodesk.Revit.DB.Family family = Hi_TFamily.FindFamilyByName(this.Doc, fn, "");
                 if (family != null)
@@ -556,6 +561,7 @@ namespace RevitModel
 
                 if (fs == null)
                 {
+                    trans.RollBack();
                     return null;
                 }
                 if (!fs.IsActive)
@@ -596,6 +602,8 @@ namespace RevitModel
             }
             catch
             {
+                if (trans != null && trans.GetStatus() == TransactionStatus.Started)
+                    trans.RollBack();
                 return null;
             }
         }
@@ -605,13 +613,14 @@ namespace RevitModel
         /// </summary>
         private FamilyInstance bdrDoubleMiddleRunStair(Mdl_StairSeg stairsSeg, Mdl_StairDef stairsDef, List<Mi_XYZ> LRoomPt, Mdl_Floor floor)
         {
+            Transaction trans = null;
             try
             {
                 //建族实例（双分中起楼梯）
                 string fp = Hi_TFilePath.ReturnProgramPath() + "Family\\楼梯\\NORRATRO-双分中起楼梯.rfa";
                 string fn = "双分中起楼梯" + doubleMiddleStairsNum.ToString();
 
-                Transaction trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
+                trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
 
                 Autodesk.Revit.DB.Family family = Hi_TFamily.FindFamilyByName(this.Doc, fn, "");
                 if (family != null)
@@ -628,6 +637,7 @@ namespace RevitModel
 
                 if (fs == null)
                 {
+                    trans.RollBack();
                     return null;
                 }
                 if (!fs.IsActive)
@@ -664,6 +674,8 @@ namespace RevitModel
             }
             catch
             {
+                if (trans != null && trans.GetStatus() == TransactionStatus.Started)
+                    trans.RollBack();
                 return null;
             }
         }
@@ -673,13 +685,14 @@ namespace RevitModel
         /// </summary>
         private FamilyInstance bdrCrossRunStair(Mdl_StairSeg stairsSeg, Mdl_StairDef stairsDef, List<Mi_XYZ> LRoomPt, Mdl_Floor floor)
         {
+            Transaction trans = null;
             try
             {
                 //建族实例（交叉楼梯）
                 string fp = Hi_TFilePath.ReturnProgramPath() + "Family\\楼梯\\NORRATRO-交叉楼梯.rfa";
                 string fn = "交叉楼梯" + crossStairsNum.ToString();
 
-                Transaction trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
+                trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
 
                 Autodesk.Revit.DB.Family family = Hi_TFamily.FindFamilyByName(this.Doc, fn, "");
                 if (family != null)
@@ -696,6 +709,7 @@ namespace RevitModel
 
                 if (fs == null)
                 {
+                    trans.RollBack();
                     return null;
                 }
                 if (!fs.IsActive)
@@ -728,6 +742,8 @@ namespace RevitModel
             }
             catch
             {
+                if (trans != null && trans.GetStatus() == TransactionStatus.Started)
+                    trans.RollBack();
                 return null;
             }
         }
@@ -753,13 +769,14 @@ namespace RevitModel
         /// </summary>
         private FamilyInstance bdrDoubleSideRunStair(Mdl_StairSeg stairsSeg, Mdl_StairDef stairsDef, List<Mi_XYZ> LRoomPt, Mdl_Floor floor)
         {
+            Transaction trans = null;
             try
             {
                 //建族实例（双分边起楼梯）
                 string fp = Hi_TFilePath.ReturnProgramPath() + "Family\\楼梯\\NORRATRO-双分边起楼梯.rfa";
                 string fn = "双分边起楼梯" + doubleSideStairsNum.ToString();
 
-                Transaction trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
+                trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
 
                 Autodesk.Revit.DB.Family family = Hi_TFamily.FindFamilyByName(this.Doc, fn, "");
                 if (family != null)
@@ -776,6 +793,7 @@ namespace RevitModel
 
                 if (fs == null)
                 {
+                    trans.RollBack();
                     return null;
                 }
                 if (!fs.IsActive)
@@ -812,6 +830,8 @@ namespace RevitModel
             }
             catch
             {
+                if (trans != null && trans.GetStatus() == TransactionStatus.Started)
+                    trans.RollBack();
                 return null;
             }
         }
@@ -821,13 +841,14 @@ namespace RevitModel
         /// <summary>
         private FamilyInstance bdrTripleRunStair(Mdl_StairSeg stairsSeg, Mdl_StairDef stairsDef, List<Mi_XYZ> LRoomPt, Mdl_Floor floor)
         {
+            Transaction trans = null;
             try
             {
                 //建族实例（三跑楼梯）
                 string fp = Hi_TFilePath.ReturnProgramPath() + "Family\\楼梯\\NORRATRO-三跑楼梯.rfa";
                 string fn = "三跑楼梯" + tripleStairsNum.ToString();
 
-                Transaction trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
+                trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
 
                 Autodesk.Revit.DB.Family family = Hi_TFamily.FindFamilyByName(this.Doc, fn, "");
                 if (family != null)
@@ -844,6 +865,7 @@ namespace RevitModel
 
                 if (fs == null)
                 {
+                    trans.RollBack();
                     return null;
                 }
                 if (!fs.IsActive)
@@ -880,6 +902,8 @@ namespace RevitModel
             }
             catch
             {
+                if (trans != null && trans.GetStatus() == TransactionStatus.Started)
+                    trans.RollBack();
                 return null;
             }
         }
@@ -889,13 +913,14 @@ namespace RevitModel
         /// <summary>
         private FamilyInstance bdrQuadrupleRunStair(Mdl_StairSeg stairsSeg, Mdl_StairDef stairsDef, List<Mi_XYZ> LRoomPt, Mdl_Floor floor)
         {
+            Transaction trans = null;
             try
             {
                 //建族实例（四跑楼梯梯）
                 string fp = Hi_TFilePath.ReturnProgramPath() + "Family\\楼梯\\NORRATRO-四跑楼梯.rfa";
                 string fn = "四跑楼梯" + quadrupleStairsNum.ToString();
 
-                Transaction trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
+                trans = Hi_TSystem.TransStart(this.Doc, "NORRATROTrans");
 
                 Autodesk.Revit.DB.Family family = Hi_TFamily.FindFamilyByName(this.Doc, fn, "");
                 if (family != null)
@@ -912,6 +937,7 @@ namespace RevitModel
 
                 if (fs == null)
                 {
+                    trans.RollBack();
                     return null;
                 }
                 if (!fs.IsActive)
@@ -948,6 +974,8 @@ namespace RevitModel
             }
             catch
             {
+                if (trans != null && trans.GetStatus() == TransactionStatus.Started)
+                    trans.RollBack();
                 return null;
             }
         }

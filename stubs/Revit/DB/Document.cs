@@ -132,6 +132,8 @@ namespace Autodesk.Revit.DB
 
         public string Name { get; private set; }
 
+        public TransactionStatus GetStatus() { return m_status; }
+
         public TransactionStatus Start(string name)
         {
             Name = name;
