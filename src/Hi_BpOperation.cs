@@ -111,7 +111,7 @@ namespace RevitModel
             }
             sr.Close();
             //如果两个点重合
-            if (rvtPt.Distance3D(norratroPt) < 1)
+            if (rvtPt.Distance3D(norratroPt) < 1 && norratroRot == 0)
             {
                 isNeedChange = false;
                 return;

@@ -53,18 +53,20 @@ namespace Tests
         }
 
         [Fact]
-        public void PointsThatCoincideNeedNoConversion()
+        public void PointsThatCoincideNeedNoConversionUnlessARotationIsStored()
         {
             string rvt = TestModel.NewModelPath();
-            File.WriteAllLines(Path.Combine(Path.GetDirectoryName(rvt), "model_BasePt.txt"), new[]
-            {
-                "//header", "Revit坐标值 = 100,200,0,", "Yjk坐标值 = 100.5,200,0,0.5,",
-            });
+            string file = Path.Combine(Path.GetDirectoryName(rvt), "model_BasePt.txt");
+            File.WriteAllLines(file, new[] { "//header", "Revit坐标值 = 100,200,0,", "Yjk坐标值 = 100.5,200,0,0,", });
             Hi_BpOperation op = new Hi_BpOperation(new Hi_TCommandData(new Autodesk.Revit.UI.ExternalCommandData(TestModel.Open(rvt))));
             op.ReadParaFromTxt();
             Assert.Equal(100.5, op.norratroPt.X);
-            Assert.Equal(0.5, op.norratroRot);
             Assert.False(op.isNeedChange);
+
+            File.WriteAllLines(file, new[] { "//header", "Revit坐标值 = 100,200,0,", "Yjk坐标值 = 100.5,200,0,0.5,", });
+            op.ReadParaFromTxt();
+            Assert.Equal(0.5, op.norratroRot);
+            Assert.True(op.isNeedChange);
         }
     }
 }
