@@ -168,7 +168,7 @@ namespace RevitModel
                 // horizontal loads yield a section.
                 double dis2 = pt1.Distance2D(pt2);
 
-                Mdl_LoadSect loadSect = AddlnLoadSect(dm, lnload, 11, dis/1000, dis2);
+                Mdl_LoadSect loadSect = AddlnLoadSect(dm, lnload, 11, dis/1000, dis2 / 1000);
                 if (null == loadSect)
                 {
                     continue;
@@ -673,6 +673,7 @@ namespace RevitModel
                     loadseg.nPtCnt = 0;
                     loadseg.stdFlrID = 0;
                     dm.m_LoadSeg.Add(loadseg);
+                    LoadedList.Add(lnload.Id);
                 }
             }
         }
@@ -987,6 +988,11 @@ namespace RevitModel
                 return null;
             }
 
+            if (null == sect.ShapeVal)
+            {
+                return null;
+            }
+
             // Reuse rule: the first six comma fields must each be within 0.1 and the element kind
             // must match. Any fields after the sixth are not compared, so two kind-11 line
             // sections differing only beyond that still merge.
@@ -1102,6 +1108,11 @@ namespace RevitModel
             if (65 == nKind)
             {
                 sect.ShapeVal = "71," + fQ + "," + dis + ",0.00,0.00,0.00,";
+            }
+
+            if (null == sect.ShapeVal)
+            {
+                return null;
             }
 
             foreach (Mdl_LoadSect lSct in dm.m_LoadSect)

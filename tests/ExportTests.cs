@@ -130,6 +130,19 @@ namespace Tests
         }
 
         [Fact]
+        public void ALineLoadWithinABeamSpanIsLoadedOnThatBeamAlone()
+        {
+            string rvt = CopyModel();
+            File.AppendAllText(rvt, "lineload; from=1000,0,3000; to=4000,0,3000; fz=-5\n");
+            Jobs.BehindTheCheck(new Hi_ExtExportModel(), Open(rvt), "ui=dgv_LevelInfo[0,0]=true", "ui=btn_AllInsertNf",
+                "ui=chk_SelLoad=true", "ui=确认", "ui=取消");
+            Hi_DbModelData dm = Read(Path.ChangeExtension(rvt, ".ydb"));
+            int beam = dm.m_BeamSeg.Single(b => b.GridID == Grid(dm, dm.m_Floor[0].StdFlrID, "0,0-6000,0").ID).ID;
+            Assert.Single(dm.m_LoadSeg, l => l.ElementID == beam);
+            Assert.Equal(3, dm.m_LoadSeg.Count);
+        }
+
+        [Fact]
         public void WithoutColumnsTheBraceIsStillExported()
         {
             string rvt = CopyModel();
