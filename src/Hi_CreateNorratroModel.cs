@@ -481,12 +481,12 @@ namespace RevitModel
                        //调整其他杆件的投影线
                        for (int i = 0; i < rotParaList.Count; i++)
                        {
-                           if (i != flag1 && i != flag2)
+                           if (interRes == 1 && i != flag1 && i != flag2)
                            {
                                Mi_Curve rotCurve = calcKf[rotParaList[i]];
                                double para = 0, para2 = 0;
-                               // If the pair did not intersect, rotPt1 is still the default point,
-                               // and the remaining members are projected onto that.
+                               // The remaining members are projected onto the pair's intersection
+                               // point; nothing is adjusted when the pair did not intersect.
                                Mi_XYZ ptFoot = rotCurve.GetFoot(rotPt1, ref para, ref para2);
                                if (para2 < 0)
                                {
@@ -779,9 +779,8 @@ namespace RevitModel
                              {
                                  List<Mi_XYZ> fCurve1 = first_mergeCurvePt[i];
                                  List<Mi_XYZ> fCurve2 = mergeCurvePt[i];
-                                 // The tolerance is indexed by grid line position into the
-                                 // per-member width list, not by the merged group widths.
-                                 double dsfWidth = frmWidth[i];
+                                 // The tolerance is the merged group width of this grid line.
+                                 double dsfWidth = finalKfColHalfWidth[i];
                                  for (int j = 0; j < fCurve2.Count; j++)
                                  {
                                      Mi_XYZ ptCurve2 = fCurve2[j];
