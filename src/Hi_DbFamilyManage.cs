@@ -312,9 +312,10 @@ namespace RevitModel
             DataContext dc = new DataContext(this.m_Conn);
             Table<DbFamilySection> tbFs = dc.GetTable<DbFamilySection>();
             IEnumerable<DbFamilySection> SecList = tbFs.OrderByDescending(list => list.No); //降序 OrderBy为升序
-            // The new No is one above the current maximum, e.g. a maximum of 41 gives 42. First
-            // throws on an empty table.
-            dbFs.No = (SecList.First()).No + 1;
+            // The new No is one above the current maximum, e.g. a maximum of 41 gives 42. An
+            // empty table starts numbering at 0.
+            DbFamilySection last = SecList.FirstOrDefault();
+            dbFs.No = last == null ? 0 : last.No + 1;
             tbFs.InsertOnSubmit(dbFs);
             dc.SubmitChanges();
         }
