@@ -74,7 +74,15 @@ namespace RevitModel
 
         private void btn_OK_Click(object sender, EventArgs e)
         {
-            UpdataTrue();
+            try
+            {
+                UpdataTrue();
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("输入的数值格式不正确！");
+                return;
+            }
             m_bo.WriteParaToTxt();
             this.Close();
         }
