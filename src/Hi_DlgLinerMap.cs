@@ -92,7 +92,8 @@ namespace RevitModel
             // m_LnPara receives the path before the layer names are requested.
             m_LnPara.strDwyPath = tbx_DwyPath.Text;
             List<string> layerNames = m_LnPara.ReturnLayNames(); 
-            dgv_SelectLay.Rows.Add( layerNames.Count);
+            if (layerNames.Count > 0)
+                dgv_SelectLay.Rows.Add( layerNames.Count);
             for (int i = 0; i < layerNames.Count; i++)
             {
                 // Every layer starts out selected.
@@ -197,10 +198,14 @@ namespace RevitModel
                 }
             }
 
-            m_LnPara.dX = Convert.ToDouble(tbx_InsertX.Text);
-            m_LnPara.dY = Convert.ToDouble(tbx_InsertY.Text);
+            double dVal;
+            if (double.TryParse(tbx_InsertX.Text, out dVal))
+                m_LnPara.dX = dVal;
+            if (double.TryParse(tbx_InsertY.Text, out dVal))
+                m_LnPara.dY = dVal;
             // The scale is the N in "1:N".
-            m_LnPara.Ratio = Convert.ToDouble(tbx_ControlRatio.Text);
+            if (double.TryParse(tbx_ControlRatio.Text, out dVal))
+                m_LnPara.Ratio = dVal;
             // bContent order is lines, polylines, single-line text, multiline text, fill,
             // dimensions.
             m_LnPara.bContent[0] = chk_SelCurve.Checked;
