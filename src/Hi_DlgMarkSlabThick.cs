@@ -42,8 +42,12 @@ namespace RevitModel
             int LevelSlabThick = -1;
             if (chk_OnlyMarkDifSlab.Checked)
             { 
-                // Convert.ToInt32 throws on empty or non-integer text such as "120.5".
-                LevelSlabThick =Convert.ToInt32(tbx_LevelSbThick.Text);
+                // int.TryParse rejects empty or non-integer text such as "120.5".
+                if (!int.TryParse(tbx_LevelSbThick.Text, out LevelSlabThick))
+                {
+                    MessageBox.Show("请输入整数板厚！");
+                    return;
+                }
             }
 
             markSection.MarkSlab(0, LevelSlabThick);

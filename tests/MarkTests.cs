@@ -42,6 +42,15 @@ namespace Tests
         }
 
         [Fact]
+        public void OutsideAPlanViewTheSlabThicknessBoxIsEmptyAndConfirmAsksForAWholeNumber()
+        {
+            string rvt = CopyModel();
+            RevitHost.Program.Main(new[] { rvt, "view={三维}", "Hi_ExtMarkSlabSec", "ui=确认", "ui=close" });
+            Assert.Null(RevitHost.Program.LastError);
+            Assert.Contains("[消息] : 请输入整数板厚！", RevitHost.Program.Log);
+        }
+
+        [Fact]
         public void LabelStylesSavedInTheDialogAreThoseOfTheNextMark()
         {
             string rvt = CopyModel();
