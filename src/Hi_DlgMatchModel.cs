@@ -88,22 +88,30 @@ namespace RevitModel
             m_mi.m_prFlr = cbx_FlrInfo.Text;
             m_mi.m_pyFlr = cbx_NtrlFlr.Text;
             m_mi.m_pRangeBox = chk_ChkRange.Checked;
-            if (m_mi.m_pRangeBox)
+            try
             {
-                if(tbx_LeftTX.Text==""|| tbx_LeftTY.Text == "" || tbx_RightBX.Text == "" || tbx_RightBY.Text == "")
+                if (m_mi.m_pRangeBox)
                 {
-                    MessageBox.Show("范围框的坐标值不能为空！");
-                    return false;
+                    if(tbx_LeftTX.Text==""|| tbx_LeftTY.Text == "" || tbx_RightBX.Text == "" || tbx_RightBY.Text == "")
+                    {
+                        MessageBox.Show("范围框的坐标值不能为空！");
+                        return false;
+                    }
+                    m_mi.m_pPtLT.SetX(Convert.ToDouble(tbx_LeftTX.Text));
+                    m_mi.m_pPtLT.SetY(Convert.ToDouble(tbx_LeftTY.Text));
+                    m_mi.m_pPtRB.SetX(Convert.ToDouble(tbx_RightBX.Text));
+                    m_mi.m_pPtRB.SetY(Convert.ToDouble(tbx_RightBY.Text));
                 }
-                m_mi.m_pPtLT.SetX(Convert.ToDouble(tbx_LeftTX.Text));
-                m_mi.m_pPtLT.SetY(Convert.ToDouble(tbx_LeftTY.Text));
-                m_mi.m_pPtRB.SetX(Convert.ToDouble(tbx_RightBX.Text));
-                m_mi.m_pPtRB.SetY(Convert.ToDouble(tbx_RightBY.Text));
+                m_mi.m_pTol = Convert.ToDouble(tbx_tolRange.Text);
+                // Still read for WallHole and Slab, where the box is hidden and keeps its default of
+                // 200.
+                m_mi.m_eTol = Convert.ToDouble(tbx_filterRange.Text);
             }
-            m_mi.m_pTol = Convert.ToDouble(tbx_tolRange.Text);
-            // Still read for WallHole and Slab, where the box is hidden and keeps its default of
-            // 200.
-            m_mi.m_eTol = Convert.ToDouble(tbx_filterRange.Text);
+            catch (FormatException)
+            {
+                MessageBox.Show("输入的数值格式不正确！");
+                return false;
+            }
             return true;
         }
         #region//控件点击事件
