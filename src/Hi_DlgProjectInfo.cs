@@ -770,6 +770,7 @@ namespace RevitModel
 
         private void cbx_RevitPara_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (tv_RevitFamily.SelectedNode.Tag == null) return;
             var eType = ((PiRvttype)tv_RevitFamily.SelectedNode.Tag).type;
             // For walls, openings and slabs the combo holds only the node's own name, not family
             // symbols, so there is nothing to look up.

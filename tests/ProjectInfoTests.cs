@@ -85,6 +85,15 @@ namespace Tests
         }
 
         [Fact]
+        public void AfterAFamilyItsCategoryCanBeChosenAndTheTypeBoxChanged()
+        {
+            UIApplication uiApp = TestModel.Open(TestModel.NewModelPath());
+            Family column = Model(uiApp);
+            Jobs.BehindTheCheck(new Hi_ExtProjectInfo(), uiApp, "ui=tv_RevitFamily=" + column.Name, "ui=tv_RevitFamily=结构柱",
+                "ui=cbx_RevitPara=400x800", "ui=close");
+        }
+
+        [Fact]
         public void AnUnsavedModelGetsItsMessage()
         {
             UIApplication uiApp = TestModel.Open("");
