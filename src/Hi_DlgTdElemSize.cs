@@ -87,6 +87,9 @@ namespace RevitModel
         private void SaveDlgToVar()
         {
             int n = this.dgv_ElemSizeType.Rows.Count;
+            List<Hi_TextStyle> oldStyles = new List<Hi_TextStyle>();
+            foreach (Hi_TextStyle s in m_mPara.GetTextStyle())
+                oldStyles.Add(s);
             // The list is emptied and refilled from the grid, one style per row, in row order.
             m_mPara.ClearData();
             for (int i = 0; i < n; i++)
@@ -95,10 +98,11 @@ namespace RevitModel
                 // EditedFormattedValue includes text still being typed in a cell when the form
                 // closes, which Value may not hold yet.
                 labsty.strLabSty = this.dgv_ElemSizeType.Rows[i].Cells[0].EditedFormattedValue.ToString();
-                // Convert.ToSingle uses the current culture and throws on text that is not a
-                // number there.
-                labsty.fTextHt = Convert.ToSingle(this.dgv_ElemSizeType.Rows[i].Cells[1].EditedFormattedValue);
-                labsty.fWidthRt = Convert.ToSingle(this.dgv_ElemSizeType.Rows[i].Cells[2].EditedFormattedValue);
+                // float.TryParse uses the current culture; text that is not a number there keeps
+                // the previous value of that style.
+                float fVal;
+                labsty.fTextHt = float.TryParse(Convert.ToString(this.dgv_ElemSizeType.Rows[i].Cells[1].EditedFormattedValue), out fVal) ? fVal : oldStyles[i].fTextHt;
+                labsty.fWidthRt = float.TryParse(Convert.ToString(this.dgv_ElemSizeType.Rows[i].Cells[2].EditedFormattedValue), out fVal) ? fVal : oldStyles[i].fWidthRt;
                 labsty.strFont = this.dgv_ElemSizeType.Rows[i].Cells[3].EditedFormattedValue.ToString();
                 m_mPara.AddTextStyle(labsty);
             }
