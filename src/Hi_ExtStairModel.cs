@@ -206,9 +206,9 @@ namespace RevitModel
 
             var loopPath = stair.GetFirstRunPath();
             var point = loopPath.First().GetEndPoint(0);
-            // Moves to the next of the four corners modulo 4, so getStartNode's 1..4 becomes 2, 3,
-            // 0 or 1.
-            stairSeg.StartNode = (getStartNode(point, dm, dSlab.ID) + 1) % 4;//逆时针是-1, 顺时针是+1
+            // Moves to the next of the four corners, so getStartNode's 1..4 becomes 2, 3,
+            // 4 or 1.
+            stairSeg.StartNode = getStartNode(point, dm, dSlab.ID) % 4 + 1;//逆时针是-1, 顺时针是+1
             stairSeg.AntiClockwise = isClockwise(stair) ? 0 : 1;
         }
         public static void CreateStraightQuadrupleStair(Hi_DbModelData dm, Mi_Area sdArea, Hi_RcStair stair, int stdFlrID, Mdl_Slab dSlab, Mdl_StairDef stairDef, Mdl_StairSeg stairSeg)
@@ -276,7 +276,7 @@ namespace RevitModel
 
             var loopPath = stair.GetFirstRunPath();
             var point = loopPath.First().GetEndPoint(0);
-            stairSeg.StartNode = (getStartNode(point, dm, dSlab.ID) + 1) % 4;//逆时针是-1, 顺时针是+1
+            stairSeg.StartNode = getStartNode(point, dm, dSlab.ID) % 4 + 1;//逆时针是-1, 顺时针是+1
             stairSeg.AntiClockwise = isClockwise(stair) ? 0 : 1;
         }
         /// <summary>
