@@ -414,7 +414,7 @@ namespace RevitModel
                                     string strText = dText.strMtValue[mti].Replace(" ", "\u3000");
                                     Hi_TString.SwitchRebarGradeText(ref strText);
                                     TextAlignType(dText.wdAlign, fsText);
-                                    Hi_TPara.SetParaValue(fsText, strPyrs[dText.strMtValue.Count - mti - 1], strText); 
+                                    Hi_TPara.SetParaValue(fsText, strPyrs[Math.Min(dText.strMtValue.Count, strPyrs.Count) - mti - 1], strText); 
                                 }
                             }
                         }                        

@@ -171,6 +171,20 @@ namespace Tests
         }
 
         [Fact]
+        public void OfAMultiLineTextOfMoreThanTenLinesTheFirstTenAreDrawn()
+        {
+            UIApplication uiApp = Project();
+            Document doc = uiApp.ActiveUIDocument.Document;
+            File.WriteAllText(Path.Combine(Path.GetDirectoryName(doc.PathName), "施工图", "BeamPlan1.dwy"),
+                "MTEXT|1|文字|255,255,0|100,200|0|250|16|" + string.Join("|", Enumerable.Range(1, 11).Select(i => "L" + i)) + "\n");
+            RevitHost.Program.Play(uiApp, new object[] { "Hi_ExtDrawingBeam", "ui=dgv_DrawingList[0,0]=true", "ui=确定" });
+            Assert.Contains("[消息] : 绘制完毕", RevitHost.Program.Log);
+            FamilyInstance mtext = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>().Single(f => f.Symbol.Family.Name == "水平黑色文字");
+            Assert.Equal("L1", mtext.GetParaValue<string>("第十行"));
+            Assert.Equal("L10", mtext.GetParaValue<string>("第一行"));
+        }
+
+        [Fact]
         public void AColumnListPickedInTheGridIsDrawnWithTheLayersAndPlaceOfItsSettings()
         {
             UIApplication uiApp = Project("ColPlan1");
