@@ -1018,7 +1018,7 @@ namespace RevitModel
             {
                 Opening Ope=e as Opening;
                 // Only the first opening hosted by this wall is used.
-                if (Ope.Host.Id == wall.Id)
+                if (Ope.Host != null && Ope.Host.Id == wall.Id)
                 {
                     wallOpe = Ope;
                     break;
@@ -1075,7 +1075,7 @@ namespace RevitModel
             foreach (Element e in OpenningList)
             {
                 Opening Ope = e as Opening;
-                if (Ope.Host.Id == wall.Id)
+                if (Ope.Host != null && Ope.Host.Id == wall.Id)
                 {
                     wallOpe = Ope;
                     break;
@@ -1120,6 +1120,9 @@ namespace RevitModel
                 {
                     newStartPoint = (locStartPoint + geoEndPoint) * 0.5;
                     newEndPoint = (locEndPoint + geoStartPoint) * 0.5;
+                    Mi_XYZ swapPoint = geoStartPoint;
+                    geoStartPoint = geoEndPoint;
+                    geoEndPoint = swapPoint;
                 }
 
                 Mi_Curve newLocCv = null;
