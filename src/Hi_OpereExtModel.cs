@@ -1474,7 +1474,7 @@ namespace RevitModel
                     if (wa.HightType.rvtLevel != null)
                         nHt2 = (int)Math.Round(wa.HightType.Elevation + wa.TopOffset - dFlr.LevelB - dFlr.Height);
                     else
-                        nHt2 = (int)Math.Round(wa.BaseConstraint.Elevation + wa.Height - dFlr.LevelB - dFlr.Height);
+                        nHt2 = (int)Math.Round(wa.BaseConstraint.Elevation + wa.BaseOffset + wa.Height - dFlr.LevelB - dFlr.Height);
                     double yV1 = dm.m_Joint.Find(e => e.ID == gd.Jt1ID).HDiff;
                     double yV2 = dm.m_Joint.Find(e => e.ID == gd.Jt2ID).HDiff;
                     bm.HDiffB = nHt1;
@@ -1511,7 +1511,7 @@ namespace RevitModel
                             bm1.ID = Hi_CreateAxisSystem.GetNewID();
                             bm1.No = nIdx; nIdx++;
                             bm1.GridID = inGird.ID;
-                            bm1.SectID = bm.ID;
+                            bm1.SectID = ws.ID;
                             bm1.StdFlrID = dFlr.StdFlrID;
                             bm1.HDiff1 = 0;
                             bm1.HDiff2 = 0;
@@ -1695,7 +1695,8 @@ namespace RevitModel
                 {
                     Mi_XYZ ptFs = new Mi_XYZ(sg.xc, sg.yc, 0);
                     if (flr.BoundaryPlan().Count == 0) continue;
-                    bIn = flr.BoundaryPlan()[0].PtIn(ptFs, 50);
+                    if (!flr.BoundaryPlan()[0].PtIn(ptFs, 50)) continue;
+                    bIn = true;
                     if (bIn)
                     {
                         // 10000 stands for no supporting member found. It is reset to 0 below, so
