@@ -347,7 +347,11 @@ namespace RevitModel
         {
             // Cuts the last four characters off the project path, which assumes a three-letter
             // extension such as ".rvt". "C:\\a\\b.rvt" becomes "C:\\a\\b_PI.ini". A path shorter
-            // than four characters, as for an unsaved document, makes Substring throw.
+            // than four characters, as for an unsaved document, gives an empty string.
+            if (m_tCmd.Doc.PathName.Length < 4)
+            {
+                return "";
+            }
             string strPath =m_tCmd.Doc.PathName.Substring(0, m_tCmd.Doc.PathName.Length - 4)+"_PI.ini";
             return strPath;
         }
@@ -356,6 +360,10 @@ namespace RevitModel
         {
             //写匹配信息
             string strPath = ReturnParaPath();
+            if (strPath == "")
+            {
+                return;
+            }
             // The old file is deleted first, so an exception while building or saving the document
             // leaves no match file on disk.
             if (File.Exists(strPath))
