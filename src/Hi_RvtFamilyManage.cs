@@ -55,7 +55,10 @@ namespace RevitModel
         public void CloseFamilyDocument()
         {
             if (this.m_FmyDoc != null)
+            {
                 m_FmyDoc.Close();
+                this.m_FmyDoc = null;
+            }
         }
 
         //按视图名称查找视图
