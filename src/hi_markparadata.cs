@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 using RevitTool;
 using RevitData;
@@ -84,7 +85,7 @@ namespace RevitModel
             }
 
             // Each nonblank line is label,height,width ratio,font; a line with fewer than four
-            // fields, or a number not in the current culture format, throws here.
+            // fields, or a number not in the invariant culture format, throws here.
             StreamReader reader = new StreamReader(strPath);
             string strLine = "";
             while (!reader.EndOfStream)
@@ -98,8 +99,8 @@ namespace RevitModel
                 string[] strValue = strLine.Split(',');
                 Hi_TextStyle ts = new Hi_TextStyle();
                 ts.strLabSty = strValue[0];
-                ts.fTextHt = Convert.ToSingle(strValue[1]);
-                ts.fWidthRt = Convert.ToSingle(strValue[2]);
+                ts.fTextHt = Convert.ToSingle(strValue[1], CultureInfo.InvariantCulture);
+                ts.fWidthRt = Convert.ToSingle(strValue[2], CultureInfo.InvariantCulture);
                 ts.strFont = strValue[3];
                 m_Tss.Add(ts);
             }
@@ -119,9 +120,9 @@ namespace RevitModel
 
             foreach (Hi_TextStyle ts in m_Tss)
             {
-                // Numbers are written in the current culture, which matches how GetLabSty reads
-                // them back on the same machine.
-                writer.WriteLine(ts.strLabSty + "," + ts.fTextHt + "," + ts.fWidthRt + "," + ts.strFont);
+                // Numbers are written in the invariant culture, which matches how GetLabSty reads
+                // them back on any machine.
+                writer.WriteLine(ts.strLabSty + "," + ts.fTextHt.ToString(CultureInfo.InvariantCulture) + "," + ts.fWidthRt.ToString(CultureInfo.InvariantCulture) + "," + ts.strFont);
             }
             writer.Close();
         }
