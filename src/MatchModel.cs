@@ -23,6 +23,13 @@ namespace RevitModel
         {
             Hi_TCommandData cmd = new Hi_TCommandData(m_commandData);
 
+            // An unsaved document has no path to name the export's files after.
+            if (cmd.Doc.PathName == "")
+            {
+                MessageBox.Show("未找到模型保存路劲个，请先保存模型！");
+                return;
+            }
+
             Hi_NewExtModel ne = new Hi_NewExtModel(cmd);
 
             Hi_DlgExtModel dlg = new Hi_DlgExtModel(ne);
