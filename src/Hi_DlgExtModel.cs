@@ -389,7 +389,15 @@ namespace RevitModel
         {
             // The controls are written to m_Opera before saving, so the saved file matches what is
             // on screen. The dialog stays open after generation.
-            UpdateFalse();
+            try
+            {
+                UpdateFalse();
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("输入的数值格式不正确！");
+                return;
+            }
             m_Opera.SaveParaFile();
             m_Opera.CreateModel();
             MessageBox.Show("模型数据生成完毕，请在YJK软件中导入");
