@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -59,9 +60,9 @@ namespace RevitModel
                 //第一行，备注信息
                 "//****************************Revit产品模型匹配参数****************************//" + "\n\n",
                 //第二行，写入Revit坐标点
-                "Revit坐标值 = " + rvtPt.X + "," + rvtPt.Y + "," + rvtPt.Z + ",",
+                "Revit坐标值 = " + rvtPt.X.ToString(CultureInfo.InvariantCulture) + "," + rvtPt.Y.ToString(CultureInfo.InvariantCulture) + "," + rvtPt.Z.ToString(CultureInfo.InvariantCulture) + ",",
                 //第三行，写入Yjk坐标点
-                "Yjk坐标值 = " + norratroPt.X + "," + norratroPt.Y + "," + norratroPt.Z + "," + norratroRot + ","
+                "Yjk坐标值 = " + norratroPt.X.ToString(CultureInfo.InvariantCulture) + "," + norratroPt.Y.ToString(CultureInfo.InvariantCulture) + "," + norratroPt.Z.ToString(CultureInfo.InvariantCulture) + "," + norratroRot.ToString(CultureInfo.InvariantCulture) + ","
             };
             foreach (string s in textString)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -235,18 +236,17 @@ namespace RevitModel
                     XElement rID = new XElement("RevitID", item.nRvtID.ToString());
                     child.Add(rID);
 
-                    // Coordinates are joined with ",", and ToString uses the current culture.
-                    // Under a culture whose decimal separator is a comma, the Split in ReadFile
-                    // would see extra parts.
-                    string pt1Str = item.yPt1.X.ToString() + "," + item.yPt1.Y.ToString() + "," + item.yPt1.Z.ToString();
-                    string pt2Str = item.yPt2.X.ToString() + "," + item.yPt2.Y.ToString() + "," + item.yPt2.Z.ToString();
+                    // Coordinates are joined with "," in the invariant culture, which ReadFile
+                    // reads back whatever the machine's culture.
+                    string pt1Str = item.yPt1.X.ToString(CultureInfo.InvariantCulture) + "," + item.yPt1.Y.ToString(CultureInfo.InvariantCulture) + "," + item.yPt1.Z.ToString(CultureInfo.InvariantCulture);
+                    string pt2Str = item.yPt2.X.ToString(CultureInfo.InvariantCulture) + "," + item.yPt2.Y.ToString(CultureInfo.InvariantCulture) + "," + item.yPt2.Z.ToString(CultureInfo.InvariantCulture);
                     XElement yptA = new XElement("NorratroPt1", pt1Str);
                     child.Add(yptA);
                     XElement yptB = new XElement("NorratroPt2", pt2Str);
                     child.Add(yptB);
 
-                    pt1Str = item.rPt1.X.ToString() + "," + item.rPt1.Y.ToString() + "," + item.rPt1.Z.ToString();
-                    pt2Str = item.rPt2.X.ToString() + "," + item.rPt2.Y.ToString() + "," + item.rPt2.Z.ToString();
+                    pt1Str = item.rPt1.X.ToString(CultureInfo.InvariantCulture) + "," + item.rPt1.Y.ToString(CultureInfo.InvariantCulture) + "," + item.rPt1.Z.ToString(CultureInfo.InvariantCulture);
+                    pt2Str = item.rPt2.X.ToString(CultureInfo.InvariantCulture) + "," + item.rPt2.Y.ToString(CultureInfo.InvariantCulture) + "," + item.rPt2.Z.ToString(CultureInfo.InvariantCulture);
                     XElement rptA = new XElement("RevitPt1", pt1Str);
                     child.Add(rptA);
                     XElement rptB = new XElement("RevitPt2", pt2Str);
@@ -345,14 +345,14 @@ namespace RevitModel
                     mr.nRvtID = Convert.ToInt32(rID.Value);
 
                     string[] pt1Str = ele.Element("NorratroPt1").Value.Split(new char[] { ',' });
-                    mr.yPt1 = new Mi_XYZ(Convert.ToDouble(pt1Str[0]), Convert.ToDouble(pt1Str[1]), Convert.ToDouble(pt1Str[2]));
+                    mr.yPt1 = new Mi_XYZ(Convert.ToDouble(pt1Str[0], CultureInfo.InvariantCulture), Convert.ToDouble(pt1Str[1], CultureInfo.InvariantCulture), Convert.ToDouble(pt1Str[2], CultureInfo.InvariantCulture));
                     string[] pt2Str = ele.Element("NorratroPt2").Value.Split(new char[] { ',' });
-                    mr.yPt2 = new Mi_XYZ(Convert.ToDouble(pt2Str[0]), Convert.ToDouble(pt2Str[1]), Convert.ToDouble(pt2Str[2]));
+                    mr.yPt2 = new Mi_XYZ(Convert.ToDouble(pt2Str[0], CultureInfo.InvariantCulture), Convert.ToDouble(pt2Str[1], CultureInfo.InvariantCulture), Convert.ToDouble(pt2Str[2], CultureInfo.InvariantCulture));
 
                     string[] rpt1Str = ele.Element("RevitPt1").Value.Split(new char[] { ',' });
-                    mr.rPt1 = new Mi_XYZ(Convert.ToDouble(rpt1Str[0]), Convert.ToDouble(rpt1Str[1]), Convert.ToDouble(rpt1Str[2]));
+                    mr.rPt1 = new Mi_XYZ(Convert.ToDouble(rpt1Str[0], CultureInfo.InvariantCulture), Convert.ToDouble(rpt1Str[1], CultureInfo.InvariantCulture), Convert.ToDouble(rpt1Str[2], CultureInfo.InvariantCulture));
                     string[] rpt2Str = ele.Element("RevitPt2").Value.Split(new char[] { ',' });
-                    mr.rPt2 = new Mi_XYZ(Convert.ToDouble(rpt2Str[0]), Convert.ToDouble(rpt2Str[1]), Convert.ToDouble(rpt2Str[2]));
+                    mr.rPt2 = new Mi_XYZ(Convert.ToDouble(rpt2Str[0], CultureInfo.InvariantCulture), Convert.ToDouble(rpt2Str[1], CultureInfo.InvariantCulture), Convert.ToDouble(rpt2Str[2], CultureInfo.InvariantCulture));
 
                     XElement yFlr = ele.Element("NorratroFlr");
                     mr.yFlrNo = Convert.ToInt32(yFlr.Value);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
@@ -3457,8 +3458,8 @@ namespace RevitModel
             sw.WriteLine("按层拆分 = " + m_dividByFloor + ",");
             sw.WriteLine("底标高 = " + m_baseEve + ",");
 
-            sw.WriteLine("模型平移X = " + m_MoveX + ",");
-            sw.WriteLine("模型平移Y = " + m_MoveY + ",");
+            sw.WriteLine("模型平移X = " + m_MoveX.ToString(CultureInfo.InvariantCulture) + ",");
+            sw.WriteLine("模型平移Y = " + m_MoveY.ToString(CultureInfo.InvariantCulture) + ",");
 
             List<Int32> slList = null;
             String txtJ = "";

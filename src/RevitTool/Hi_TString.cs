@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -135,7 +136,7 @@ namespace RevitTool
             string strList = strValue.Substring(strValue.IndexOf('=') + 1);
             return strList.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
                 .Where(s => s.Trim() != "")
-                .Select(s => (T)Convert.ChangeType(s.Trim(), typeof(T)))
+                .Select(s => (T)Convert.ChangeType(s.Trim(), typeof(T), CultureInfo.InvariantCulture))
                 .ToList();
         }
 
