@@ -3203,7 +3203,8 @@ namespace RevitModel
                     for (Int32 j = 0; j < outLine.Count; j++)
                     {
                         // A centre inside an opening of the floor is not in the floor.
-                        bInFloor = outLine[j].PtIn(pt, 50) && !hole.Exists(e => e.PtIn(pt, 0));
+                        if (!outLine[j].PtIn(pt, 50) || hole.Exists(e => e.PtIn(pt, 0))) continue;
+                        bInFloor = true;
 
                         if (bInFloor)
                         {
