@@ -514,8 +514,8 @@ namespace RevitModel
 
         /// <summary>
         /// Attaches point and line loads to a beam segment of width dB. A line load is accepted
-        /// either when the load line spans the beam (LoadLineInBeam) or when it lies within the
-        /// beam's extended grid (BeamInLoadLine).
+        /// either when the load line spans the beam (BeamInLoadLine) or when it lies within the
+        /// beam's extended grid (LoadLineInBeam).
         /// </summary>
         public void CreateBeamLoad(Hi_DbModelData dm, Mdl_StdFlr dFlr, double dB, Mdl_BeamSeg beamSeg)
         {
@@ -570,7 +570,7 @@ namespace RevitModel
 
                 bool has = LoadedList.Exists(e => e.Equals(lnload.Id));
                 if (has) continue;
-                if (LoadLineInBeam(dm, beamSeg, lnload, dB))
+                if (BeamInLoadLine(dm, beamSeg, lnload, dB))
                 {
                     Mdl_Grid grid = dm.m_Grid.Find(e => e.ID == beamSeg.GridID);
                     Mdl_Joint mdlJt1 = dm.m_Joint.Find(e => e.ID == grid.Jt1ID);
@@ -624,7 +624,7 @@ namespace RevitModel
                     dm.m_LoadSeg.Add(loadseg);
                     LoadedList.Add(lnload.Id);
                 }
-                else if (BeamInLoadLine(dm, beamSeg, lnload, dB))
+                else if (LoadLineInBeam(dm, beamSeg, lnload, dB))
                 {
                     Mdl_Grid grid = dm.m_Grid.Find(e => e.ID == beamSeg.GridID);
                     Mdl_Joint mdlJt1 = dm.m_Joint.Find(e => e.ID == grid.Jt1ID);
@@ -843,11 +843,11 @@ namespace RevitModel
             return true;
         }
         /// <summary>
-        /// The reverse of BeamInLoadLine: the beam's joints, each pulled 100 mm inward, must
+        /// The reverse of LoadLineInBeam: the beam's joints, each pulled 100 mm inward, must
         /// project onto the load line within dB/2 + 200 mm. In other words, the load must cover the
         /// whole beam.
         /// </summary>
-        private bool LoadLineInBeam(Hi_DbModelData dm, Mdl_BeamSeg beamSeg, LineLoad lnload, double dB)
+        private bool BeamInLoadLine(Hi_DbModelData dm, Mdl_BeamSeg beamSeg, LineLoad lnload, double dB)
         {
             Mdl_Grid grid = dm.m_Grid.Find(e => e.ID == beamSeg.GridID);
             if (null == grid)
@@ -891,7 +891,7 @@ namespace RevitModel
         /// Both load ends must lie on the beam grid, which is extended 100 mm at each end, within
         /// dB/2 + 200 mm sideways. In other words, the load lies inside the beam span.
         /// </summary>
-        private bool BeamInLoadLine(Hi_DbModelData dm, Mdl_BeamSeg beamSeg, LineLoad lnload, double dB)
+        private bool LoadLineInBeam(Hi_DbModelData dm, Mdl_BeamSeg beamSeg, LineLoad lnload, double dB)
         {
             Mdl_Grid grid = dm.m_Grid.Find(e => e.ID == beamSeg.GridID);
             if (null == grid)
