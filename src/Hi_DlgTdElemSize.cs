@@ -87,9 +87,7 @@ namespace RevitModel
         private void SaveDlgToVar()
         {
             int n = this.dgv_ElemSizeType.Rows.Count;
-            List<Hi_TextStyle> oldStyles = new List<Hi_TextStyle>();
-            foreach (Hi_TextStyle s in m_mPara.GetTextStyle())
-                oldStyles.Add(s);
+            List<Hi_TextStyle> oldStyles = new List<Hi_TextStyle>(m_mPara.GetTextStyle());
             // The list is emptied and refilled from the grid, one style per row, in row order.
             m_mPara.ClearData();
             for (int i = 0; i < n; i++)
