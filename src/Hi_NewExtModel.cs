@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
@@ -3202,7 +3203,8 @@ namespace RevitModel
                     for (Int32 j = 0; j < outLine.Count; j++)
                     {
                         // A centre inside an opening of the floor is not in the floor.
-                        bInFloor = outLine[j].PtIn(pt, 50) && !hole.Exists(e => e.PtIn(pt, 0));
+                        if (!outLine[j].PtIn(pt, 50) || hole.Exists(e => e.PtIn(pt, 0))) continue;
+                        bInFloor = true;
 
                         if (bInFloor)
                         {
@@ -3457,8 +3459,8 @@ namespace RevitModel
             sw.WriteLine("按层拆分 = " + m_dividByFloor + ",");
             sw.WriteLine("底标高 = " + m_baseEve + ",");
 
-            sw.WriteLine("模型平移X = " + m_MoveX + ",");
-            sw.WriteLine("模型平移Y = " + m_MoveY + ",");
+            sw.WriteLine("模型平移X = " + m_MoveX.ToString(CultureInfo.InvariantCulture) + ",");
+            sw.WriteLine("模型平移Y = " + m_MoveY.ToString(CultureInfo.InvariantCulture) + ",");
 
             List<Int32> slList = null;
             String txtJ = "";
