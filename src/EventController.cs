@@ -55,6 +55,8 @@ namespace RevitModel
                     else return;                    
                 }
                 Element elem = m_tDoc.Doc.GetElement(new ElementId(mr.nRvtID));
+                // An element deleted since the match is skipped, and the others are still fixed.
+                if (elem == null) continue;
                 if (elem is Opening)
                 {
                     Hi_RcOpening op = new Hi_RcOpening(m_tDoc.commandData, elem as Opening);

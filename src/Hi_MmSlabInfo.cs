@@ -452,16 +452,17 @@ namespace RevitModel
                     continue;
                 }
                 
+                // A missing element, or one that is no structural beam, is skipped.
                 Element rvtElement = m_tDoc.Doc.GetElement(new ElementId(mr.nRvtID));
                 if (rvtElement == null)
-                    return;
+                    continue;
                 Category category = m_tDoc.Doc.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralFraming);
                 if (category.Id != rvtElement.Category.Id)
-                    return;
+                    continue;
 
                 FamilyInstance framingFi = rvtElement as FamilyInstance;
                 if (framingFi == null)
-                    return;
+                    continue;
                 Hi_RcFraming rcBeam = new Hi_RcFraming(m_tDoc.commandData, framingFi);
 
                 // Compares the direction of the analysis beam and the Revit beam so that their end

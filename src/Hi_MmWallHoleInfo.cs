@@ -438,11 +438,10 @@ namespace RevitModel
                 else
                 {
                     Autodesk.Revit.DB.Element e = m_tDoc.Doc.GetElement(new Autodesk.Revit.DB.ElementId(mr.nRvtID));
-                    // A missing or non-floor element makes the method return and skip the
-                    // transaction end and the final message.
-                    if (e == null) return; // not exist
+                    // A missing or non-floor element is skipped, and the others are still fixed.
+                    if (e == null) continue; // not exist
                     Autodesk.Revit.DB.Floor floor = e as Autodesk.Revit.DB.Floor;
-                    if (floor == null) return;
+                    if (floor == null) continue;
                     Hi_RcFloor sb = new Hi_RcFloor(m_tDoc.commandData, floor);
 
                     if (m_tIdx == 2)

@@ -61,21 +61,21 @@ namespace RevitModel
                     continue;
                 }
                 // Every mode except create needs the stored element to still exist, to be a
-                // structural column and to be a family instance.
+                // structural column and to be a family instance; one that is not is skipped.
                 Element tElem = m_tDoc.Doc.GetElement(new ElementId(out_mr.nRvtID));
                 if (tElem == null)
                 {
-                    return;
+                    continue;
                 }
                 Category tCat = m_tDoc.Doc.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralColumns);
                 if (tCat.Id != tElem.Category.Id)
                 {
-                    return;
+                    continue;
                 }
                 FamilyInstance fInstance = tElem as FamilyInstance; 
                 if (fInstance == null)
                 {
-                    return;
+                    continue;
                 }
                 RevitElment.Hi_RcColumn rcCol = new RevitElment.Hi_RcColumn(m_tDoc.commandData,fInstance);
                 //修改类型

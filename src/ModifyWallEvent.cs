@@ -52,13 +52,13 @@ namespace RevitModel
                 else
                 {
                     Element rvtElement = m_tDoc.Doc.GetElement(new ElementId(Rst.nRvtID));
-                    // An id missing from the document, or one that is not a wall, returns at once.
-                    // The transaction is then never ended and the message box is not shown.
+                    // An id missing from the document, or one that is not a wall, is skipped, and
+                    // the others are still fixed.
                     if (rvtElement == null)
-                        return;
+                        continue;
                     var wall = rvtElement as Wall;
                     if (wall == null)
-                        return;
+                        continue;
                     var rcWall = new Hi_RcWall(m_tDoc.commandData, wall);
                     if (this.m_tIdx == 2)
                         this.ModifyWallType(Rst, rcWall);
