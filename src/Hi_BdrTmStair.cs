@@ -77,14 +77,14 @@ namespace RevitModel
             foreach (Mdl_Floor tfl in m_dbModel.m_Floor)
             {
                 Btmflr = tfl;
+                // A floor with no floor below stands on its own base as well.
+                Topflr = tfl;
                 foreach (Mdl_Floor txfl in m_dbModel.m_Floor)
                 {
                     // A floor whose top (LevelB + Height) lies within 50 units of this floor's
                     // base counts as the floor below it.
                     if (txfl.ID != Btmflr.ID && (Math.Abs((txfl.LevelB + txfl.Height) - Btmflr.LevelB)) < 50)
                     {
-                        // When no floor matches, Topflr keeps its value from the previous pass, or
-                        // the empty floor made above on the first pass.
                         Topflr = tfl;
                         break;
                     }
@@ -378,12 +378,12 @@ namespace RevitModel
                                     Mi_GeoCurve offsetC = new Mi_GeoLine(roompt[0], roompt[3]);
                                     offsetC.CreateOffset(vecdis);
                                     // offlen1 is what is left of that line after Col21 and two
-                                    // Col29 widths; trimming it from both ends leaves a centred
-                                    // flight.
+                                    // Col29 widths; trimming half of it from each end leaves a
+                                    // centred flight Col21 wide.
                                     double offlen1 = offsetC.pt1.GeoDistance2D(offsetC.pt2) - yStairDef.Col21 - yStairDef.Col29 * 2;
-                                    pt2 = offsetC.GeoExtendDisByCurve(-yStairDef.Col29 - offlen1, false);
+                                    pt2 = offsetC.GeoExtendDisByCurve(-yStairDef.Col29 - offlen1 / 2, false);
                                     offsetC.Reverse();
-                                    pt1 = offsetC.GeoExtendDisByCurve(-yStairDef.Col29 - offlen1, false);
+                                    pt1 = offsetC.GeoExtendDisByCurve(-yStairDef.Col29 - offlen1 / 2, false);
                                     double maxpartlen2 = deldis2 / (yStairDef.Col26 + yStairDef.Col27) * yStairDef.Col26;
                                     double minpartlen2 = deldis2 - maxpartlen2;
                                     readStairRunData(rStSeg, LSPartData, pt1, pt2, maxpartlen2, minpartlen2, vec, ref SlaGUID);
@@ -752,10 +752,7 @@ namespace RevitModel
 
                                     vec = vec * (-1);
                                     deldis2 = deldis - yStairDef.Col16 - yStairDef.Col47 - yStairDef.Col48 - yStairDef.Col49;
-                                    // The fourth run's tread split reuses the third run's counts
-                                    // Col42 and Col43, while LSPartData below carries Col50 and
-                                    // Col51.
-                                    maxpartlen6 = deldis2 / (yStairDef.Col42 + yStairDef.Col43) * yStairDef.Col42;
+                                    maxpartlen6 = deldis2 / (yStairDef.Col50 + yStairDef.Col51) * yStairDef.Col50;
                                     minpartlen6 = deldis2 - maxpartlen6;
                                     LSPartData.Clear();
                                     LSPartData.Add(yStairDef.Col44);//板厚
