@@ -55,6 +55,12 @@ namespace RevitModel
             this.tbx_FamilyPath.Text = this.strPath;
             this.tbx_FamilyNote.Text = this.strNote;
             this.IntiFamilyList();
+            // A family kept with a file path opens in file mode, so that OK keeps its path.
+            if (this.strPath != "" && this.strPath != "从样板")
+            {
+                this.rbt_FromFile.Checked = true;
+                this.rbt_FromFile_Click(sender, e);
+            }
         }
 
         private void btn_OK_Click(object sender, EventArgs e)

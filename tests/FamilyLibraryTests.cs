@@ -42,7 +42,8 @@ namespace Tests
             string square = TestModel.Data("FamilyLibrary/方柱.rfa"), rect = TestModel.Data("混凝土-矩形-柱.rfa");
             Run(@"ui=tv_FamilySymbol=结构柱\矩形", "see=dgv_FamilyList", "see=dgv_FamilySymbolPara", "ui=dgv_FamilySymbol[1,0]", "see=dgv_FamilySymbolPara",
                 "ui=添加族", "ui=rbt_FromFile", "ui=加载族文件", "file=" + square, "ui=确定", "see=dgv_FamilySymbolPara",
-                "ui=dgv_FamilyList[1,1]", "ui=编辑族", "ui=rbt_FromFile", "ui=加载族文件", "file=" + rect, "ui=tbx_FamilyNote=改过", "ui=确定",
+                "ui=dgv_FamilyList[1,1]", "ui=编辑族", "ui=rbt_FromFile", "ui=加载族文件", "file=" + rect, "ui=tbx_FamilyNote=改", "ui=确定",
+                "ui=编辑族", "ui=tbx_FamilyNote=改过", "ui=确定",
                 "ui=设为代表族", "ui=dgv_FamilyCompare[0,1]=宽", "ui=dgv_FamilyCompare[1,1]=高", "ui=设置完成",
                 "ui=rdb_FamilyMs", "ui=删除族", "ui=close");
             List<string> log = RevitHost.Program.Log;
