@@ -224,7 +224,14 @@ namespace RevitModel
                     gridIndex++;
                 }
             }
-            UpdateFalse();
+            // A shift box holding no number is left to 确认, which says so.
+            try
+            {
+                UpdateFalse();
+            }
+            catch (FormatException)
+            {
+            }
         }
         /// <summary>
         /// 更新Falses
@@ -244,7 +251,8 @@ namespace RevitModel
             // is hidden.
             m_Opera.m_seList[6] = false;
             m_Opera.m_seList[7] = chk_SelLoad.Checked;
-            // Empty or non-numeric text throws a FormatException here.
+            // Empty or non-numeric text throws a FormatException here; the settings after it are
+            // then left as they were.
             m_Opera.m_MoveX = Convert.ToDouble(tbx_MoveX.Text);
             m_Opera.m_MoveY = Convert.ToDouble(tbx_MoveY.Text);
             List<Hi_RcLevel> lvList = m_Opera.ReturnExistLevel();
@@ -341,6 +349,8 @@ namespace RevitModel
             {
                 this.dgv_LevelInfo.Rows[i].Cells[3].Value = true;
             }
+            // The first checked level stays the bottom of the first standard floor.
+            ControlSpaceEnable();
             IntiStandardFloor();
         }
         /// <summary>

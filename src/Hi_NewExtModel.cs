@@ -2720,7 +2720,8 @@ namespace RevitModel
 
                     if (m_dividByFloor)
                     {
-                        wh.HDiff = (Single)(zVal + (sh.rcHost.BaseConstraint.Elevation + sh.rcHost.BaseOffset - m_btnLev[dFlr.No - 1].Elevation));
+                        // Each hole's own bottom offset: its bottom (nHiddf) less its wall's base level.
+                        wh.HDiff = (Single)(sh.nHiddf - sh.rcHost.BaseConstraint.Elevation + (sh.rcHost.BaseConstraint.Elevation + sh.rcHost.BaseOffset - m_btnLev[dFlr.No - 1].Elevation));
                     }
 
                     wh.GridID = gd.ID;

@@ -130,6 +130,27 @@ namespace Tests
         }
 
         [Fact]
+        public void TheFirstLevelStaysABaseWhenAllAreSpaceAndAShiftBoxWithoutANumberWaitsForConfirm()
+        {
+            string rvt = CopyModel();
+            Jobs.BehindTheCheck(new Hi_ExtExportModel(), Open(rvt), "ui=dgv_LevelInfo[0,0]=true", "ui=btn_AllInsertNf", "ui=tbx_MoveX=", "ui=dgv_LevelInfo[2,0]=false",
+                "ui=dgv_LevelInfo[2,0]=true", "ui=btn_SpaceAll", "see=lbx_StdFlr", "ui=确认", "ui=取消");
+            Assert.Contains("[看到] lbx_StdFlr: 空间层:2F; 空间层:3F", RevitHost.Program.Log);
+            Assert.Contains("[消息] : 输入的数值格式不正确！", RevitHost.Program.Log);
+        }
+
+        [Fact]
+        public void SplitByFloorEachWallHoleKeepsItsOwnSill()
+        {
+            string rvt = CopyModel();
+            File.AppendAllText(rvt, "opening; from=0,4000,300; to=0,5000,1500\n");
+            Jobs.BehindTheCheck(new Hi_ExtExportModel(), Open(rvt), "ui=dgv_LevelInfo[0,0]=true", "ui=btn_AllInsertNf", "ui=chk_DividByFloor=true", "ui=确认", "ui=取消");
+            Hi_DbModelData dm = Read(Path.ChangeExtension(rvt, ".ydb"));
+            Assert.Equal(new[] { "1000x1200 300", "1000x1200 900" }, dm.m_WallHole.Select(h => dm.m_WallHoleDef.Single(d => d.ID == h.SectID)).Zip(dm.m_WallHole, (d, h) => d.B + "x" + d.H + " " + h.HDiff)
+                .OrderBy(x => x, StringComparer.Ordinal));
+        }
+
+        [Fact]
         public void ALineLoadWithinABeamSpanIsLoadedOnThatBeamAlone()
         {
             string rvt = CopyModel();
