@@ -186,10 +186,11 @@ namespace RevitModel
                             continue;
                         }
 
-                        curveTmpY.PointAt(0.5, 0);
+                        // Either beam's midpoint lies on the other.
+                        Mi_XYZ midPtTmp = curveTmpY.PointAt(0.5, 0);
                         Mi_XYZ midPt = curveY.PointAt(0.5, 0);
                         bool bMid1 = curveTmpY.PtOn(midPt, devi);
-                        bool bMid2 = curveTmpY.PtOn(midPt, devi);
+                        bool bMid2 = curveY.PtOn(midPtTmp, devi);
                         if (!bMid1 && !bMid2)
                         {
                             continue;
