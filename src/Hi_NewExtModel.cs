@@ -2720,8 +2720,9 @@ namespace RevitModel
 
                     if (m_dividByFloor)
                     {
-                        // Each hole's own bottom offset: its bottom (nHiddf) less its wall's base level.
-                        wh.HDiff = (Single)(sh.nHiddf - sh.rcHost.BaseConstraint.Elevation + (sh.rcHost.BaseConstraint.Elevation + sh.rcHost.BaseOffset - m_btnLev[dFlr.No - 1].Elevation));
+                        // Each hole's own bottom (nHiddf, its offset over its wall's base level) and
+                        // its wall's base offset, above the storey's bottom level.
+                        wh.HDiff = (Single)(sh.nHiddf + sh.rcHost.BaseOffset - m_btnLev[dFlr.No - 1].Elevation);
                     }
 
                     wh.GridID = gd.ID;
