@@ -531,7 +531,7 @@ namespace RevitModel
                                     pt2 = tempGeoLine11.GeoExtendDisByCurve(-yStairDef.Col21 - tempLen / 2, false);
                                     maxpartlen4 = deldis2 / (yStairDef.Col34 + yStairDef.Col35) * yStairDef.Col34;
                                     minpartlen4 = deldis2 - maxpartlen4;
-                                    readStairRunData(rStSeg, LSPartData, pt1, pt2, maxpartlen4, minpartlen4, vec, ref SlaGUID);
+                                    readStairRunData(rStSeg, LSPartData, pt1, pt2, maxpartlen4, minpartlen4, vec, ref SlaGUID, firstStair_nRiserCount2);
 
 
                                     key = rStSeg.nStairID * 1000 + rStSeg.nFlr * 10 + yStairSeg.No;
