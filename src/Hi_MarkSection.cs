@@ -396,6 +396,10 @@ namespace RevitModel
                 Hi_RcFloor rcFloor = new Hi_RcFloor(m_tDoc.commandData,floor);
 
                 double dThick = rcFloor.Type.Thick;
+                if (rcFloor.BoundaryPlan().Count < 1)
+                {
+                    continue;
+                }
 
                 // The label is placed at the centre of the first plan boundary loop only.
                 Mi_XYZ pInsert = rcFloor.BoundaryPlan()[0].BaryCenter();

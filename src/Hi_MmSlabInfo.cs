@@ -108,7 +108,7 @@ namespace RevitModel
                 rvtFloor.RemoveAll(e => e.Level.Name != m_prFlr);
                 if (m_pRangeBox)
                 {
-                    rvtFloor.RemoveAll(m => !IsPtIn(m.BoundaryPlan()[0].BaryCenter()));
+                    rvtFloor.RemoveAll(m => m.BoundaryPlan().Count < 1 || !IsPtIn(m.BoundaryPlan()[0].BaryCenter()));
                 }
             }
             List<int> nDelIdx = new List<int>();

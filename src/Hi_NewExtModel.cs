@@ -2556,7 +2556,9 @@ namespace RevitModel
 
                     if (bjud)
                     {
-                        if (Math.Abs(relDis) > cvRstB[i])
+                        // A rebar line has no thickness: a grid runs along it within the 50 mm the
+                        // grids are merged by.
+                        if (Math.Abs(relDis) > 50.0)
                             continue;
 
                         Double dist = 0.0;

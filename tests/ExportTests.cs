@@ -151,6 +151,20 @@ namespace Tests
         }
 
         [Fact]
+        public void BeamsSideBySideEndingInAColumnAreTiedThereByRebarBeams()
+        {
+            // The sample's levels, types and families; two 400x800 columns and three beams 300 apart from one into the other.
+            string rvt = CopyModel();
+            File.WriteAllLines(rvt, File.ReadAllLines(rvt).TakeWhile(l => !l.StartsWith("column")).Concat(new[] { "column; type=400x800; level=1F; top=2F; at=0,0",
+                "column; type=400x800; level=1F; top=2F; at=6000,0" }).Concat(new[] { -300, 0, 300 }.Select(y => "beam; type=250x500; level=2F; from=0," + y + "; to=6000," + y)));
+            Jobs.BehindTheCheck(new Hi_ExtExportModel(), Open(rvt), "ui=dgv_LevelInfo[0,0]=true", "ui=btn_AllInsertNf", "ui=确认", "ui=取消");
+            Hi_DbModelData dm = Read(Path.ChangeExtension(rvt, ".ydb"));
+            List<int> rebar = dm.m_BeamSect.Where(b => b.ShapeVal.StartsWith("1,100,100,10,")).Select(b => b.ID).ToList();
+            Assert.Equal(new[] { "0,-300-0,0", "0,0-0,300", "6000,-300-6000,0", "6000,0-6000,300" }, dm.m_BeamSeg.Where(b => rebar.Contains(b.SectID)).Select(b => dm.m_Grid.Single(g => g.ID == b.GridID))
+                .Select(g => Pt(dm, g.Jt1ID) + "-" + Pt(dm, g.Jt2ID)).OrderBy(x => x, StringComparer.Ordinal));
+        }
+
+        [Fact]
         public void ALineLoadWithinABeamSpanIsLoadedOnThatBeamAlone()
         {
             string rvt = CopyModel();
